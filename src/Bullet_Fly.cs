@@ -202,7 +202,7 @@ public class Bullet_Fly : MonoBehaviour {
 					if (Pao_Type == "Se_Top")
 					{this.gameObject.tag = "Npc_Se_Hit";Atk_Num = Random.Range ((int)(Player_SE.Use_Atk*0.9), (int)(Player_SE.Use_Atk*1.1));}
 				}
-				if(Name=="Player_1")
+				else if(Name=="Player_1")
 				{
 					Name="Npc"; 
 					if (Pao_Type == "Skill_1")
@@ -214,10 +214,8 @@ public class Bullet_Fly : MonoBehaviour {
 				}
 
 
-				// These checks are sequential ifs, not else-ifs: an Apc bullet renamed to Npc here
-				// is then matched by the Npc block below and turned back into Apc, and Apc_Top
-				// ends as Apc_Top the same way. Their tags end with the Apc_ prefix.
-				if(Name=="Apc")
+				// Each owner is renamed once: an Apc bullet becomes an Npc bullet and stays one.
+				else if(Name=="Apc")
 				{
 					Name="Npc"; 
 					if (Pao_Type == "Zhupao")
@@ -228,7 +226,7 @@ public class Bullet_Fly : MonoBehaviour {
 					{this.gameObject.tag = "Npc_Se_Hit";}
 				}
 
-				if(Name=="Apc_Top")
+				else if(Name=="Apc_Top")
 				{
 					Name="Npc_Top"; 
 					if (Pao_Type == "Zhupao")
@@ -241,7 +239,7 @@ public class Bullet_Fly : MonoBehaviour {
 
 				// An Npc bullet becomes an enemy bullet and takes the Apc_ tag prefix that
 				// opposing bullets check for.
-				if(Name=="Npc")
+				else if(Name=="Npc")
 				{
 					Name="Apc";
 					if (Pao_Type == "Zhupao")
@@ -252,7 +250,7 @@ public class Bullet_Fly : MonoBehaviour {
 					{this.gameObject.tag = "Apc_Se_Hit";}
 				}
 
-				if(Name=="Npc_Top")
+				else if(Name=="Npc_Top")
 				{
 					Name="Apc_Top"; 
 					if (Pao_Type == "Zhupao")

@@ -479,8 +479,6 @@ public class Game_Team : MonoBehaviour
         {
             case "尼娜":
                 Apc_Nina_feel += Value;
-                // A change to this companion is applied to Apc_Luka_feel as well.
-                Apc_Luka_feel += Value;
                 break;
             case "卡洛":
                 Apc_Kaluo_feel += Value;

@@ -49,19 +49,19 @@ public class Map_InTrain : MonoBehaviour
             switch (InTrain_ToTag_ID)
             {
                 case 1:
-                    Game_ToScene.ToScene(83, 175);
+                    Game_ToScene.ToScene(83, 175, 0, 1);
                     Scene_Contrary_Obj.Contrary = false;
                     break;
                 case 2:
-                    Game_ToScene.ToScene(83, 174);
+                    Game_ToScene.ToScene(83, 174, 0, 1);
                     Scene_Contrary_Obj.Contrary = true;
                     break;
                 case 3:
-                    Game_ToScene.ToScene(83, 174);
+                    Game_ToScene.ToScene(83, 174, 0, 1);
                     Scene_Contrary_Obj.Contrary = true;
                     break;
                 case 4:
-                    Game_ToScene.ToScene(83, 175);
+                    Game_ToScene.ToScene(83, 175, 0, 1);
                     Scene_Contrary_Obj.Contrary = false;
                     break;
             }
@@ -108,16 +108,16 @@ public class Map_InTrain : MonoBehaviour
                 switch (InTrain_ToTag_ID)
                 {
                     case 1:
-                        Game_ToScene.ToScene(80, 167);
+                        Game_ToScene.ToScene(80, 167, 0, 1);
                         break;
                     case 2:
-                        Game_ToScene.ToScene(71, 149);
+                        Game_ToScene.ToScene(71, 149, 0, 1);
                         break;
                     case 3:
-                        Game_ToScene.ToScene(80, 167);
+                        Game_ToScene.ToScene(80, 167, 0, 1);
                         break;
                     case 4:
-                        Game_ToScene.ToScene(86, 181);
+                        Game_ToScene.ToScene(86, 181, 0, 1);
                         break;
                 }
             }

@@ -48,7 +48,7 @@ public class Npc_Boss_Artillery : MonoBehaviour {
     float Hit_cd_1; float Hit_cd_2; float Hit_cd_3; float Hit_cd_4; float Hit_cd_zhupao; float Hit_cd_zhupao2;
     string Name;
     /// <summary>
-    /// Hp is static and is reset only in Start.
+    /// Hp is static and is reset in Start and at revival.
     /// </summary>
     public static int Hp;
     public static int Hp_max;
@@ -205,8 +205,8 @@ public class Npc_Boss_Artillery : MonoBehaviour {
                     power_on_4 = false;
                     power_on_5 = false;
                     power_on_6 = false;
-                    // Revival clears Dead and the power flags and raises the ReLife flags. It does
-                    // not touch Hp.
+                    // Revival clears Dead and the power flags, raises the ReLife flags and restores Hp.
+                    Hp = Hp_max;
                     Npc_Boss_Artillery_power.ReLife_1 = true;
                     Npc_Boss_Artillery_power.ReLife_2 = true;
                     Npc_Boss_Artillery_power.ReLife_3 = true;

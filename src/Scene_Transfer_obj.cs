@@ -24,6 +24,9 @@ public class Scene_Transfer_obj : MonoBehaviour {
 }
     void OnTriggerStay2D(Collider2D other)
     {
+        // Standing on the pad makes it the station whose destinations the transfer screen lists.
+        if (other.CompareTag("Player") && UI_Scene_Transfer.StartTransfer_on == false)
+            UI_Scene_Transfer.UseTransferID_temp = MyTransferID;
         // The StartTransfer_on check lets only the first touching frame request a transfer.
         if (other.CompareTag("Player") && UI_Scene_Transfer.StartTransfer_on == false && UI_Scene_Transfer.UseTransferID == MyTransferID)
         {
