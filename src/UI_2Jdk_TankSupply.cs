@@ -20,7 +20,7 @@ public class UI_2Jdk_TankSupply : MonoBehaviour {
 	// Update is called once per frame
 	void LateUpdate () {
 		if(UI_fire.UI_open&&UI_fire.UI_Num==1){
-		label_name[0].text = Game.Player_Name+"的战车";
+		label_name[0].text = Player.Name+"的战车";
 		label_name[1].text = Player_Zhupao.Use_Name;
 		label_name[2].text = Player_Fupao.Use_Name;
 		label_name[3].text = Player_SE.Use_Name;

@@ -28,7 +28,7 @@ public abstract class UITweener : MonoBehaviour
 
 	protected void Update()
 	{
-		mFactor += duration > 0f ? mDir * Time.deltaTime / duration : mDir;
+		mFactor += duration > 0f ? mDir * Time.unscaledDeltaTime / duration : mDir;
 		if (mFactor >= 1f || mFactor <= 0f)
 		{
 			mFactor = Mathf.Clamp01(mFactor);

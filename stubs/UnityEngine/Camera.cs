@@ -32,6 +32,16 @@ namespace UnityEngine
             float y = rect.y * Screen.height + ((p.y - cam.y) / (2f * size) + 0.5f) * h;
             return new Vector3(x, y, p.z - cam.z);
         }
+
+        // The world point under a screen pixel: the inverse of WorldToScreenPoint.
+        public Vector3 ScreenToWorldPoint(Vector3 s)
+        {
+            Vector3 cam = transform.position;
+            float w = rect.width * Screen.width, h = rect.height * Screen.height, size = orthographicSize;
+            float x = cam.x + ((s.x - rect.x * Screen.width) / w - 0.5f) * (2f * size * w / h);
+            float y = cam.y + ((s.y - rect.y * Screen.height) / h - 0.5f) * (2f * size);
+            return new Vector3(x, y, cam.z + s.z);
+        }
     }
 
     public static class Screen

@@ -11,6 +11,8 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetKey(KeyCode key) => down.Contains(key);
+        // Where the player's pointer is, in screen pixels; the host sets it for a tap on the field.
+        public static Vector3 mousePosition { get; set; }
 
         internal static void Press(KeyCode key) => pressed.Add(key);
         internal static void BeginFrame() { down.UnionWith(pressed); pressed.Clear(); }

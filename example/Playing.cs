@@ -1,0 +1,13 @@
+// The "playing" scene.
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static void Playing()
+    {
+        Host.Build(() =>
+        {
+            Obj("Game", null, typeof(Game));
+        });
+    }
+}

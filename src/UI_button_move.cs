@@ -1,0 +1,20 @@
+using UnityEngine;
+
+//覆盖战场的按钮：路易斯坦克的导弹轰炸等待指定位置时（TagSkill_on），点击战场记下点击处的世界坐标
+public class UI_button_move : MonoBehaviour {
+
+	public static bool TagSkill_on = false;
+	public static Vector3 TagSkill_v3;
+
+	void Start () {
+		TagSkill_on = false;
+		TagSkill_v3 = Game.Zero_V3;
+	}
+
+	void OnClick () {
+		if (TagSkill_on) {
+			Vector3 v3 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			TagSkill_v3 = new Vector3(v3.x, v3.y, 0);
+		}
+	}
+}
