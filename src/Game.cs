@@ -75,6 +75,12 @@ public class Game : MonoBehaviour {
 		Time.timeScale = 1f;
 	}
 
+	//继续：把当前角色放回存档的城镇与出生点
+	void Start () {
+		UI_fire.To_on = true;
+		UI_fire.ToNextScene_heidi_on = true;
+	}
+
 	void Update () {
 		Game_timer += Time.deltaTime;
 		Down(ref Boss_Amoeba_Timer); Down(ref Boss_Apostle9_Timer); Down(ref Boss_Apostle9_eyes_Timer); Down(ref Boss_Artillery_Timer);

@@ -232,3 +232,8 @@ public class UI_fire : MonoBehaviour {
 		if (Game.User_Num == 0) PlayerPrefs.SetString("save_Tank_mapName", Town_name);
 	}
 }
+
+//锁定按钮：开关锁定模式，开启时点选敌人即锁定
+public class UI_fire_Lock : MonoBehaviour {
+	void OnClick () { Player.Lock_Tag_UI_on = !Player.Lock_Tag_UI_on; }
+}
