@@ -24,7 +24,7 @@ public static partial class Scenes
         {
             Obj("Game", null, typeof(Game), typeof(Game_Items), typeof(FeederTask_all), typeof(Game_Team),
                 typeof(Game_Pet), typeof(Game_Hunter), typeof(UI_button_ads), typeof(UnityAdsExample), typeof(TGSDK_obj),
-                typeof(SpecificObject_all));
+                typeof(SpecificObject_all), typeof(Game_ToScene));
             Cam = Obj("MainCamera", null, typeof(Camera), typeof(MainCamera), typeof(ShakeCamera), typeof(BlackWhite_Shader));
             Cam.tag = "MainCamera";
             Cam.transform.position = new Vector3(0, 0, -10);
@@ -91,6 +91,7 @@ public static partial class Scenes
         var go = Template(t.Name, typeof(Rigidbody2D), typeof(CircleCollider2D), t);
         go.tag = "Npc";
         go.GetComponent<CircleCollider2D>().isTrigger = true;
+        Arm(go);
         return go;
     }
 

@@ -89,6 +89,10 @@ public class Game : MonoBehaviour {
 		Down(ref Boss_StarAnt_Timer); Down(ref Boss_StoneRover_Timer); Down(ref Boss_Ufo_Timer); Down(ref Boss_gemasiTank_Timer);
 		Down(ref Event_TrainWar_Timer);
 		if (Boss_on) Boss_KillTimer += Time.deltaTime;
+		//雾之岛种植：每5分钟一个空位待长出（由Map_FogGame_Plant补种，无空位时清零）
+		float plant = PlayerPrefs.GetFloat("Save_FogGame_Plant_timer", 0) + Time.deltaTime;
+		if (plant >= 300f) { plant = 0; PlayerPrefs.SetInt("Save_FogGame_PlantTemp", PlayerPrefs.GetInt("Save_FogGame_PlantTemp", 0) + 1); }
+		PlayerPrefs.SetFloat("Save_FogGame_Plant_timer", plant);
 
 		//锁定目标跟随；目标消失、死亡（转为Scene）或关闭锁定时解除
 		if (TagLock_NpcName != string.Empty) {

@@ -105,6 +105,7 @@ public class TGSDK_obj : MonoBehaviour
         TGSDK.AdCloseCallback = (string msg) =>
         {
             Log("AdCloseCallback : " + msg);
+            Game.Stop = false;
         };
         TGSDK.AdClickCallback = (string msg) =>
         {
@@ -148,7 +149,7 @@ public class TGSDK_obj : MonoBehaviour
 
             TGSDK.ShowAd(scene);
             
-			// Pauses the game while the ad plays.
+			// Pauses the game while the ad plays; closing the ad resumes it.
 			Game.Stop = true;
         }
         else

@@ -58,6 +58,17 @@ public class UI_All : MonoBehaviour {
 			case 1000:
 				Tip3_open = Open;
 				break;
+			default:
+				// 2000 + n: page n of the in-game menu (UI_2Jdk.UI_2jdk_Num, equipment kind UI_ZB_Num from 2010 + kind).
+				if (ID >= 2000) {
+					UI_2Jdk.on = Open;
+					UI_2Jdk.UI_2jdk_Num = ID >= 2010 && ID < 2020 ? 2 : ID - 2000;
+					UI_2Jdk.UI_ZB_Num = ID >= 2010 && ID < 2020 ? ID - 2010 : 0;
+					UI_2Jdk.Return = true;
+					UI_2Jdk_Items.Retrun_on = true;
+					UI_2Jdk_ZBliebiao.Retrun_on = true;
+				}
+				break;
 		}
 		Panel_3Jdk_Tip_on = Buy_open || Tip3_open;
 	}

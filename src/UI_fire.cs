@@ -66,6 +66,7 @@ public class UI_fire : MonoBehaviour {
 	public GameObject Player_2;//梦境
 	public UISprite Heidi;//黑屏
 	public GameObject Panel_Town;
+	public GameObject Panel_Menu;
 	public GameObject Npc_State;
 	public UILabel Npc_Name_label;
 	public UILabel Npc_Hp_label;
@@ -142,6 +143,7 @@ public class UI_fire : MonoBehaviour {
 		//菜单：在城镇中打开的是城镇服务菜单
 		if (UI_open && UI_Num == 0 && Game.InTown) UI_Num = 1;
 		Panel_Town.SetActive(UI_open && UI_Num == 1);
+		Panel_Menu.SetActive(UI_open && UI_Num <= 1);	//菜单各页的按钮（野外与城镇）
 
 		//敌人状态栏；同伴只给名字和 Hp，所以负面状态在刷新后清除
 		if (Npc_Hp_on_retrun) {

@@ -12,6 +12,7 @@ public static class Play
     public static void Reset(int seed = 1)
     {
         Host.Reset();
+        FreshStatics();
         PlayerPrefs.DeleteAll();
         UnityEngine.Random.InitState(seed);
         Scenes.Extras = null;
@@ -28,6 +29,23 @@ public static class Play
         Scenes.Extras = extras;
         Host.LoadScene("playing");
         Host.Run(1.5f);
+    }
+
+    // A new launch of the game: every static field of the game's scripts back to its value before any ran.
+    static System.Collections.Generic.List<(FieldInfo f, object v)> statics;
+    static void FreshStatics()
+    {
+        if (statics == null)
+        {
+            statics = new System.Collections.Generic.List<(FieldInfo, object)>();
+            foreach (Type t in typeof(Game).Assembly.GetTypes())
+            {
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static))
+                    if (!f.IsLiteral && !f.IsInitOnly) statics.Add((f, f.GetValue(null) is Array a ? a.Clone() : f.GetValue(null)));
+            }
+        }
+        foreach (var (f, v) in statics) f.SetValue(null, v is Array a ? a.Clone() : v);
     }
 
     public static void Steps(int n) { for (int i = 0; i < n; i++) Host.Step(); }

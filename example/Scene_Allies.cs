@@ -1,0 +1,99 @@
+// Scene parts of the allies: the four companions and their vehicles on Game_Team, the strike's tap layer,
+// the talk panel that recruits them.
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+    public static GameObject TapLayer, CallPet, ReNameWindow, ReNameOk;
+    public static Game_Team Team;
+
+    public static void Allies()
+    {
+        Team = GameObject.Find("Game").GetComponent<Game_Team>();
+        Team.Apc_Nina_obj = Ally("Apc_Nina", typeof(Apc_Nina), "Hit_obj", "Hit_obj2");
+        Team.Apc_NinaMoto_obj = Ally("Apc_NinaMoto", typeof(Apc_NinaMoto), "Bullet_1", "Bullet_2", "Bullet_se_1", "Bullet_se_2", "Bullet_se_3");
+        Team.Apc_Louis_obj = Ally("Apc_Louis", typeof(Apc_Louis), "Skill1_obj", "Skill3_obj");
+        Team.Apc_LouisTank_obj = Ally("Apc_LouisTank", typeof(Apc_LouisTank), "Bullet_Sky1", "Bullet_Sky2");
+        Team.Apc_Kaluo_obj = Ally("Apc_Kaluo", typeof(Apc_Kaluo), "Hit_obj", "Bullet_obj");
+        Team.Apc_KaluoTank_obj = Ally("Apc_KaluoTank", typeof(Apc_KaluoTank), "Bullet_1", "Bullet_2", "TeamSkill_bullet_obj");
+        Team.Apc_Luka_obj = Ally("Apc_Luka", typeof(Apc_Luka), "Apc_Skill_obj1");
+        Team.Apc_LukaTank_obj = Ally("Apc_LukaTank", typeof(Apc_LukaTank));
+
+        // Louis's strike: a countdown marker that drops the bomb, whose blast is a hit box.
+        var louis = Team.Apc_LouisTank_obj.GetComponent<Apc_LouisTank>();
+        var blast = Template("Louis_Blast", typeof(CircleCollider2D), typeof(Bullet_Box));
+        blast.tag = "Apc_Zhupao_Hit";
+        blast.GetComponent<CircleCollider2D>().isTrigger = true;
+        var bomb = Template("Louis_Bomb", typeof(Apc_LouisTank_Skill_obj));
+        bomb.GetComponent<Apc_LouisTank_Skill_obj>().Num = 2;
+        bomb.GetComponent<Apc_LouisTank_Skill_obj>().Apc_LouisTank_Skill_obj_2_1 = blast;
+        louis.TeamSkill_obj = Template("Louis_Strike", typeof(Apc_LouisTank_Skill_obj));
+        var strike = louis.TeamSkill_obj.GetComponent<Apc_LouisTank_Skill_obj>();
+        strike.Num = 1;
+        strike.Apc_LouisTank_Skill_obj_2 = bomb;
+
+        // Luka's repair pulses: trigger boxes that the tanks take as armour repair.
+        var luka = Team.Apc_LukaTank_obj.GetComponent<Apc_LukaTank>();
+        Pulse(luka.Hit_obj);
+        foreach (GameObject d in new[] { luka.TeamSkill_obj_1, luka.TeamSkill_obj_2 })
+            Pulse(Add<Apc_LukaTank_Skill_obj>(d).Hit_obj);
+
+        TapLayer = Obj("UI_button_move", null, typeof(UIButton), typeof(UI_button_move));
+
+        // The pet dog on Game_Pet, the rename window, and a spot on the map that calls the dog.
+        var pet = Team.GetComponent<Game_Pet>();
+        UnityEngine.Object.Destroy(pet.Pet_obj);
+        pet.Pet_obj = Obj("Pet_Dog", null, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(Apc_Dog));
+        var dog = pet.Pet_obj.GetComponent<Apc_Dog>();
+        dog.Num = 1; dog.Speed = 2; dog.See_Num = 8;
+        dog.Dog_say = Template("Dog_say");
+        ReNameWindow = Obj("UI_3Jdk_ReName", Hud, typeof(UI_3Jdk_ReName));
+        var rename = ReNameWindow.GetComponent<UI_3Jdk_ReName>();
+        ReNameOk = Obj("Button_Ok", rename.Panel, typeof(UIButton), typeof(UI_3Jdk_ReName));
+        ReNameOk.GetComponent<UI_3Jdk_ReName>().Button_ID = 1;
+        ReNameOk.GetComponent<UI_3Jdk_ReName>().Input_name = rename.Input_name;
+        CallPet = Obj("Map_Apc_CallPet", Field, typeof(Map_Apc_CallPet));
+        CallPet.GetComponent<Map_Apc_CallPet>().TagScripts_name = "Apc_Dog";
+        CallPet.GetComponent<Map_Apc_CallPet>().CallTimer = 5;
+    }
+
+    // The field's other allies, each where a test puts it: the thief, the auto turret, the mine.
+    public static GameObject Thief, Turret, Mine;
+    public static void FieldAllies()
+    {
+        Thief = Obj("Apc_Thief", Field, typeof(CircleCollider2D), typeof(Apc_Thief));
+        Thief.GetComponent<CircleCollider2D>().isTrigger = true;
+        Turret = Obj("Apc_autoFire", Field, typeof(Apc_autoFire));
+        var t = Turret.GetComponent<Apc_autoFire>();
+        UnityEngine.Object.Destroy(t.Rot_TagObj);
+        UnityEngine.Object.Destroy(t.Bullet);
+        t.Rot_TagObj = null; t.Fire_CD = 0.5f; t.See_Num = 8;
+        t.Bullet = Bullet("Turret_Shell", "Apc", "Zhupao", "Apc_Zhupao_Hit");
+        Mine = Obj("Apc_dilei", Field, typeof(CircleCollider2D), typeof(Apc_dilei));
+        Mine.GetComponent<CircleCollider2D>().isTrigger = true;
+        Mine.GetComponent<Apc_dilei>().baozha = Template("Mine_baozha");
+    }
+
+    // A companion on the team: hidden until Game_Team shows it; its shells are held out of the scene.
+    static GameObject Ally(string name, Type t, params string[] shells)
+    {
+        var go = Obj(name, null, typeof(Rigidbody2D), typeof(CircleCollider2D), t);
+        go.tag = "Apc";
+        go.GetComponent<CircleCollider2D>().isTrigger = true;
+        var c = go.GetComponent(t);
+        foreach (string s in shells)
+        {
+            UnityEngine.Object.Destroy((GameObject)t.GetField(s).GetValue(c));
+            t.GetField(s).SetValue(c, Bullet(name + "_" + s, "Apc", "Zhupao", "Apc_Zhupao_Hit"));
+        }
+        go.SetActive(false);
+        return go;
+    }
+
+    static void Pulse(GameObject hit)
+    {
+        hit.tag = "Apc_buff_spup";
+        hit.AddComponent<CircleCollider2D>().isTrigger = true;
+    }
+}

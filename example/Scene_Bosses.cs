@@ -1,0 +1,101 @@
+// The bosses of the field, as their map prefabs hold them: each boss with its parts and sub-scripts, kept as a
+// template that the scene clones where the boss stands (SpawnBoss).
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+public static partial class Scenes
+{
+    public static readonly Type[] BossTypes = { typeof(Npc_Boss_RageTank), typeof(Npc_Boss_Amoeba),
+        typeof(Npc_Boss_Artillery), typeof(Npc_Boss_DeathTruck), typeof(Npc_Boss_DesertCrocodile),
+        typeof(Npc_Boss_GarbageLord), typeof(Npc_Boss_GeminiShark), typeof(Npc_Boss_MachineCrab),
+        typeof(Npc_Boss_MarauderLandShip), typeof(Npc_Boss_Mouse), typeof(Npc_Boss_SandWorm), typeof(Npc_Boss_StarAnt),
+        typeof(Npc_Boss_StoneRover), typeof(Npc_Boss_UFO_Aola), typeof(Npc_Boss_gemasiTank), typeof(Npc_Boss_Amoeba_Girl) };
+    public static Dictionary<Type, GameObject> BossTemplates;
+    public static GameObject GeminiShark_2;
+
+    // Fields that hold a prefab the boss clones (shots, effects, adds), not a part of its own body.
+    static readonly HashSet<string> Prefabs = new HashSet<string>(("Come_obj Dead_obj Effect_dead Hit_obj Skill2_Bullte " +
+        "Bullet_fupao Bullet_laser Bullet_laser_wait Bullet_zhupao Bullet Effect_track dilei Chongji_obj Skill1_Bullet " +
+        "Skill3_Bullet Skill4_obj Skill1_Hit_obj Skill2_bullet_obj1 Skill2_bullet_obj2 Sneak_on_effect Baoqi_obj " +
+        "Skill1_bullet Skill1_effect Skill2_bullet Skill3_Sewer2F_hitBOx Skill1_Bullet_1 Skill1_Bullet_2 Skill2_Bullet " +
+        "Skill_2_Bullet_obj Sneak_obj Bullet_1 Bullet_2 skill2_Bullet_1 skill2_Bullet_2 skill_Bullet dankeng").Split(' '));
+    // Shots that home in: the boss sets their Bullet_Track before it fires them.
+    static readonly HashSet<string> Tracking = new HashSet<string> { "Skill1_Bullet", "Skill1_bullet", "Bullet_1" };
+
+    public static void Bosses()
+    {
+        BossTemplates = new Dictionary<Type, GameObject>();
+        foreach (Type t in BossTypes) if (t != typeof(Npc_Boss_Amoeba_Girl)) BossTemplates[t] = BossBody(t.Name, null, t);
+
+        // The amoeba's little ones, and the captive girl who turns into it.
+        Prefab(BossTemplates[typeof(Npc_Boss_Amoeba)].GetComponent<Npc_Boss_Amoeba>(), "Little_Amoeba_obj",
+            BossBody("Npc_Boss_Amoeba_Little", null, typeof(Npc_Boss_Amoeba_Little)));
+        GameObject girl = BossBody("Npc_Boss_Amoeba_Girl", null, typeof(Npc_Boss_Amoeba_Girl));
+        girl.tag = "Untagged";
+        girl.GetComponent<Npc_Boss_Amoeba_Girl>().Boss_Amoeba_Obj = BossTemplates[typeof(Npc_Boss_Amoeba)];
+        BossTemplates[typeof(Npc_Boss_Amoeba_Girl)] = girl;
+
+        // The second of the twin sharks.
+        GeminiShark_2 = BossBody("Npc_Boss_GeminiShark_2", null, typeof(Npc_Boss_GeminiShark));
+        GeminiShark_2.GetComponent<Npc_Boss_GeminiShark>().Num = 1;
+
+        // The big gun: six generators around it and the shell crates.
+        GameObject art = BossTemplates[typeof(Npc_Boss_Artillery)];
+        for (int i = 1; i <= 6; i++)
+        {
+            GameObject pw = BossBody("Power_" + i, art, typeof(Npc_Boss_Artillery_power));
+            pw.GetComponent<Npc_Boss_Artillery_power>().Power_Num = i;
+            pw.transform.localPosition = Quaternion.Euler(0, 0, 60 * i) * new Vector3(0, 6, 0);
+        }
+        Obj("Box", art, typeof(Npc_Boss_Artillery_Box));
+
+        // The junk lord's two arms, each a target of its own on its hand.
+        var lord = BossTemplates[typeof(Npc_Boss_GarbageLord)].GetComponent<Npc_Boss_GarbageLord>();
+        BossBody("GarbageLord_left", lord.obj_hand_left, typeof(Npc_Boss_GarbageLord_left)).transform.localPosition = new Vector3(-3, 0, 0);
+        BossBody("GarbageLord_right", lord.obj_hand_right, typeof(Npc_Boss_GarbageLord_right)).transform.localPosition = new Vector3(3, 0, 0);
+
+        // The UFO's third skill: the marker that chases the player and the beam from the saucer to it.
+        var ufo = BossTemplates[typeof(Npc_Boss_UFO_Aola)].GetComponent<Npc_Boss_UFO_Aola>();
+        GameObject[] sk3 = { ufo.Skill_3_Hitbox, ufo.Skill_3_Line };
+        for (int i = 0; i < 2; i++)
+        {
+            var sk = sk3[i].AddComponent<Npc_Boss_UFO_Aola_Skill3>();
+            sk.Num = i; sk.UFO = ufo.gameObject; sk.dankeng = Template("dankeng");
+            if (i == 0) { sk.box = sk3[i].AddComponent<CircleCollider2D>(); sk.box.isTrigger = true; }
+            Fill(sk);
+        }
+
+        // The landship's wrecking ball, also on the landship that Npc_all sends (type 23).
+        foreach (GameObject ship in new[] { BossTemplates[typeof(Npc_Boss_MarauderLandShip)], NpcTemplates[23] })
+        {
+            GameObject ball = ship.GetComponent<Npc_Boss_MarauderLandShip>().Skill2_ball_obj;
+            if (ball.GetComponent<Bullet_Box>() == null) Add<Bullet_Box>(ball);
+        }
+    }
+
+    // A boss (or part) body that shells hit, with its prefab fields given prefabs before the rest is filled.
+    static GameObject BossBody(string name, GameObject parent, Type t)
+    {
+        GameObject go = parent == null ? Template(name) : new GameObject(name);
+        if (parent != null) go.transform.SetParent(parent.transform, false);
+        go.tag = "Npc";
+        go.AddComponent<Rigidbody2D>();
+        go.AddComponent<CircleCollider2D>().isTrigger = true;
+        var c = (Component)go.AddComponent(t);
+        foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance))
+            if (Prefabs.Contains(f.Name))
+            {
+                if (f.FieldType == typeof(GameObject)) Prefab(c, f.Name, Shot(f.Name));
+                else if (f.FieldType == typeof(GameObject[])) f.SetValue(c, Array.ConvertAll(new int[Slots], i => Shot(f.Name + "_" + i)));
+            }
+        foreach (Component k in go.GetComponents<Component>()) Fill(k);
+        return go;
+    }
+
+    static GameObject Shot(string name) => Tracking.Contains(name) ? Template(name, typeof(Rigidbody2D), typeof(Bullet_Track)) : Template(name);
+    static void Prefab(Component c, string field, GameObject p) => c.GetType().GetField(field).SetValue(c, p);
+
+    public static GameObject SpawnBoss(Type t, Vector3 at) => UnityEngine.Object.Instantiate(BossTemplates[t], at, Quaternion.identity);
+}

@@ -1,0 +1,203 @@
+// Scene parts of the map jobs: travel and doors, the train-station defence, the monster tunnels, fishing and
+// harvesting, places and props, the frog race, the about page's ad button and the purchase screen.
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+    // A place (town or map) with one spawn point "OutDian_<dian>" at its origin.
+    public static GameObject Place(string name, int dian, Vector3 at)
+    {
+        var p = Obj(name, null);
+        p.transform.position = at;
+        Obj("OutDian_" + dian, p);
+        return p;
+    }
+
+    // A trigger zone at a position, with its scripts.
+    public static GameObject Zone(string name, Vector3 at, float radius, params Type[] comps)
+    {
+        var go = new GameObject(name);
+        var c = go.AddComponent<CircleCollider2D>();
+        c.isTrigger = true;
+        c.radius = radius;
+        go.transform.position = at;
+        foreach (Type t in comps) go.AddComponent(t);
+        foreach (Component k in go.GetComponents<Component>()) Fill(k);
+        return go;
+    }
+
+    // J28: the travel manager with the dream-exit overlay, the fax-travel button to 波布镇 (OutDian_15), a door 2.2 m
+    // above the town's spawn point, a railing.
+    public static Scene_door Door;
+    public static GameObject FaxButton;
+    public static void Travel()
+    {
+        var ts = Obj("Game_ToScene", null).AddComponent<Game_ToScene>();
+        ts.OutDream_obj_tag = Template("OutDream");
+        Place("波布镇", 15, new Vector3(60, 0, 0));
+        Place("梦境", 176, new Vector3(-60, 0, 0));
+        FaxButton = Obj("Chuanzhen_button_2", null, typeof(UIButton), typeof(UI_2Jdk_Chuanzhen_button));
+        FaxButton.GetComponent<UI_2Jdk_Chuanzhen_button>().Num = 2;
+        Door = Zone("Scene_door", new Vector3(0, 2.2f, 0), 1, typeof(Scene_door)).GetComponent<Scene_door>();
+        Door.Need_Num = 1;
+        Zone("Scene_langan", new Vector3(-8, 0, 0), 1, typeof(Scene_langan));
+    }
+
+    // J29: the train station (spawn point 153) with its two turrets and the enemies' gate far to the east.
+    public static Map_TrainWar TrainWar;
+    public static void TrainStation()
+    {
+        var st = Place("火车站", 153, new Vector3(0, -200, 0));
+        var ball = NpcTemplates[23].GetComponent<Npc_Boss_MarauderLandShip>().Skill2_ball_obj;
+        if (ball.GetComponent<Bullet_Box>() == null) Add<Bullet_Box>(ball);
+        var w = Obj("Map_TrainWar", st);
+        TrainWar = w.AddComponent<Map_TrainWar>();
+        Fill(TrainWar);
+        TrainWar.WarNpc_csys.transform.position = new Vector3(150, -200, 0);
+        for (int n = 1; n <= 2; n++)
+        {
+            var p = Obj("Paotai" + n, st);
+            p.transform.position = new Vector3(n == 1 ? -6 : 6, -195, 0);
+            var t = p.AddComponent<Map_TrainWar_Paotai>();
+            t.Num = n;
+            Fill(t);
+            t.Bullet_obj = null;
+        }
+    }
+
+    // J30: the lane tunnel (spawn points 39 top-down, 41 bottom-up) with its three warning lights, and the tile room
+    // 1 (spawn point 58: left side) with tiles 1..4 at y 20 (the right one is 2) and exits 5..8, and its turret.
+    public static Map_MonsterTunnel Tunnel;
+    public static Map_MonsterTunnel_RedTip[] RedTips = new Map_MonsterTunnel_RedTip[4];
+    public static Map_MonsterTunnel2_door[] Tiles = new Map_MonsterTunnel2_door[9];
+    public static void Tunnels()
+    {
+        var t = Place("怪物隧道", 39, new Vector3(0, 100, 0));
+        Obj("OutDian_41", t);
+        var m = Obj("Map_MonsterTunnel", t);
+        Tunnel = m.AddComponent<Map_MonsterTunnel>();
+        Tunnel.Bullet_obj = Template("MonsterTunnel_Bullet", typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(Map_MonsterTunnel_Bullet));
+        Tunnel.Bullet_obj.tag = "Npc_Zhupao_Hit";
+        Tunnel.Bullet_obj.GetComponent<BoxCollider2D>().isTrigger = true;
+        Fill(Tunnel);
+        for (int i = 1; i <= 3; i++)
+        {
+            Tunnel.GetType().GetField("Hitdian_UpToDown_" + i).SetValue(Tunnel, Lane(m, i, 10, 180));
+            Tunnel.GetType().GetField("Hitdian_DownToUp_" + i).SetValue(Tunnel, Lane(m, i, -10, 0));
+            RedTips[i] = Obj("RedTip_" + i, m).AddComponent<Map_MonsterTunnel_RedTip>();
+            RedTips[i].Num = i;
+            Fill(RedTips[i]);
+        }
+
+        var room = Place("怪物隧道2", 58, new Vector3(-50, 20, 0));
+        Obj("Map_MonsterTunnel2", room, typeof(Map_MonsterTunnel2));
+        for (int n = 1; n <= 8; n++)
+        {
+            var d = n <= 4 ? Zone("Tile_" + n, new Vector3(-56 + n * 3, 20, 0), 1, typeof(Map_MonsterTunnel2_door))
+                           : Obj("Exit_" + n, null, typeof(Map_MonsterTunnel2_door));
+            if (n > 4) d.transform.position = new Vector3(n <= 6 ? -40 : -30, 0, 0);
+            Tiles[n] = d.GetComponent<Map_MonsterTunnel2_door>();
+            Tiles[n].ID_Num = 1; Tiles[n].Obj_Num = n; Tiles[n].Colse_Num = 2;
+        }
+        var pt = Obj("Map_MonsterTunnel2_paotai", room, typeof(Map_MonsterTunnel2_paotai));
+        pt.GetComponent<Map_MonsterTunnel2_paotai>().Bullet_obj = Tunnel.Bullet_obj;
+    }
+
+    static GameObject Lane(GameObject m, int i, float y, float rot)
+    {
+        var h = Obj("Lane_" + i + "_" + y, m);
+        h.transform.localPosition = new Vector3(i * 4 - 8, y, 0);
+        h.transform.rotation = Quaternion.Euler(0, 0, rot);
+        return h;
+    }
+
+    // J31: the fog island's pond (a fishing spot 3 m above the spawn point 0) and a plant bed: the manager (Num 0)
+    // and plant spot 1, 3 m below.
+    public static GameObject Fishing, Plant;
+    public static void FogIsland()
+    {
+        Fishing = Zone("Map_FogGame_Fishing", new Vector3(0, 3, 0), 1, typeof(Map_FogGame_Fishing));
+        var mgr = Obj("Map_FogGame_Plant_0", null);
+        var p = mgr.AddComponent<Map_FogGame_Plant>();
+        p.Plant_obj = new Sprite[] { new Sprite(), new Sprite(), new Sprite(), new Sprite() };
+        Plant = Zone("Map_FogGame_Plant_1", new Vector3(0, -3, 0), 1, typeof(SpriteRenderer), typeof(Map_FogGame_Plant));
+        Plant.GetComponent<Map_FogGame_Plant>().Num = 1;
+    }
+
+    // J32: a crate the guns break, a roof over the spawn point, night lights, a crater, tank tracks, a sound under the
+    // menu, a spinning fan, a spawner, the two seaside variants and a gate that opens on a feeder task.
+    public static GameObject Crate, Roof, NightLight, Track, Fan, Spawner, Gate;
+    public static Map_MeteoriteCrater Crater;
+    public static void Props()
+    {
+        Crate = Zone("Scene_CanHit_obj", new Vector3(0, 6, 0), 1, typeof(Scene_CanHit_obj));
+        var c = Crate.GetComponent<Scene_CanHit_obj>();
+        c.Hp = 1; c.Effect_obj = Template("Effect_break");
+        Roof = Zone("Scene_Top", Vector3.zero, 2, typeof(Scene_Top));
+        foreach (GameObject o in Roof.GetComponent<Scene_Top>().obj) o.AddComponent<SpriteRenderer>();
+        NightLight = Obj("InNight_Scene", null, typeof(InNight_Scene));
+        Crater = Obj("Map_MeteoriteCrater", null, typeof(Map_MeteoriteCrater)).GetComponent<Map_MeteoriteCrater>();
+        Track = Obj("Map_TankTrack", null, typeof(Map_TankTrack));
+        Obj("Scene_inUiColseSound", null, typeof(AudioSource), typeof(Scene_inUiColseSound));
+        Fan = Obj("RotAte", null, typeof(RotAte));
+        Fan.GetComponent<RotAte>().Speed = 90;
+        Spawner = Obj("Scene_autoInstantiate", null, typeof(Scene_autoInstantiate));
+        var s = Spawner.GetComponent<Scene_autoInstantiate>();
+        s.Obj = Template("Barrel"); s.timerMax = 2;
+        Obj("Seaside_0", null, typeof(Scene_Seaside));
+        Obj("Seaside_1", null, typeof(Scene_Seaside)).GetComponent<Scene_Seaside>().Num = 1;
+        var g = Obj("Map_Apc_Open", null, typeof(Map_Apc_Open)).GetComponent<Map_Apc_Open>();
+        g.FeederTask_Save = "FeederTask_00003_Save"; g.Tag_TaskNum = 2;
+        Gate = g.Apc_obj;
+    }
+
+    // J34: the game hall's frog race (a place where Game.PlayGame_on holds): the race manager with four lanes from
+    // x -11.03 and the finish at x 12.5, the racer prefab, the race panel, its start (0) and pick (1..4) buttons, the
+    // UI_open that opens it, and the talk 9028 zone 2 m above the spawn point.
+    public static PlayGame_FrogRace Race;
+    public static GameObject[] RaceButtons = new GameObject[5];
+    public static void FrogRace()
+    {
+        Game.PlayGame_on = true;
+        Talk();
+        TalkZone(new Vector3(0, 2, 0), 9028);
+        Obj("UI_open", null, typeof(UI_open));
+        var hall = Obj("FrogRace", null);
+        hall.transform.position = new Vector3(0, -500, 0);
+        var frog = Template("FrogRace_Apc", typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(FrogRace_Apc));
+        frog.GetComponent<CircleCollider2D>().radius = 0.4f;
+        var r = Obj("PlayGame_FrogRace", hall);
+        Race = r.AddComponent<PlayGame_FrogRace>();
+        Race.Apc_obj = frog;
+        Fill(Race);
+        for (int i = 1; i <= 4; i++)
+        {
+            var lane = (GameObject)Race.GetType().GetField("Csys" + i).GetValue(Race);
+            lane.transform.position = new Vector3(-11.03f, -500 + i * 3, 0);
+            var end = Zone("End_" + i, new Vector3(12.5f, -500 + i * 3, 0), 0.3f);
+            end.tag = "Game_FrogRace_End";
+        }
+        Obj("UI_PlayGame_FrogRace", hall, typeof(UI_PlayGame_FrogRace)).GetComponent<UI_PlayGame_FrogRace>().Tip_end.transform.position = new Vector3(10, 0, 0);
+        for (int i = 0; i <= 4; i++)
+        {
+            RaceButtons[i] = Obj("FrogRace_button_" + i, hall, typeof(UI_PlayGame_FrogRace_button));
+            RaceButtons[i].GetComponent<UI_PlayGame_FrogRace_button>().Num = i;
+        }
+    }
+
+    // J35/J36: the about page's ad (0) and store (3) buttons, and the purchase screen with its seven buy buttons
+    // (each asks the store for its product).
+    public static GameObject AdButton, StoreButton;
+    public static AppStore_obj Store;
+    public static void AboutApp()
+    {
+        var page = Obj("UI_2Jdk_AboutApp", null);
+        AdButton = Obj("button_ads", page, typeof(UIButton), typeof(TweenPosition), typeof(UI_2Jdk_AboutApp));
+        StoreButton = Obj("button_store", page, typeof(UIButton), typeof(TweenPosition), typeof(UI_2Jdk_AboutApp));
+        StoreButton.GetComponent<UI_2Jdk_AboutApp>().Num = 3;
+        Store = Obj("AppStore_obj", null, typeof(AppStore_obj)).GetComponent<AppStore_obj>();
+        for (int i = 1; i <= 7; i++)
+            ((UIButton)Store.GetType().GetField("button_Buy" + i).GetValue(Store)).gameObject.AddComponent<AppStore>().ID = i;
+    }
+}

@@ -1,0 +1,73 @@
+// Scene parts for the tank, its loadout, the hero on foot, target lock and pickups.
+using UnityEngine;
+
+public static partial class Scenes
+{
+    public static GameObject LockButton, LockMarker, UseButton, Cart;
+
+    public static void TankParts()
+    {
+        // The main camera follows the active hero; its minimap and frog-race views are viewport cameras.
+        var cam = Cam.GetComponent<MainCamera>();
+        cam.MC_Num = 1;
+        Add<UIViewport>(cam.Map_Camera);
+        Add<UIViewport>(cam.FrogRace_Camera);
+
+        // The HUD's lock button, the marker on the locked enemy and the bag's use button.
+        LockButton = Obj("Button_Lock", Hud, typeof(UIButton), typeof(UI_fire_Lock));
+        LockMarker = Obj("Lock_tip", null, typeof(SpriteRenderer), typeof(Lock_tip));
+        UseButton = Obj("Button_Use", Hud, typeof(UIButton), typeof(UI_3Jdk_ItemsUse));
+        UseButton.GetComponent<UI_3Jdk_ItemsUse>().Button_ID = 1;
+
+        // The towed cart of quest 00006, hooked behind the tank.
+        var dian = Obj("Player_TowDian", Tank);
+        dian.transform.localPosition = new Vector3(0, -1.5f, 0);
+        Cart = Obj("Tow_101", null, typeof(Rigidbody2D), typeof(Player_Tow));
+        var tow = Cart.GetComponent<Player_Tow>();
+        tow.Num = 101; tow.Player_TowDian = dian;
+        tow.Box = Add<CircleCollider2D>(Cart);
+
+        // The dream's place (town 84, spawn point 176).
+        Obj("OutDian_176", Obj("梦境", null));
+    }
+
+    // A body that turns shells back (tag Reflex).
+    public static GameObject Reflector(Vector3 at)
+    {
+        var r = Obj("Reflex_wall", null, typeof(CircleCollider2D));
+        r.tag = "Reflex";
+        r.GetComponent<CircleCollider2D>().isTrigger = true;
+        r.transform.position = at;
+        return r;
+    }
+
+    // Pickups lying in the field.
+    public static GameObject Buff(string user, int value, string tag, Vector3 at)
+    {
+        var b = Obj("Buff_obj", null, typeof(CircleCollider2D), typeof(Buff_obj));
+        b.tag = tag;
+        b.GetComponent<CircleCollider2D>().isTrigger = true;
+        var f = b.GetComponent<Buff_obj>();
+        f.User_Name = user; f.Value = value; f.All_obj = b;
+        b.transform.position = at;
+        return b;
+    }
+
+    public static GameObject ItemBox(Vector3 at)
+    {
+        var b = Obj("Items_GetBox", null, typeof(CircleCollider2D), typeof(Items_GetBox));
+        b.GetComponent<CircleCollider2D>().isTrigger = true;
+        b.GetComponent<Items_GetBox>().Num = 1;
+        b.transform.position = at;
+        return b;
+    }
+
+    public static GameObject HiddenBox(int slot, int item, Vector3 at)
+    {
+        var b = Obj("Items_Hide_GetBox", null, typeof(CircleCollider2D), typeof(Items_Hide_GetBox));
+        var f = b.GetComponent<Items_Hide_GetBox>();
+        f.This_Num = slot; f.Items_Num = item;
+        b.transform.position = at;
+        return b;
+    }
+}

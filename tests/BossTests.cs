@@ -1,0 +1,190 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// J10: the boss fights, in the playing scene with the bosses' scene parts (example/Scene_Bosses.cs).
+public class BossTests
+{
+    // The playing scene with the bosses; the talk box starts closed.
+    static void Scene(Action save = null)
+    {
+        Play.Playing(Scenes.Bosses, save);
+        UI_NpcSay.NpcSay_on = false;
+    }
+
+    static GameObject Near(Type t) => Scenes.SpawnBoss(t, Game.Player_V3 + new Vector3(0, 8, 0));
+    static T Live<T>() where T : Component => Host.Objects.Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
+
+    [Fact]
+    public void EveryBossFightsThePlayerAndFallsInThePlayingScene()
+    {
+        foreach (Type t in Scenes.BossTypes.Where(t => t != typeof(Npc_Boss_Amoeba_Girl)))
+        {
+            Scene();
+            var boss = Near(t).GetComponent(t);
+            for (int i = 0; i < 20; i++) { Host.Run(0.5f); UI_NpcSay.NpcSay_on = false; }
+            if (t != typeof(Npc_Boss_UFO_Aola)) Assert.True(Game.Boss_on, t.Name);   // the UFO flies off to roam first
+            if (t == typeof(Npc_Boss_Artillery)) Npc_Boss_Artillery.Hp = 0; else Play.Set(boss, "Hp", 0);
+            Host.Step();
+            Assert.True(PlayerPrefs.GetInt("Kill_Boss_All", 0) == 1 || t == typeof(Npc_Boss_MarauderLandShip), t.Name);
+            Assert.True(PlayerPrefs.GetInt("Gold", 0) > 0, t.Name);
+        }
+    }
+
+    [Fact]
+    public void SharedFightTalksOncePowersUpAndPaysOnceAtDeath()
+    {
+        Scene();
+        var boss = Near(typeof(Npc_Boss_RageTank)).GetComponent<Npc_Boss_RageTank>();
+        Host.Run(0.2f);
+        Assert.True(UI_NpcSay.NpcSay_on);
+        Assert.Equal(9, UI_NpcSay.NpcSay_Num);
+        Assert.True(MainCamera.Look_tag_on);
+        UI_NpcSay.NpcSay_on = false;             // the player closes the talk
+        Host.Run(3f);
+        Assert.False(UI_NpcSay.NpcSay_on);       // not raised again
+        Assert.True(Game.Boss_on);
+        Assert.True(Game.Boss_KillTimer > 2.5f);
+
+        Play.Set(boss, "Hp", 7999); Host.Step();
+        Assert.Equal(1.8f, Play.Get<float>(boss, "Boss_power"));
+        Play.Set(boss, "Hp", 5332); Host.Step();
+        Assert.Equal(2.6f, Play.Get<float>(boss, "Boss_power"));
+
+        float fight = Game.Boss_KillTimer;
+        Play.Set(boss, "Hp", 0); Host.Step();
+        Assert.False(Game.Boss_on);
+        Assert.True(Game.Boss_RageTank_Timer > 3599f);
+        Assert.Equal(1, Game.Boss_RageTank_Kill);
+        Assert.Equal(1, PlayerPrefs.GetInt("Boss_RageTank_Kill", 0));
+        Assert.Equal(1, PlayerPrefs.GetInt("Zhupao4_Have", 0));
+        Assert.InRange(PlayerPrefs.GetFloat("Boss_RageTank_KillTimerNow", 0), fight, fight + 0.1f);
+        Assert.Equal(PlayerPrefs.GetFloat("Boss_RageTank_KillTimerNow", 0), PlayerPrefs.GetFloat("Boss_RageTank_KillTimerBest", 0));
+        Assert.Equal(1500, PlayerPrefs.GetInt("Gold", 0));
+        Assert.Equal(15000, PlayerPrefs.GetInt("Hunter_exp", 0));
+        Assert.True(Game.BulletTime_on);
+        Host.Step();
+        Assert.Equal(0.3f, Time.timeScale);
+
+        Host.Run(6f);
+        Assert.Equal(1500, PlayerPrefs.GetInt("Gold", 0));
+        Assert.Equal(1, PlayerPrefs.GetInt("Kill_Boss_All", 0));
+        Assert.InRange(Game.Boss_RageTank_Timer, 3590f, 3599f);   // counts down
+        Assert.Equal(1f, Time.timeScale);
+        var again = Near(typeof(Npc_Boss_RageTank));             // stays away while it runs
+        Host.Step();
+        Assert.DoesNotContain(again, Host.Objects);
+    }
+
+    [Fact]
+    public void AKillSlowerThanTheBestKeepsTheBestAndAnOwnedPartPaysSupplies()
+    {
+        Scene(() => { PlayerPrefs.SetFloat("Boss_RageTank_KillTimerBest", 1f); PlayerPrefs.SetInt("Zhupao4_Have", 1); });
+        var boss = Near(typeof(Npc_Boss_RageTank)).GetComponent<Npc_Boss_RageTank>();
+        Host.Run(0.2f); UI_NpcSay.NpcSay_on = false; Host.Run(3f);
+        Play.Set(boss, "Hp", 0); Host.Step();
+        Assert.True(PlayerPrefs.GetFloat("Boss_RageTank_KillTimerNow", 0) > 2.5f);
+        Assert.Equal(1f, PlayerPrefs.GetFloat("Boss_RageTank_KillTimerBest", 0));
+        Assert.Equal(0f, Game.Boss_KillTimer);
+        Assert.Equal(1, PlayerPrefs.GetInt("Items_zhupaoNeed", 0));
+    }
+
+    [Fact]
+    public void ArtilleryRevivesWholeAfterTheHourAndDoesNotPayTwice()
+    {
+        Scene();
+        Near(typeof(Npc_Boss_Artillery));
+        Host.Run(0.2f); UI_NpcSay.NpcSay_on = false; Host.Run(1f);
+        Npc_Boss_Artillery.Hp = 0; Host.Step();
+        UI_NpcSay.NpcSay_on = false;
+        Assert.True(Npc_Boss_Artillery.Dead);
+        Assert.Equal(2000, PlayerPrefs.GetInt("Gold", 0));
+
+        Host.Run(3605f, 0.5f);                   // the repair hour runs down
+        Assert.False(Npc_Boss_Artillery.Dead);
+        Assert.Equal(Npc_Boss_Artillery.Hp_max, Npc_Boss_Artillery.Hp);
+        Host.Run(2f);
+        Assert.False(Npc_Boss_Artillery.Dead);
+        Assert.Equal(2000, PlayerPrefs.GetInt("Gold", 0));
+        Assert.Equal(1, PlayerPrefs.GetInt("Kill_Boss_All", 0));
+        Assert.All(Host.Objects.Select(g => g.GetComponent<Npc_Boss_Artillery_power>()).Where(p => p != null),
+            p => Assert.False(Play.Get<bool>(p, "Dead")));
+    }
+
+    [Fact]
+    public void ArtilleryFallsWhenItsSixGeneratorsAreDown()
+    {
+        Scene();
+        Near(typeof(Npc_Boss_Artillery));
+        Host.Run(0.2f); UI_NpcSay.NpcSay_on = false; Host.Run(1f);
+        var gens = Host.Objects.Select(g => g.GetComponent<Npc_Boss_Artillery_power>()).Where(p => p != null).ToList();
+        Assert.Equal(6, gens.Count);
+        for (int i = 0; i < 5; i++) { Play.Set(gens[i], "Hp", 0); Host.Step(); }
+        Assert.Equal(5000, Npc_Boss_Artillery.Hp);
+        Assert.False(Npc_Boss_Artillery.Dead);
+        Play.Set(gens[5], "Hp", 0); Host.Step(); Host.Step();
+        Assert.True(Npc_Boss_Artillery.Dead);
+        Assert.Equal(1, Game.Boss_Artillery_Kill);
+        Assert.True(PlayerPrefs.GetInt("Items_zhupaoNeed", 0) >= 1);
+    }
+
+    [Fact]
+    public void GarbageLordTakesShellsOnlyOnceBothArmsAreDown()
+    {
+        Scene();
+        var lord = Near(typeof(Npc_Boss_GarbageLord)).GetComponent<Npc_Boss_GarbageLord>();
+        Host.Run(0.2f); UI_NpcSay.NpcSay_on = false; Host.Run(1f);
+        int hp = Play.Get<int>(lord, "Hp");
+        GameObject shell = Tank().Bullet_Zhupao;
+        UnityEngine.Object.Instantiate(shell, lord.transform.position, Quaternion.identity);
+        Host.Run(0.1f);
+        Assert.Equal(hp, Play.Get<int>(lord, "Hp"));
+        Npc_Boss_GarbageLord.Hp_left = 0; Npc_Boss_GarbageLord.Hp_right = 0;
+        Host.Run(0.1f);
+        Assert.True(Npc_Boss_GarbageLord.Left_dead && Npc_Boss_GarbageLord.Right_dead);
+        UnityEngine.Object.Instantiate(shell, lord.transform.position, Quaternion.identity);
+        Host.Run(0.1f);
+        Assert.True(Play.Get<int>(lord, "Hp") < hp);
+    }
+
+    static Player Tank() => Scenes.Tank.GetComponent<Player>();
+
+    [Fact]
+    public void TwinSharksPayTheBossRewardOnlyWhenTheSecondFalls()
+    {
+        Scene(() => { PlayerPrefs.SetInt("GeminiShark_1_DeadSave", 1); PlayerPrefs.SetInt("GeminiShark_Max", 1); });
+        var first = Near(typeof(Npc_Boss_GeminiShark));
+        var second = UnityEngine.Object.Instantiate(Scenes.GeminiShark_2, Game.Player_V3 + new Vector3(5, 5, 0), Quaternion.identity);
+        Host.Run(0.2f); UI_NpcSay.NpcSay_on = false;
+        Assert.DoesNotContain(first, Host.Objects);          // the half killed before stays away
+        Play.Set(second.GetComponent<Npc_Boss_GeminiShark>(), "Hp", 0); Host.Step();
+        Assert.True(Game.Boss_GeminiShark_Timer > 3599f);
+        Assert.Equal(1, Game.Boss_GeminiShark_Kill);
+        Assert.Equal(1, PlayerPrefs.GetInt("Se5_Have", 0));
+        Assert.Equal(0, PlayerPrefs.GetInt("GeminiShark_1_DeadSave", 9));
+        Assert.Equal(0, PlayerPrefs.GetInt("GeminiShark_Max", 9));
+    }
+
+    [Fact]
+    public void AmoebaGirlTurnsIntoTheBossAfterHerTalkOrAtOnceOnceKilledBefore()
+    {
+        Scene();
+        var girl = UnityEngine.Object.Instantiate(Scenes.BossTemplates[typeof(Npc_Boss_Amoeba_Girl)], Game.Player_V3 + new Vector3(0, 8, 0), Quaternion.identity);
+        Host.Step();
+        Assert.Equal(9029, UI_NpcSay.NpcSay_Num);
+        Host.Run(1f);
+        Assert.Null(Live<Npc_Boss_Amoeba>());
+        UI_NpcSay.NpcSay_on = false;
+        Npc_Boss_Amoeba_Girl.On = true;                      // set by her talk's answer
+        Host.Run(1.2f);
+        Assert.DoesNotContain(girl, Host.Objects);
+        Assert.NotNull(Live<Npc_Boss_Amoeba>());
+
+        Scene(() => PlayerPrefs.SetInt("Boss_Amoeba_Kill", 1));
+        UnityEngine.Object.Instantiate(Scenes.BossTemplates[typeof(Npc_Boss_Amoeba_Girl)], Game.Player_V3 + new Vector3(0, 8, 0), Quaternion.identity);
+        Host.Step(); Host.Step();
+        Assert.False(UI_NpcSay.NpcSay_on);
+        Assert.NotNull(Live<Npc_Boss_Amoeba>());
+    }
+}

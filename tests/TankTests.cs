@@ -1,0 +1,364 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// J4 the tank in the field, J5 loadout and look, J6 on foot and the dream hero, J7 target lock, J33 pickups.
+public class TankTests
+{
+    // Lock mode is the game's static state and outlives a scene; each test starts as a fresh game.
+    public TankTests() { Player.Lock_Tag_UI_on = false; }
+
+    static Vector3 TankAt => Scenes.Tank.transform.position;
+    static int AntHp(GameObject ant) => Play.Get<int>(ant.GetComponent<Npc_ant_1>(), "Hp");
+    static void Drive(Vector2 axis, int frames)
+    {
+        for (int i = 0; i < frames; i++) { EasyJoystick.HostMove(axis); Host.Step(); }
+        EasyJoystick.HostRelease();
+        Host.Step();
+    }
+    // Steps, counting the clones of a template made meanwhile.
+    static int Count(string name, float seconds)
+    {
+        var seen = new System.Collections.Generic.HashSet<GameObject>();
+        for (float t = 0; t < seconds; t += 0.02f)
+        {
+            Host.Step();
+            foreach (GameObject g in Host.Objects) if (g.name == name + "(Clone)") seen.Add(g);
+        }
+        return seen.Count;
+    }
+    static GameObject Shell(string owner, string type, string tag, Vector3 at, float rotZ, int atk = 0)
+    {
+        GameObject t = Scenes.Bullet("Shell", owner, type, tag);
+        t.GetComponent<Bullet_Fly>().Atk_Num = atk;
+        return Object.Instantiate(t, at, Quaternion.Euler(0, 0, rotZ));
+    }
+
+    // J4: the stick drives the tank, the camera follows, zooms and shakes, and the guns kill the nearest enemy.
+    [Fact]
+    public void JoystickDrivesTheTankTheCameraFollowsAndTheGunsHitTheNearestEnemy()
+    {
+        Play.Playing(Scenes.TankParts);
+        Drive(new Vector2(0, 1), 50);
+        Assert.True(TankAt.y > 1f);
+        Assert.Equal(new Vector2(TankAt.x, TankAt.y), (Vector2)Scenes.Cam.transform.position);
+
+        MainCamera.MC_temp = 2; MainCamera.ReTurn_on = true;
+        Host.Step();
+        Assert.Equal(7.5f, Scenes.Cam.GetComponent<Camera>().orthographicSize);
+        Assert.Equal(2, PlayerPrefs.GetInt("MC_temp", 0));
+
+        GameObject ant = Scenes.Spawn(1, TankAt + new Vector3(4, 0, 0));
+        int shells = Count("Bullet_Zhupao", 4f);
+        Assert.True(shells >= 1);
+        Assert.Equal(3 - shells, PlayerPrefs.GetInt("Zhupao1_Bullet", 0));
+        Assert.True(AntHp(ant) < 1200);
+        Assert.EndsWith("/1200", Scenes.Hud.GetComponent<UI_fire>().Npc_Hp_label.text);
+
+        ShakeCamera.Zhendong = true;
+        Host.Step();
+        Assert.NotEqual(new Vector2(TankAt.x, TankAt.y), (Vector2)Scenes.Cam.transform.position);
+        Host.Run(1.2f);
+        Assert.False(ShakeCamera.Zhendong);
+    }
+
+    // J4: a gun with no shells or no durability left holds fire while the others keep firing.
+    [Fact]
+    public void AGunOutOfShellsOrWornOutHoldsFire()
+    {
+        Play.Playing(Scenes.TankParts, () =>
+        {
+            PlayerPrefs.SetInt("Town_Save_Lado", 1);
+            PlayerPrefs.SetInt("Zhupao1_Bullet", 0);
+            PlayerPrefs.SetInt("Fupao1_Naijiu", 0);
+        });
+        Assert.False(Player_Zhupao.Use_OK);
+        Assert.False(Player_Fupao.Use_OK);
+        Scenes.Spawn(1, TankAt + new Vector3(4, 0, 0));
+        Host.Run(0.5f);
+        Assert.Equal(0, Count("Bullet_Zhupao", 3f) + Count("Bullet_Fupao", 1f));
+        Assert.True(Count("Bullet_Se", 3f) >= 1);
+    }
+
+    // J4: an enemy shell takes the rolled attack less the tank's armour share (1.5x on a critical).
+    [Fact]
+    public void AnEnemyShellTakesItsAttackLessTheArmour()
+    {
+        Play.Playing(Scenes.TankParts);
+        int sp = Player.Sp;
+        Shell("Npc", "Zhupao", "Npc_Zhupao_Hit", TankAt + new Vector3(0, 2, 0), 180, 1000);
+        Host.Run(0.5f);
+        int def = Player_Zhupao.Use_Def + Player_Fupao.Use_Def + Player_SE.Use_Def + Player_Cpu.Use_Def + Player_Power.Use_Def + Player_Chassis.Use_Def;
+        float share = 1 - (float)def / (Game.Game_Def + def);
+        // The shell rolls 90% to 110% of its attack.
+        int d = sp - Player.Sp;
+        Assert.True(d >= (int)(900 * share) && d <= (int)(1100 * share) || d >= (int)(1350 * share) && d <= (int)(1650 * share));
+        Assert.True(d < 1000);
+    }
+
+    // J4: a player shell turned back by a Reflex body becomes an enemy shell: it passes enemies and hurts the tank.
+    [Fact]
+    public void AReflectedPlayerShellHurtsThePlayerSideNotEnemies()
+    {
+        Play.Playing(Scenes.TankParts);
+        GameObject ant = Scenes.Spawn(1, TankAt + new Vector3(0, 1.2f, 0));
+        Scenes.Reflector(TankAt + new Vector3(0, 3.4f, 0));
+        Host.Step();
+        int sp = Player.Sp, hp = AntHp(ant);
+        GameObject shell = Object.Instantiate(Scenes.Tank.GetComponent<Player>().Bullet_Zhupao, TankAt + new Vector3(0, 2.1f, 0), Quaternion.identity);
+        Host.Run(0.1f);
+        Assert.Equal("Npc", shell.GetComponent<Bullet_Fly>().Name);
+        Assert.Equal("Npc_Zhupao_Hit", shell.tag);
+        Host.Run(0.5f);
+        Assert.Equal(hp, AntHp(ant));
+        Assert.True(Player.Sp < sp);
+    }
+
+    // J5: the equipped part's level gives the values the tank fights with; a new gun is kept, a second one becomes
+    // its upgrade item; the chosen gun is shown on the tank.
+    [Fact]
+    public void PartLevelsGiveTheUseValuesAndANewGunIsKept()
+    {
+        Play.Playing(Scenes.TankParts, () => PlayerPrefs.SetInt("Zhupao1_Lv", 5));
+        Assert.Equal(1380, Player_Zhupao.Use_Atk);
+        Assert.Equal(93, Player_Zhupao.Use_BulletMax);
+        Player_Zhupao.GetWeapon(2, 1);
+        Assert.Equal(1, PlayerPrefs.GetInt("Zhupao2_Have", 0));
+        Assert.Equal(62, PlayerPrefs.GetInt("Zhupao2_Bullet", 0));
+        Player_Zhupao.GetWeapon(2, 1);
+        Assert.Equal(1, PlayerPrefs.GetInt("Items_zhupaoNeed", 0));
+
+        Player_Zhupao.Zhupao_Num = 2; Player_Zhupao.ReTurn = true;
+        Host.Run(0.5f);
+        Assert.Equal("M-次元主炮", Player_Zhupao.Use_Name);
+        var rep = Scenes.Tank.GetComponent<Player_Replace>();
+        Assert.True(rep.Replace_Zhupao_obj[2].activeSelf);
+        Assert.False(rep.Replace_Zhupao_obj[1].activeSelf);
+        Assert.Equal(rep.Replace_HitdianZhupao_obj[2].transform.position, Scenes.Tank.GetComponent<Player>().Hitdian_Zhupao.transform.position);
+    }
+
+    // J5: a paint from the bag colours the tank, but only from inside it; an unowned gun falls back to gun 1.
+    [Fact]
+    public void PaintColoursTheTankOnlyFromInsideAndAnUnownedGunFallsBack()
+    {
+        Play.Playing(Scenes.TankParts, () => { PlayerPrefs.SetInt("Items_PaintRed", 2); PlayerPrefs.SetInt("Zhupao_Num", 3); });
+        Assert.Equal(1, Player_Zhupao.Zhupao_Num);
+        UI_All.ItemsName = "Items_PaintRed";
+        Assert.True(UICamera.Click(Scenes.UseButton));
+        Host.Run(0.5f);
+        var rep = Scenes.Tank.GetComponent<Player_Replace>();
+        Assert.Equal(1, PlayerPrefs.GetInt("Tank_Color_ID", 0));
+        Assert.True(rep.SeDefault_Color[1].activeSelf);
+        Assert.False(rep.SeDefault_Color[0].activeSelf);
+
+        Host.Click(Scenes.Tank);
+        Host.Step();
+        UI_All.ItemsName = "Items_PaintRed";
+        UICamera.Click(Scenes.UseButton);
+        Assert.Equal(1, PlayerPrefs.GetInt("Items_PaintRed", 0));
+        Assert.Equal(1, Player.Tank_Color_ID);
+    }
+
+    // J5: gear 7: the pair of drones fly and fire by themselves, the shield follows and soaks shells.
+    [Fact]
+    public void Gear7DronesFireAndTheShieldSoaksShells()
+    {
+        Play.Playing(Scenes.TankParts, () =>
+        {
+            PlayerPrefs.SetInt("Town_Save_Lado", 1);
+            PlayerPrefs.SetInt("Fupao7_Have", 1); PlayerPrefs.SetInt("Fupao_Num", 7);
+            PlayerPrefs.SetInt("Cpu7_Have", 1); PlayerPrefs.SetInt("Cpu_Num", 7);
+        });
+        var zb = Scenes.Tank.GetComponent<ZB_All>();
+        Assert.True(zb.Player_fupao7_1.activeSelf && zb.Player_fupao7_2.activeSelf && zb.Player_Cpu7.activeSelf);
+        Host.Run(0.5f);
+        Assert.Equal(TankAt, zb.Player_Cpu7.transform.position);
+        int shield = ZB_Player_Cpu7.Hp;
+        Shell("Npc", "Zhupao", "Npc_Zhupao_Hit", TankAt + new Vector3(2, 0, 0), 90, 10);
+        Host.Run(0.3f);
+        Assert.Equal(shield - 100, ZB_Player_Cpu7.Hp);
+
+        Scenes.Spawn(1, TankAt + new Vector3(0, 6, 0));
+        Assert.True(Count("Bullet_Fupao", 4f) >= 1);
+    }
+
+    // J5: the quest cart rides behind the tank once quest 00006 reached its towing step, and stays away before.
+    [Fact]
+    public void TheCartFollowsTheTankOnlyOnceItsQuestStepIsReached()
+    {
+        Play.Playing(Scenes.TankParts);
+        Assert.True(Scenes.Cart.transform.position.x > 99999);
+
+        Play.Playing(Scenes.TankParts, () => PlayerPrefs.SetInt("FeederTask_00006_Save", 2));
+        Assert.True(Player.Tow_on);
+        Drive(new Vector2(1, 0), 150);
+        Host.Run(1f);
+        Vector3 hook = Scenes.Tank.transform.Find("Player_TowDian").position;
+        Assert.True(TankAt.x > 2);
+        Assert.True((Scenes.Cart.transform.position - hook).magnitude < 1);
+    }
+
+    // J6: a tap on the tank lets the hero out; he walks, the camera follows him, he shoots the nearest enemy and
+    // climbs back in.
+    [Fact]
+    public void TheHeroGetsOutWalksFightsAndGetsBackIn()
+    {
+        Play.Playing(Scenes.TankParts);
+        Assert.True(Host.Click(Scenes.Tank));
+        Play.Steps(2);
+        Assert.Equal(1, Game.User_Num);
+        Assert.Equal("Scene", Scenes.Tank.tag);
+        Vector3 at = Scenes.Hero.transform.position;
+        Assert.True((at - TankAt).magnitude < 1.1f);
+
+        Drive(new Vector2(-1, 0), 50);
+        Assert.True(Scenes.Hero.transform.position.x < at.x - 1);
+        Assert.Equal(Scenes.Hero.transform.position.x, Scenes.Cam.transform.position.x);
+
+        GameObject ant = Scenes.Spawn(1, Scenes.Hero.transform.position + new Vector3(-5, 0, 0));
+        Assert.True(Count("Human_Skill_1", 2f) >= 3);
+        Assert.True(AntHp(ant) < 1200);
+
+        Drive(new Vector2(1, 0), 40);
+        Host.Click(Scenes.Tank);
+        Host.Step();
+        Assert.Equal(0, Game.User_Num);
+        Assert.Equal("Player", Scenes.Tank.tag);
+    }
+
+    // J6: getting back in needs the hero beside the tank.
+    [Fact]
+    public void GettingBackInNeedsTheHeroBesideTheTank()
+    {
+        Play.Playing(Scenes.TankParts);
+        Host.Click(Scenes.Tank);
+        Host.Step();
+        Drive(new Vector2(-1, 0), 100);
+        Host.Click(Scenes.Tank);
+        Host.Step();
+        Assert.Equal(1, Game.User_Num);
+        Assert.Contains(Host.Objects, g => g.name == "Tip(Clone)" && g.GetComponent<TextMesh>().text == "离战车太远了");
+    }
+
+    // J6: the dream hero takes the dream's spawn point, uses its skills, and on defeat wakes up in the tank.
+    [Fact]
+    public void TheDreamHeroFightsWithItsSkillsAndWakesUpInTheTank()
+    {
+        Play.Playing(Scenes.TankParts);
+        UI_2Jdk_Hotel.InDream(1);
+        Host.Run(1.2f);
+        Assert.Equal(2, Game.User_Num);
+        Assert.Equal("梦境", UI_fire.Town_name);
+        Assert.Equal(Scenes.Dream.transform.position, GameObject.Find("OutDian_176").transform.position);
+        Assert.Equal(Game.Null_V3, Scenes.Tank.transform.position);
+
+        Player_2.Skill_2_on = true;
+        Assert.Equal(1, Count("Skill_2_obj", 0.1f));
+        Player_2.Hp = 0;
+        Host.Run(1.5f);
+        Assert.Equal(0, Game.User_Num);
+        Assert.Equal("拉多镇", UI_fire.Town_name);
+        Assert.Equal("Player", Scenes.Tank.tag);
+    }
+
+    // J7: in lock mode a tap on an enemy locks it: the marker sits on it and the guns turn to it, not to the nearest;
+    // travel ends lock mode.
+    [Fact]
+    public void ATapInLockModeLocksTheEnemyAndTravelEndsIt()
+    {
+        Play.Playing(Scenes.TankParts);
+        Scenes.Spawn(1, TankAt + new Vector3(4, 0, 0));
+        GameObject far = Scenes.Spawn(1, TankAt + new Vector3(-7, 0, 0));
+        Host.Step();
+        Assert.True(UICamera.Click(Scenes.LockButton));
+        Assert.True(Player.Lock_Tag_UI_on);
+        Host.Click(far);
+        Host.Run(2f);
+        Assert.Equal(far.name, Game.TagLock_NpcName);
+        Assert.Equal((Vector2)far.transform.position, (Vector2)Scenes.LockMarker.transform.position);
+        var turret = Scenes.Tank.GetComponent<Player>().Paotai_rot.transform;
+        Assert.True(Vector3.Angle(far.transform.position - TankAt, turret.up) < 10);
+
+        Game_ToScene.ToScene(0, 0, 0, 1);
+        Host.Step();
+        Assert.False(Player.Lock_Tag_UI_on);
+        Assert.Equal(string.Empty, Game.TagLock_NpcName);
+        Assert.Equal(Game.Null_V3, Scenes.LockMarker.transform.position);
+    }
+
+    // J7: a tap outside lock mode locks nothing, and a lock ends when its enemy dies.
+    [Fact]
+    public void ATapOutsideLockModeLocksNothingAndALockEndsWithItsEnemy()
+    {
+        Play.Playing(Scenes.TankParts);
+        GameObject ant = Scenes.Spawn(1, TankAt + new Vector3(5, 0, 0));
+        Host.Step();
+        Host.Click(ant);
+        Host.Step();
+        Assert.Equal(string.Empty, Game.TagLock_NpcName);
+
+        UICamera.Click(Scenes.LockButton);
+        Host.Click(ant);
+        Host.Step();
+        Assert.Equal(ant.name, Game.TagLock_NpcName);
+        Play.Set(ant.GetComponent<Npc_ant_1>(), "Hp", 0);
+        Host.Run(1f);
+        Assert.Equal(string.Empty, Game.TagLock_NpcName);
+    }
+
+    // J33: a buff pickup restores the tank's armour by three times its value and is used up.
+    [Fact]
+    public void ABuffPickupRestoresTheTanksArmour()
+    {
+        Play.Playing(Scenes.TankParts);
+        Player.Sp = 1000;
+        GameObject buff = Scenes.Buff("Apc_Spup", 100, "Apc_buff_spup", TankAt + new Vector3(0, 2, 0));
+        Drive(new Vector2(0, 1), 60);
+        Host.Step();
+        Assert.False(buff != null && buff.activeInHierarchy);
+        Assert.Equal(1300, Player.Sp);
+        Assert.Equal(100, Game.Apc_buff_spup);
+    }
+
+    // J33: an item box heals the hero on foot by a third of his health; the tank passes it by.
+    [Fact]
+    public void AnItemBoxHealsOnlyTheHeroOnFoot()
+    {
+        Play.Playing(Scenes.TankParts);
+        GameObject box = Scenes.ItemBox(TankAt + new Vector3(2, 0, 0));
+        Drive(new Vector2(1, 0), 120);
+        Assert.True(box != null && box.activeInHierarchy);
+
+        Host.Click(Scenes.Tank);
+        Host.Step();
+        Player_1.Human_Hp = 100;
+        box.transform.position = Scenes.Hero.transform.position + new Vector3(-1.5f, 0, 0);
+        Drive(new Vector2(-1, 0), 60);
+        Assert.False(box != null && box.activeInHierarchy);
+        Assert.Equal(100 + Player_1.Human_HpMax / 3, Player_1.Human_Hp);
+    }
+
+    // J33: a hidden box glows and opens only in lock mode, gives its content once and stays taken after a reload.
+    [Fact]
+    public void AHiddenBoxOpensInLockModeOnceAndStaysTaken()
+    {
+        Play.Playing(() => { Scenes.TankParts(); Scenes.HiddenBox(5, 1, new Vector3(3, 3, 0)); });
+        GameObject box = GameObject.Find("Items_Hide_GetBox");
+        Host.Click(box);
+        Host.Run(1.1f);
+        Assert.Equal(0, PlayerPrefs.GetInt("Items_zhupaoNeed", 0));
+        Assert.Equal("off", box.GetComponent<Items_Hide_GetBox>().Box_an.CurrentState);
+
+        UICamera.Click(Scenes.LockButton);
+        Host.Run(1.1f);
+        Assert.Equal("on", box.GetComponent<Items_Hide_GetBox>().Box_an.CurrentState);
+        Host.Click(box);
+        Host.Step();
+        Assert.Equal(1, PlayerPrefs.GetInt("Items_zhupaoNeed", 0));
+        Assert.Equal("000001", PlayerPrefs.GetString("Save_Items_Hide_Num", "").Substring(0, 6));
+
+        Host.LoadScene("playing");
+        Host.Run(0.2f);
+        Assert.Null(GameObject.Find("Items_Hide_GetBox"));
+    }
+}
