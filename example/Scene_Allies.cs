@@ -1,5 +1,5 @@
 // Scene parts of the allies: the four companions and their vehicles on Game_Team, the strike's tap layer,
-// the talk panel that recruits them.
+// the pet dog with its rename window and a call spot, and the field's other allies. The recruiting talk is Talk().
 using System;
 using UnityEngine;
 
@@ -28,6 +28,7 @@ public static partial class Scenes
         var bomb = Template("Louis_Bomb", typeof(Apc_LouisTank_Skill_obj));
         bomb.GetComponent<Apc_LouisTank_Skill_obj>().Num = 2;
         bomb.GetComponent<Apc_LouisTank_Skill_obj>().Apc_LouisTank_Skill_obj_2_1 = blast;
+        UnityEngine.Object.Destroy(louis.TeamSkill_obj);
         louis.TeamSkill_obj = Template("Louis_Strike", typeof(Apc_LouisTank_Skill_obj));
         var strike = louis.TeamSkill_obj.GetComponent<Apc_LouisTank_Skill_obj>();
         strike.Num = 1;

@@ -19,6 +19,17 @@ public static partial class Scenes
         UseButton = Obj("Button_Use", Hud, typeof(UIButton), typeof(UI_3Jdk_ItemsUse));
         UseButton.GetComponent<UI_3Jdk_ItemsUse>().Button_ID = 1;
 
+        // Gear 7: the sub gun's pair of drones and the computer's shield.
+        var zb = Tank.GetComponent<ZB_All>();
+        zb.Player_fupao7_1 = Drone(0);
+        zb.Player_fupao7_2 = Drone(1);
+        zb.Player_Cpu7 = Obj("Player_Cpu7", null, typeof(ZB_Player_Cpu7));
+        GameObject hood = zb.Player_Cpu7.GetComponent<ZB_Player_Cpu7>().AT_all;
+        hood.tag = "Player_AThood";
+        Add<CircleCollider2D>(hood).isTrigger = true;
+        hood.GetComponent<CircleCollider2D>().radius = 1.2f;
+        Add<ZB_Player_Cpu7_obj>(hood);
+
         // The towed cart of quest 00006, hooked behind the tank.
         var dian = Obj("Player_TowDian", Tank);
         dian.transform.localPosition = new Vector3(0, -1.5f, 0);
@@ -29,6 +40,15 @@ public static partial class Scenes
 
         // The dream's place (town 84, spawn point 176).
         Obj("OutDian_176", Obj("梦境", null));
+    }
+
+    static GameObject Drone(int num)
+    {
+        var d = Obj("Player_fupao7_" + num, null, typeof(ZB_Player_fupao7)).GetComponent<ZB_Player_fupao7>();
+        d.Num = num;
+        d.Bullet_obj = Tank.GetComponent<Player>().Bullet_Fupao;
+        d.Hitdian.transform.SetParent(d.Paotai_rot.transform, false);
+        return d.gameObject;
     }
 
     // A body that turns shells back (tag Reflex).

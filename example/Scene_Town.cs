@@ -28,18 +28,18 @@ public static partial class Scenes
         MenuClose.GetComponent<UI_open>().thisNum = 1;
 
         var m = root.AddComponent<UI_dk_town>();
-        m.Panel_Hunter = Panel(root, "Panel_Hunter", typeof(UI_2Jdk_Hunter));
-        m.Panel_Shop = Panel(root, "Panel_Shop");
-        m.Panel_TankSupply = Panel(root, "Panel_TankSupply", typeof(UI_2Jdk_TankSupply));
-        m.Panel_TankRepair = Panel(root, "Panel_TankRepair", typeof(UI_2Jdk_TankRepair));
-        m.Panel_TankReform = Panel(root, "Panel_TankReform", typeof(UI_2Jdk_TankReform));
-        m.Panel_TankItems = Panel(root, "Panel_TankItems", typeof(UI_2Jdk_TankItems));
-        m.Panel_Bar = Panel(root, "Panel_Bar");
-        m.Panel_Transfer = Panel(root, "Panel_Transfer");
-        m.Panel_Hotel = Panel(root, "Panel_Hotel");
-        m.Panel_HumanItems = Panel(root, "Panel_HumanItems", typeof(UI_2Jdk_HumanItems));
-        m.Panel_GameExchange = Panel(root, "Panel_GameExchange");
-        m.Panel_Train = Panel(root, "Panel_Train");
+        m.Panel_Hunter = CounterPanel(root, "Panel_Hunter", typeof(UI_2Jdk_Hunter));
+        m.Panel_Shop = CounterPanel(root, "Panel_Shop");
+        m.Panel_TankSupply = CounterPanel(root, "Panel_TankSupply", typeof(UI_2Jdk_TankSupply));
+        m.Panel_TankRepair = CounterPanel(root, "Panel_TankRepair", typeof(UI_2Jdk_TankRepair));
+        m.Panel_TankReform = CounterPanel(root, "Panel_TankReform", typeof(UI_2Jdk_TankReform));
+        m.Panel_TankItems = CounterPanel(root, "Panel_TankItems", typeof(UI_2Jdk_TankItems));
+        m.Panel_Bar = CounterPanel(root, "Panel_Bar");
+        m.Panel_Transfer = CounterPanel(root, "Panel_Transfer");
+        m.Panel_Hotel = CounterPanel(root, "Panel_Hotel");
+        m.Panel_HumanItems = CounterPanel(root, "Panel_HumanItems", typeof(UI_2Jdk_HumanItems));
+        m.Panel_GameExchange = CounterPanel(root, "Panel_GameExchange");
+        m.Panel_Train = CounterPanel(root, "Panel_Train");
         m.Npc_say = new GameObject[Slots];
         for (int i = 0; i < Slots; i++) m.Npc_say[i] = Template("Npc_say_" + i);
         Fill(m);
@@ -47,19 +47,19 @@ public static partial class Scenes
         Tabs = new GameObject[8];
         for (int i = 0; i < 8; i++) (Tabs[i] = m.Tag_button[i].gameObject).AddComponent<UI_dk_town_Tag>().Num = i;
 
-        HunterButtons = Buttons<UI_2Jdk_Hunter_button>(m.Panel_Hunter, 0, 1, 2);
-        SupplyButtons = Buttons<UI_2Jdk_TankSupply_button>(m.Panel_TankSupply, 0, 1, 2, 3, 4, 5, 6, 7, 8);
-        RepairButtons = Buttons<UI_2Jdk_TankRepair_button>(m.Panel_TankRepair, 0, 1, 2, 3, 4, 5);
-        ReformButtons = Buttons<UI_2Jdk_TankReform_button>(m.Panel_TankReform, 0, 1, 2, 3, 4, 5, 6);
-        ItemButtons = Rows<UI_2Jdk_TankItems_button>(m.Panel_TankItems.GetComponent<UI_2Jdk_TankItems>().button);
-        HumanItemButtons = Rows<UI_2Jdk_HumanItems_button>(m.Panel_HumanItems.GetComponent<UI_2Jdk_HumanItems>().button);
+        HunterButtons = CounterButtons<UI_2Jdk_Hunter_button>(m.Panel_Hunter, 0, 1, 2);
+        SupplyButtons = CounterButtons<UI_2Jdk_TankSupply_button>(m.Panel_TankSupply, 0, 1, 2, 3, 4, 5, 6, 7, 8);
+        RepairButtons = CounterButtons<UI_2Jdk_TankRepair_button>(m.Panel_TankRepair, 0, 1, 2, 3, 4, 5);
+        ReformButtons = CounterButtons<UI_2Jdk_TankReform_button>(m.Panel_TankReform, 0, 1, 2, 3, 4, 5, 6);
+        ItemButtons = ShopRows<UI_2Jdk_TankItems_button>(m.Panel_TankItems.GetComponent<UI_2Jdk_TankItems>().button);
+        HumanItemButtons = ShopRows<UI_2Jdk_HumanItems_button>(m.Panel_HumanItems.GetComponent<UI_2Jdk_HumanItems>().button);
 
         // The fare teleporter and the train: row 0 is the heading, rows 1 and 2 slide in for the destinations.
-        TransferRow = Row<UI_2Jdk_Transfer, UI_2Jdk_Transfer_button>(m.Panel_Transfer, 1);
-        Row<UI_2Jdk_Transfer, UI_2Jdk_Transfer_button>(m.Panel_Transfer, 2);
+        TransferRow = DestinationRow<UI_2Jdk_Transfer, UI_2Jdk_Transfer_button>(m.Panel_Transfer, 1);
+        DestinationRow<UI_2Jdk_Transfer, UI_2Jdk_Transfer_button>(m.Panel_Transfer, 2);
         TransferFare = TransferRow.button_obj;
-        TrainRow = Row<UI_2Jdk_Train, UI_2Jdk_Train_button>(m.Panel_Train, 1);
-        Row<UI_2Jdk_Train, UI_2Jdk_Train_button>(m.Panel_Train, 2);
+        TrainRow = DestinationRow<UI_2Jdk_Train, UI_2Jdk_Train_button>(m.Panel_Train, 1);
+        DestinationRow<UI_2Jdk_Train, UI_2Jdk_Train_button>(m.Panel_Train, 2);
         TrainTicket = TrainRow.button_obj;
 
         // The prize exchange: a grid that the list's entries are cloned into.
@@ -73,7 +73,7 @@ public static partial class Scenes
         // The inn: the beds on its panel, the sleep overlay outside the menu so that it plays on after the menu closes.
         Inn = Obj("UI_2Jdk_Hotel", Hud, typeof(UI_2Jdk_Hotel)).GetComponent<UI_2Jdk_Hotel>();
         Inn.Panel_Sleep.gameObject.SetActive(false);
-        BedButtons = Buttons<UI_2Jdk_Hotel_button>(m.Panel_Hotel, 1, 2, 3, 4, 5);
+        BedButtons = CounterButtons<UI_2Jdk_Hotel_button>(m.Panel_Hotel, 1, 2, 3, 4, 5);
 
         // The buy window's buttons: one less, one more, buy, close.
         GameObject buy = Hud.GetComponent<UI_All>().Panel_Buy;
@@ -82,19 +82,15 @@ public static partial class Scenes
         var close = (BuyButtons[3] = Obj("Buy_close", buy, typeof(UIButton), typeof(UI_OpenOrClose))).GetComponent<UI_OpenOrClose>();
         close.Panel_ID = 1; close.Open = false;
 
-        // The overlay that a dream's arrival spawns.
-        var go = new GameObject("Game_ToScene");
-        go.AddComponent<Game_ToScene>().OutDream_obj_tag = Template("OutDream");
-
         // Places: town number in the comment, spawn points as the travel calls name them.
-        Place("废水之都", 100, 167);                    // 80
-        Place("列车中心", 120, 149, 150);               // 71
-        Place("藤树村", 140, 200, 201);                 // 92
-        GameObject alpha = Place("阿尔法商会", 160, 20001); // 88
-        Place("梦境", 180, 176);                        // 84
+        TownPlace("废水之都", 100, 167);                    // 80
+        TownPlace("列车中心", 120, 149, 150);               // 71
+        TownPlace("藤树村", 140, 200, 201);                 // 92
+        GameObject alpha = TownPlace("阿尔法商会", 160, 20001); // 88
+        TownPlace("梦境", 180, 176);                        // 84
 
         // The train (83): its ride, the raid check and the carriage that turns with the direction of travel.
-        GameObject train = Place("货运列车", 80, 174, 175);
+        GameObject train = TownPlace("货运列车", 80, 174, 175);
         var ride = train.AddComponent<Map_InTrain>();
         ride.Camera_obj = Cam;
         TrainRaid = Obj("InTrain_StartFire", train, typeof(Map_InTrain_StartFire)).GetComponent<Map_InTrain_StartFire>();
@@ -115,8 +111,9 @@ public static partial class Scenes
         PadWidget(screen, 101);
 
         // The lift of the grey building (town 30): its machine, the floor panel and the floors' spawn points.
-        GameObject tower = Place("灰色大楼", 200, 70, 71, 72, 73, 74, 75, 300);
-        LiftMachine = Obj("Lift", tower, typeof(Map_NewGrey_Lift)).GetComponent<Map_NewGrey_Lift>();
+        GameObject tower = TownPlace("灰色大楼", 200, 70, 71, 72, 73, 74, 75, 300);
+        LiftMachine = Obj("Lift", tower, typeof(Map_NewGrey_Lift), typeof(CircleCollider2D)).GetComponent<Map_NewGrey_Lift>();
+        LiftMachine.GetComponent<CircleCollider2D>().isTrigger = true;
         LiftPanel = Obj("UI_Scene_Lift", Hud, typeof(UI_Scene_Lift)).GetComponent<UI_Scene_Lift>();
         LiftButtons = new GameObject[7];
         for (int i = 1; i <= 7; i++)
@@ -128,7 +125,7 @@ public static partial class Scenes
         }
     }
 
-    static UIPanel Panel(GameObject parent, string name, params Type[] comps)
+    static UIPanel CounterPanel(GameObject parent, string name, params Type[] comps)
     {
         var all = new Type[comps.Length + 1];
         all[0] = typeof(UIPanel);
@@ -137,7 +134,7 @@ public static partial class Scenes
     }
 
     // A panel's buttons, each with the script and its Num.
-    static GameObject[] Buttons<T>(UIPanel p, params int[] nums) where T : MonoBehaviour
+    static GameObject[] CounterButtons<T>(UIPanel p, params int[] nums) where T : MonoBehaviour
     {
         var r = new GameObject[nums.Length];
         for (int i = 0; i < nums.Length; i++)
@@ -149,14 +146,14 @@ public static partial class Scenes
     }
 
     // A shop's five rows: the row's button gets the shop's button script.
-    static GameObject[] Rows<T>(UIButton[] buttons) where T : MonoBehaviour
+    static GameObject[] ShopRows<T>(UIButton[] buttons) where T : MonoBehaviour
     {
         var r = new GameObject[5];
         for (int i = 0; i < 5; i++) (r[i] = buttons[i].gameObject).AddComponent<T>();
         return r;
     }
 
-    static R Row<R, B>(UIPanel p, int num) where R : MonoBehaviour where B : MonoBehaviour
+    static R DestinationRow<R, B>(UIPanel p, int num) where R : MonoBehaviour where B : MonoBehaviour
     {
         var row = Obj(typeof(R).Name + "_" + num, p.gameObject, typeof(R)).GetComponent<R>();
         typeof(R).GetField("Num").SetValue(row, num);
@@ -174,7 +171,7 @@ public static partial class Scenes
     }
 
     // A place: its name object at (x, 0) with spawn points "OutDian_<n>" a step apart.
-    static GameObject Place(string name, float x, params int[] dian)
+    static GameObject TownPlace(string name, float x, params int[] dian)
     {
         var p = Obj(name, null);
         p.transform.position = new Vector3(x, 0, 0);

@@ -75,6 +75,9 @@ public class Game : MonoBehaviour {
 		Time.timeScale = 1f;
 	}
 
+	// Time scale outlives the scene: quitting from the open menu must not leave the title paused.
+	void OnDestroy () { Time.timeScale = 1f; }
+
 	//继续：把当前角色放回存档的城镇与出生点
 	void Start () {
 		UI_fire.To_on = true;
@@ -94,10 +97,10 @@ public class Game : MonoBehaviour {
 		if (plant >= 300f) { plant = 0; PlayerPrefs.SetInt("Save_FogGame_PlantTemp", PlayerPrefs.GetInt("Save_FogGame_PlantTemp", 0) + 1); }
 		PlayerPrefs.SetFloat("Save_FogGame_Plant_timer", plant);
 
-		//锁定目标跟随；目标消失、死亡（转为Scene）或关闭锁定时解除
+		//锁定目标跟随；目标消失、死亡（转为Scene或Scene_bian）或关闭锁定时解除
 		if (TagLock_NpcName != string.Empty) {
 			GameObject tag = GameObject.Find(TagLock_NpcName);
-			if (tag == null || tag.CompareTag("Scene") || !Player.Lock_Tag_UI_on) { TagLock_NpcName = string.Empty; TagLock_NpcV3 = Zero_V3; }
+			if (tag == null || tag.CompareTag("Scene") || tag.CompareTag("Scene_bian") || !Player.Lock_Tag_UI_on) { TagLock_NpcName = string.Empty; TagLock_NpcV3 = Zero_V3; }
 			else TagLock_NpcV3 = tag.transform.position;
 		}
 		else TagLock_NpcV3 = Zero_V3;

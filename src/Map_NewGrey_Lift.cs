@@ -9,6 +9,11 @@ public class Map_NewGrey_Lift : MonoBehaviour {
 	void Update () {
 	
 	}
+    // Stepping into the lift car opens its floor panel.
+    void OnTriggerEnter2D(Collider2D other)
+    {
+        if (other.CompareTag("Player")) { Game.InLift_on = true; UI_Scene_Lift.ReTurn = true; }
+    }
     void LateUpdate()
     {
         if (UI_Scene_Lift.Running == true)

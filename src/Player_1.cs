@@ -109,12 +109,16 @@ public class Player_1 : MonoBehaviour {
 			if(Game.User_Num==0){
 				transform.position=Tank_obj.transform.position-Tank_obj.transform.up;
 				Game.User_Num=1;
+				Game.Tank_Or_Human=1;
 				PlayerPrefs.SetInt("User_Num",1);
+				// The team and the pet come out on foot with him.
+				Game_Team.ReTurn=true; Game_Pet.ReTurn_on=true;
 			}else if(Game.User_Num==1&&!Dead){
 				if((transform.position-Tank_obj.transform.position).magnitude<=2){
 					Game.User_Num=0;
 					Game.Tank_Or_Human=0;
 					PlayerPrefs.SetInt("User_Num",0);
+					Game_Pet.ReTurn_on=true;
 				}else{
 					UI_fire.Tip(UI_fire.Color_White,"离战车太远了",transform.position,1);
 				}

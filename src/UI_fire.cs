@@ -230,6 +230,9 @@ public class UI_fire : MonoBehaviour {
 		if (Game.User_Num == 1) hero = Player_1;
 		if (Game.User_Num == 2) hero = Player_2;
 		hero.transform.position = dian.transform.position;
+		//队友随行到出点
+		Game_Team.ReTurn = true;
+		Game_Team.Apc_ComeBack_V3 = dian.transform.position;
 		Town_name = dian.transform.parent.name;
 		if (Game.User_Num == 0) PlayerPrefs.SetString("save_Tank_mapName", Town_name);
 	}

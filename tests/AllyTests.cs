@@ -52,23 +52,14 @@ public class AllyTests
         Assert.Equal(18000, PlayerPrefs.GetInt("Apc_NinaMoto_Hp", 0));
     }
 
-    static GameObject Joined(string on, GameObject obj)
-    {
-        Play.Playing(Extras, () => PlayerPrefs.SetInt(on, 1));
-        Game_Team.ReTurn = true;
-        Host.Run(1f);
-        Assert.True(obj.activeSelf);
-        return obj;
-    }
+    // A continued game with a companion saved on the team.
+    static void Joined(string on) { Play.Playing(Extras, () => PlayerPrefs.SetInt(on, 1)); Host.Run(1f); }
 
     [Fact]
     public void LouisStrikeWaitsForTheTappedPointThenCoolsDown()
     {
-        Play.Playing(Extras, () => PlayerPrefs.SetInt("Apc_Louis_on", 1));
-        var tank = Scenes.Team.Apc_LouisTank_obj;
-        Game_Team.ReTurn = true;
-        Host.Run(1f);
-        Assert.True(tank.activeSelf);
+        Joined("Apc_Louis_on");
+        Assert.True(Scenes.Team.Apc_LouisTank_obj.activeSelf);
         Scenes.Spawn(1, Game.Player_V3 + new Vector3(0, 10, 0));
         Host.Run(0.5f);
         Assert.True(Game.IsFire);
@@ -95,10 +86,15 @@ public class AllyTests
     [Fact]
     public void OwnedPetIsNamedInTheRenameWindowLevelsGoesToTheCallAndComesWhenTapped()
     {
-        Play.Playing(Extras, () => { PlayerPrefs.SetInt("User_Num", 1); PlayerPrefs.SetInt("User_Pet_Num", 1); PlayerPrefs.SetInt("Pet_Exp", 1600); });
+        Play.Playing(Extras, () => { PlayerPrefs.SetInt("User_Pet_Num", 1); PlayerPrefs.SetInt("Pet_Exp", 1600); });
         var dog = Scenes.Team.GetComponent<Game_Pet>().Pet_obj;
         var rename = Scenes.ReNameWindow.GetComponent<UI_3Jdk_ReName>();
+        Assert.False(dog.activeSelf);
+        Assert.True(Host.Click(Scenes.Tank));
+        Play.Steps(3);
+        Assert.Equal(1, Game.User_Num);
         Assert.True(dog.activeSelf);
+        Assert.True(Dist(dog, Game.Player_V3) < 0.5f);
         Assert.True(rename.Panel.activeSelf);
         rename.Input_name.value = "小黑";
         Tap(Scenes.ReNameOk);
@@ -145,7 +141,7 @@ public class AllyTests
     [Fact]
     public void NinasFeelChangeLeavesLukasAloneAndAtLowFeelSheLeavesAtTheMinuteCheck()
     {
-        Play.Playing(Extras, () => PlayerPrefs.SetInt("Apc_Nina_on", 1));
+        Joined("Apc_Nina_on");
         Game_Team.Feel("尼娜", -30);
         Assert.Equal(50, PlayerPrefs.GetInt("Apc_Nina_feel", 0));
         Assert.Equal(100, PlayerPrefs.GetInt("Apc_Luka_feel", 0));
@@ -154,8 +150,6 @@ public class AllyTests
         Assert.Equal(50, Game_Team.Apc_Nina_feel);
 
         Game_Team.Feel("尼娜", -45);
-        Game_Team.ReTurn = true;
-        Host.Run(1f);
         Assert.True(Scenes.Team.Apc_NinaMoto_obj.activeSelf);
         Host.Run(60f);
         Assert.False(Scenes.Team.Apc_NinaMoto_obj.activeSelf);
@@ -166,9 +160,7 @@ public class AllyTests
     [Fact]
     public void LukasRepairTankMendsThePlayersArmour()
     {
-        Play.Playing(Extras, () => PlayerPrefs.SetInt("Apc_Luka_on", 1));
-        Game_Team.ReTurn = true;
-        Host.Run(1f);
+        Joined("Apc_Luka_on");
         Assert.True(Scenes.Team.Apc_LukaTank_obj.activeSelf);
         Player.Sp = Player.Sp_max - 300;
         Host.Run(6f);

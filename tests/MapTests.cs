@@ -258,7 +258,7 @@ public class MapTests
         Host.Run(0.1f);
         Assert.Null(GameObject.Find("Scene_CanHit_obj"));
         Assert.Equal(1, Count("Effect_break(Clone)"));
-        Drive(Vector2.up, 2f);
+        Drive(Vector2.up, 3f);
         Host.Run(1.2f);
         Assert.All(roof, o => Assert.Equal(1f, o.GetComponent<SpriteRenderer>().color.a));
     }

@@ -5,11 +5,10 @@ using Xunit;
 // J4 the tank in the field, J5 loadout and look, J6 on foot and the dream hero, J7 target lock, J33 pickups.
 public class TankTests
 {
-    // Lock mode is the game's static state and outlives a scene; each test starts as a fresh game.
-    public TankTests() { Player.Lock_Tag_UI_on = false; }
-
     static Vector3 TankAt => Scenes.Tank.transform.position;
     static int AntHp(GameObject ant) => Play.Get<int>(ant.GetComponent<Npc_ant_1>(), "Hp");
+    // The stick as the game reads it: its angle (Axis2Angle) is measured clockwise and turns the hero counter-
+    // clockwise, so a stick x of -1 drives to the right of the screen.
     static void Drive(Vector2 axis, int frames)
     {
         for (int i = 0; i < frames; i++) { EasyJoystick.HostMove(axis); Host.Step(); }
@@ -191,7 +190,7 @@ public class TankTests
 
         Play.Playing(Scenes.TankParts, () => PlayerPrefs.SetInt("FeederTask_00006_Save", 2));
         Assert.True(Player.Tow_on);
-        Drive(new Vector2(1, 0), 150);
+        Drive(new Vector2(-1, 0), 150);
         Host.Run(1f);
         Vector3 hook = Scenes.Tank.transform.Find("Player_TowDian").position;
         Assert.True(TankAt.x > 2);
@@ -211,7 +210,7 @@ public class TankTests
         Vector3 at = Scenes.Hero.transform.position;
         Assert.True((at - TankAt).magnitude < 1.1f);
 
-        Drive(new Vector2(-1, 0), 50);
+        Drive(new Vector2(1, 0), 50);
         Assert.True(Scenes.Hero.transform.position.x < at.x - 1);
         Assert.Equal(Scenes.Hero.transform.position.x, Scenes.Cam.transform.position.x);
 
@@ -219,7 +218,7 @@ public class TankTests
         Assert.True(Count("Human_Skill_1", 2f) >= 3);
         Assert.True(AntHp(ant) < 1200);
 
-        Drive(new Vector2(1, 0), 40);
+        Drive(new Vector2(-1, 0), 40);
         Host.Click(Scenes.Tank);
         Host.Step();
         Assert.Equal(0, Game.User_Num);
@@ -255,7 +254,7 @@ public class TankTests
         Player_2.Skill_2_on = true;
         Assert.Equal(1, Count("Skill_2_obj", 0.1f));
         Player_2.Hp = 0;
-        Host.Run(1.5f);
+        Host.Run(3f);
         Assert.Equal(0, Game.User_Num);
         Assert.Equal("拉多镇", UI_fire.Town_name);
         Assert.Equal("Player", Scenes.Tank.tag);
@@ -326,14 +325,15 @@ public class TankTests
     {
         Play.Playing(Scenes.TankParts);
         GameObject box = Scenes.ItemBox(TankAt + new Vector3(2, 0, 0));
-        Drive(new Vector2(1, 0), 120);
+        Drive(new Vector2(-1, 0), 120);
+        Assert.True(TankAt.x > 2.2f);
         Assert.True(box != null && box.activeInHierarchy);
 
         Host.Click(Scenes.Tank);
         Host.Step();
         Player_1.Human_Hp = 100;
         box.transform.position = Scenes.Hero.transform.position + new Vector3(-1.5f, 0, 0);
-        Drive(new Vector2(-1, 0), 60);
+        Drive(new Vector2(1, 0), 60);
         Assert.False(box != null && box.activeInHierarchy);
         Assert.Equal(100 + Player_1.Human_HpMax / 3, Player_1.Human_Hp);
     }

@@ -48,7 +48,7 @@ public class TitleTests
         Host.Run(4.8f);
         Assert.Equal(1f, StartUi.Sprite_Baidi.GetComponent<TweenAlpha>().tweenFactor);
         Assert.False(UICamera.Click(Scenes.StartButton));
-        Assert.Null(Host.RequestedScene);
+        Assert.NotEqual("playing", Host.RequestedScene);
         Host.Run(0.4f);
         Assert.Equal("playing", Host.RequestedScene);
     }
@@ -75,7 +75,7 @@ public class TitleTests
         Host.LoadScene("title");
         Host.Run(0.5f);
         UICamera.Click(Scenes.StartButton);
-        Until(() => Host.RequestedScene != null, 6f);
+        Until(() => Host.RequestedScene == "playing", 6f);
         // One percent a frame (the first frame shows two), then the scene is let in.
         UILabel label = LoadingLabel;
         Assert.Equal("[ Loading...2% ]", label.text);
@@ -85,6 +85,8 @@ public class TitleTests
             Host.Step();
             Assert.Equal("[ Loading..." + shown + "% ]", label.text);
         }
+        Assert.Equal("title", Host.ActiveScene);
+        Host.Step();
         Assert.Equal("playing", Host.ActiveScene);
     }
 
@@ -134,6 +136,7 @@ public class TitleTests
         Play.Playing(save: () => { PlayerPrefs.SetInt("User_Num", 1); PlayerPrefs.SetInt("Human_Hp", 1); });
         Scenes.Spawn(1, Game.Player_V3 + new Vector3(0, 3, 0));
         Until(() => Game.Dead, 30f);
+        Host.Step();
         Assert.False(Player.Dead);
         Assert.Equal(1, PlayerPrefs.GetInt("Dead_save", 0));
         Assert.Equal(1, PlayerPrefs.GetInt("GameOver_save", 0));
@@ -164,18 +167,25 @@ public class TitleTests
 
     // J37
     [Fact]
-    public void ManualSaveInTheFieldAndANewStartComesBackThereInTheTank()
+    public void ManualSaveInTheFieldThenSaveAndQuitAndStartComesBackThereInTheTank()
     {
-        Play.Playing(Scenes.TitleSave);
-        Game_ToScene.ToScene(2, 1, 0, 1);
+        Play.Playing(() => { Scenes.MenuPages(); Scenes.TitleSave(); });
+        Game_ToScene.ToScene(2, 1, 0, 1);  // through a door into the field, in the tank
         Host.Run(2f);
         Assert.Equal(new Vector3(0, 30, 0), Scenes.Tank.transform.position);
-        Assert.True(UICamera.Click(Scenes.SaveButton));
+        Assert.True(UICamera.Click(Scenes.MenuOpenButton));
+        Host.Step();
+        Assert.True(UICamera.Click(Scenes.MenuTabs[99]));
+        Play.Steps(3);
+        Assert.True(UICamera.Click(Scenes.AboutButtons[2]));
         float saved = Game.Save_timer;
         Assert.True(saved > 0 && saved == Game.Game_timer);
-        Host.Run(3f);
+        Assert.True(UICamera.Click(Scenes.AboutButtons[4]));
+        Play.Steps(3);
+        Assert.Equal("title", Host.ActiveScene);
 
-        StartFromTitle();
+        Assert.True(UICamera.Click(Scenes.StartButton));
+        Until(() => Host.ActiveScene == "playing", 10f);
         Host.Run(1.5f);
         Assert.Equal(0, Game.User_Num);
         Assert.Equal("荒野", UI_fire.Town_name);

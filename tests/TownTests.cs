@@ -70,7 +70,6 @@ public class TownTests
     {
         Start(0, 0, 0, 100, () =>
         {
-            UI_dk_town.Tag_Num = 0; UI_2Jdk_Hunter.Wanted_Num = 0;   // as at program start
             PlayerPrefs.SetInt("Boss_StarAnt_Kill", 1);
             PlayerPrefs.SetFloat("Boss_StarAnt_Timer", 125.7f);
             PlayerPrefs.SetFloat("Boss_StarAnt_KillTimerBest", 3725);
@@ -105,7 +104,7 @@ public class TownTests
     [Fact]
     public void BountyArrowsStopAtTheEndsOfTheList()
     {
-        Start(0, 0, 0, 0, () => { UI_dk_town.Tag_Num = 0; UI_2Jdk_Hunter.Wanted_Num = 0; });
+        Start(0, 0);
         Open();
         Assert.False(UICamera.Click(Scenes.HunterButtons[1]));
         for (int i = 0; i < 10; i++) { Click(Scenes.HunterButtons[2]); Play.Steps(30); }

@@ -163,6 +163,8 @@ public class TravelServiceTests
         Assert.True(Scenes.PadPanel.UI_Transfer.gameObject.activeSelf);
         Assert.Equal("藤树村", Scenes.PadRow.label_name.text);
         TownTests.Click(Scenes.PadSelect);
+        Host.Run(0.3f);
+        Assert.Equal("目标：[FFFF00]藤树村[808080]\n[未启动]", Scenes.PadPanel.label_UseTagTownName.text);
         TownTests.Click(Scenes.PadStart);
         Assert.Equal(1, UI_Scene_Transfer.UseTransferID);
         Play.Steps(3);
@@ -194,11 +196,10 @@ public class TravelServiceTests
     public void LiftRunsBetweenFloorsAndLetsOutAtTheChosenOne()
     {
         TownTests.Start(30, 300, 1);
-        // Stepping into the lift car (nothing in the scripts sets this; the lift's own entry is not among them).
-        Game.InLift_on = true;
-        UI_Scene_Lift.ReTurn = true;
-        UI_Scene_Lift.F_num = 1;
-        Play.Steps(2);
+        // The hero walks into the lift car.
+        Scenes.Hero.transform.position = Scenes.LiftMachine.transform.position;
+        Play.Steps(3);
+        Assert.True(Game.InLift_on);
         Assert.True(Scenes.LiftPanel.UI_inlift.gameObject.activeSelf);
         Assert.Equal("-1F", Scenes.LiftButtons[1].GetComponent<UI_Scene_Lift>().label_text.text);
         Assert.False(UICamera.Click(Scenes.LiftButtons[0]));   // already on 1F
