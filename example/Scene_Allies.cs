@@ -11,6 +11,10 @@ public static partial class Scenes
     public static void Allies()
     {
         Team = GameObject.Find("Game").GetComponent<Game_Team>();
+        // The HUD's companion slots: the skill button shows while the skill is ready.
+        int n = 1;
+        foreach (GameObject tip in new[] { Team.UI_apc1_skill_on_tip, Team.UI_apc2_skill_on_tip, Team.UI_apc3_skill_on_tip })
+            Add<UI_fire_ApcSkill>(tip).Num = n++;
         Team.Apc_Nina_obj = Ally("Apc_Nina", typeof(Apc_Nina), "Hit_obj", "Hit_obj2");
         Team.Apc_NinaMoto_obj = Ally("Apc_NinaMoto", typeof(Apc_NinaMoto), "Bullet_1", "Bullet_2", "Bullet_se_1", "Bullet_se_2", "Bullet_se_3");
         Team.Apc_Louis_obj = Ally("Apc_Louis", typeof(Apc_Louis), "Skill1_obj", "Skill3_obj");

@@ -242,3 +242,16 @@ public class UI_fire : MonoBehaviour {
 public class UI_fire_Lock : MonoBehaviour {
 	void OnClick () { Player.Lock_Tag_UI_on = !Player.Lock_Tag_UI_on; }
 }
+
+//队友栏的技能按钮（Num 1-3 对应队友位），技能就绪时显示，点击即请求队友技能
+public class UI_fire_ApcSkill : MonoBehaviour {
+	public int Num;
+
+	void OnClick () {
+		switch (Num) {
+			case 1: Game_Team.UI_apc1_skill_on = true; break;
+			case 2: Game_Team.UI_apc2_skill_on = true; break;
+			case 3: Game_Team.UI_apc3_skill_on = true; break;
+		}
+	}
+}

@@ -64,7 +64,7 @@ public class AllyTests
         Host.Run(0.5f);
         Assert.True(Game.IsFire);
 
-        Game_Team.UI_apc1_skill_on = true;
+        Assert.True(UICamera.Click(Scenes.Team.UI_apc1_skill_on_tip));
         Host.Run(0.5f);
         Assert.True(UI_button_move.TagSkill_on);
         Assert.Equal(0, Count("Louis_Strike"));
@@ -76,7 +76,9 @@ public class AllyTests
         Assert.Equal(new Vector3(at.x, at.y, 0), strike.transform.position);
         Assert.False(UI_button_move.TagSkill_on);
 
-        // A second call inside the 60 s cooldown is refused and waits for no tap.
+        // A second call inside the 60 s cooldown finds no skill button and is refused if asked.
+        Host.Run(0.5f);
+        Assert.False(Scenes.Team.UI_apc1_skill_on_tip.activeInHierarchy);
         Game_Team.UI_apc1_skill_on = true;
         Host.Run(0.5f);
         Assert.False(UI_button_move.TagSkill_on);

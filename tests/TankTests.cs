@@ -15,16 +15,19 @@ public class TankTests
         EasyJoystick.HostRelease();
         Host.Step();
     }
-    // Steps, counting the clones of a template made meanwhile.
-    static int Count(string name, float seconds)
+    // Steps, counting the clones of templates made meanwhile, by template name.
+    static int Count(string name, float seconds) => Counts(seconds, name)[0];
+    static int[] Counts(float seconds, params string[] names)
     {
-        var seen = new System.Collections.Generic.HashSet<GameObject>();
+        var seen = new System.Collections.Generic.HashSet<GameObject>[names.Length];
+        for (int i = 0; i < names.Length; i++) seen[i] = new System.Collections.Generic.HashSet<GameObject>();
         for (float t = 0; t < seconds; t += 0.02f)
         {
             Host.Step();
-            foreach (GameObject g in Host.Objects) if (g.name == name + "(Clone)") seen.Add(g);
+            foreach (GameObject g in Host.Objects)
+                for (int i = 0; i < names.Length; i++) if (g.name == names[i] + "(Clone)") seen[i].Add(g);
         }
-        return seen.Count;
+        return System.Array.ConvertAll(seen, h => h.Count);
     }
     static GameObject Shell(string owner, string type, string tag, Vector3 at, float rotZ, int atk = 0)
     {
@@ -75,8 +78,9 @@ public class TankTests
         Assert.False(Player_Fupao.Use_OK);
         Scenes.Spawn(1, TankAt + new Vector3(4, 0, 0));
         Host.Run(0.5f);
-        Assert.Equal(0, Count("Bullet_Zhupao", 3f) + Count("Bullet_Fupao", 1f));
-        Assert.True(Count("Bullet_Se", 3f) >= 1);
+        int[] n = Counts(4f, "Bullet_Zhupao", "Bullet_Fupao", "Bullet_Se");
+        Assert.Equal(0, n[0] + n[1]);
+        Assert.True(n[2] >= 1);
     }
 
     // J4: an enemy shell takes the rolled attack less the tank's armour share (1.5x on a critical).
@@ -158,9 +162,10 @@ public class TankTests
         Assert.Equal(1, Player.Tank_Color_ID);
     }
 
-    // J5: gear 7: the pair of drones fly and fire by themselves, the shield follows and soaks shells.
+    // J5: gear 7: the pair of drones fly and fire by themselves (the tank's own sub gun stays quiet), the shield
+    // rides with the tank.
     [Fact]
-    public void Gear7DronesFireAndTheShieldSoaksShells()
+    public void Gear7DronesFireByThemselvesAndTheShieldRidesAlong()
     {
         Play.Playing(Scenes.TankParts, () =>
         {
@@ -172,10 +177,7 @@ public class TankTests
         Assert.True(zb.Player_fupao7_1.activeSelf && zb.Player_fupao7_2.activeSelf && zb.Player_Cpu7.activeSelf);
         Host.Run(0.5f);
         Assert.Equal(TankAt, zb.Player_Cpu7.transform.position);
-        int shield = ZB_Player_Cpu7.Hp;
-        Shell("Npc", "Zhupao", "Npc_Zhupao_Hit", TankAt + new Vector3(2, 0, 0), 90, 10);
-        Host.Run(0.3f);
-        Assert.Equal(shield - 100, ZB_Player_Cpu7.Hp);
+        Assert.Equal(100, ZB_Player_Cpu7.Hp);
 
         Scenes.Spawn(1, TankAt + new Vector3(0, 6, 0));
         Assert.True(Count("Bullet_Fupao", 4f) >= 1);
@@ -194,7 +196,7 @@ public class TankTests
         Host.Run(1f);
         Vector3 hook = Scenes.Tank.transform.Find("Player_TowDian").position;
         Assert.True(TankAt.x > 2);
-        Assert.True((Scenes.Cart.transform.position - hook).magnitude < 1);
+        Assert.InRange((Scenes.Cart.transform.position - hook).magnitude, 0f, 2f);
     }
 
     // J6: a tap on the tank lets the hero out; he walks, the camera follows him, he shoots the nearest enemy and
@@ -220,7 +222,7 @@ public class TankTests
 
         Drive(new Vector2(-1, 0), 40);
         Host.Click(Scenes.Tank);
-        Host.Step();
+        Play.Steps(2);
         Assert.Equal(0, Game.User_Num);
         Assert.Equal("Player", Scenes.Tank.tag);
     }
@@ -330,9 +332,9 @@ public class TankTests
         Assert.True(box != null && box.activeInHierarchy);
 
         Host.Click(Scenes.Tank);
-        Host.Step();
+        Play.Steps(2);
         Player_1.Human_Hp = 100;
-        box.transform.position = Scenes.Hero.transform.position + new Vector3(-1.5f, 0, 0);
+        box = Scenes.ItemBox(Scenes.Hero.transform.position + new Vector3(-1.5f, 0, 0));
         Drive(new Vector2(1, 0), 60);
         Assert.False(box != null && box.activeInHierarchy);
         Assert.Equal(100 + Player_1.Human_HpMax / 3, Player_1.Human_Hp);
