@@ -32,7 +32,7 @@ public static partial class Scenes
             // The tank with its parts; the guns' fire points sit on the turret.
             Tank = Obj("Player", null, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(Player_Chassis),
                 typeof(Player_Cpu), typeof(Player_Power), typeof(Player_Zhupao), typeof(Player_Fupao), typeof(Player_SE),
-                typeof(Player_Replace), typeof(ZB_All), typeof(Player_Tow), typeof(Player));
+                typeof(Player_Replace), typeof(ZB_All), typeof(Player));
             var p = Tank.GetComponent<Player>();
             foreach (GameObject d in new[] { p.Hitdian_Zhupao, p.Hitdian_Fupao_1, p.Hitdian_Fupao_2, p.Hitdian_Se_1, p.Hitdian_Se_2 })
                 d.transform.SetParent(p.Paotai_rot.transform, false);

@@ -102,3 +102,61 @@ public static partial class Scenes
         hit.AddComponent<CircleCollider2D>().isTrigger = true;
     }
 }
+
+// More ally parts: Luka's repair drones as scene roots, the police escort at its post, the militia tank, and the
+// quest walker with its route; each put where the test asks.
+public static partial class Scenes
+{
+    public static GameObject Police, Militia, Walker;
+
+    public static void AlliesMore()
+    {
+        // The drones fly in world space (they go home to Apc_LukaTank.My_v3): not children of the tank.
+        var luka = Team.Apc_LukaTank_obj.GetComponent<Apc_LukaTank>();
+        foreach (GameObject d in new[] { luka.TeamSkill_obj_1, luka.TeamSkill_obj_2 })
+        {
+            d.transform.SetParent(null, true);
+            d.GetComponent<Apc_LukaTank_Skill_obj>().Rot_Speed = 360;
+        }
+    }
+
+    public static void Escort(Vector3 post)
+    {
+        Police = FieldTank("Apc_Police1", typeof(Apc_Police1), post);
+        var p = Police.GetComponent<Apc_Police1>();
+        p.Bullet = Bullet("Police_Shell", "Apc", "Zhupao", "Apc_Zhupao_Hit");
+        p.Effect_track = Template("Police_track"); p.Effect_dead = Template("Police_dead");
+    }
+
+    public static void MilitiaTank(Vector3 at)
+    {
+        Militia = FieldTank("Apc_TrainWar_Tank", typeof(Apc_TrainWar_Tank), at);
+        var m = Militia.GetComponent<Apc_TrainWar_Tank>();
+        m.Bullet = Bullet("Militia_Shell", "Apc", "Zhupao", "Apc_Zhupao_Hit");
+        m.Effect_track = Template("Militia_track"); m.Effect_dead = Template("Militia_dead");
+    }
+
+    // The quest walker: shown while Task_Main_ID is in min..max, it walks from start through the points, then goes.
+    public static void QuestWalker(int min, int max, Vector3 start, params Vector3[] route)
+    {
+        Walker = Obj("Apc_NpcMove", null, typeof(Apc_NpcMove));
+        Walker.transform.position = start;
+        var w = Walker.GetComponent<Apc_NpcMove>();
+        w.minTask_Num = min; w.maxTask_Num = max; w.Speed = 2;
+        UnityEngine.Object.Destroy(w.Effect_track);
+        w.Effect_track = Template("Walker_track");
+        foreach (GameObject g in w.Move_dian) UnityEngine.Object.Destroy(g);
+        w.Move_dian = Array.ConvertAll(route, v => { var g = Obj("Move_dian", null); g.transform.position = v; return g; });
+    }
+
+    static GameObject FieldTank(string name, Type t, Vector3 at)
+    {
+        var go = Obj(name, null, typeof(Rigidbody2D), typeof(CircleCollider2D), t);
+        go.tag = "Apc";
+        go.GetComponent<CircleCollider2D>().isTrigger = true;
+        go.transform.position = at;
+        var c = go.GetComponent(t);
+        foreach (string s in new[] { "Bullet", "Effect_track", "Effect_dead" }) UnityEngine.Object.Destroy((GameObject)t.GetField(s).GetValue(c));
+        return go;
+    }
+}

@@ -7,8 +7,6 @@ public class TankTests
 {
     static Vector3 TankAt => Scenes.Tank.transform.position;
     static int AntHp(GameObject ant) => Play.Get<int>(ant.GetComponent<Npc_ant_1>(), "Hp");
-    // The stick as the game reads it: its angle (Axis2Angle) is measured clockwise and turns the hero counter-
-    // clockwise, so a stick x of -1 drives to the right of the screen.
     static void Drive(Vector2 axis, int frames)
     {
         for (int i = 0; i < frames; i++) { EasyJoystick.HostMove(axis); Host.Step(); }
@@ -192,7 +190,7 @@ public class TankTests
 
         Play.Playing(Scenes.TankParts, () => PlayerPrefs.SetInt("FeederTask_00006_Save", 2));
         Assert.True(Player.Tow_on);
-        Drive(new Vector2(-1, 0), 150);
+        Drive(new Vector2(1, 0), 150);
         Host.Run(1f);
         Vector3 hook = Scenes.Tank.transform.Find("Player_TowDian").position;
         Assert.True(TankAt.x > 2);
@@ -212,7 +210,7 @@ public class TankTests
         Vector3 at = Scenes.Hero.transform.position;
         Assert.True((at - TankAt).magnitude < 1.1f);
 
-        Drive(new Vector2(1, 0), 50);
+        Drive(new Vector2(-1, 0), 50);
         Assert.True(Scenes.Hero.transform.position.x < at.x - 1);
         Assert.Equal(Scenes.Hero.transform.position.x, Scenes.Cam.transform.position.x);
 
@@ -220,7 +218,7 @@ public class TankTests
         Assert.True(Count("Human_Skill_1", 2f) >= 3);
         Assert.True(AntHp(ant) < 1200);
 
-        Drive(new Vector2(-1, 0), 40);
+        Drive(new Vector2(1, 0), 40);
         Host.Click(Scenes.Tank);
         Play.Steps(2);
         Assert.Equal(0, Game.User_Num);
@@ -234,7 +232,7 @@ public class TankTests
         Play.Playing(Scenes.TankParts);
         Host.Click(Scenes.Tank);
         Host.Step();
-        Drive(new Vector2(-1, 0), 100);
+        Drive(new Vector2(1, 0), 100);
         Host.Click(Scenes.Tank);
         Host.Step();
         Assert.Equal(1, Game.User_Num);
@@ -327,7 +325,7 @@ public class TankTests
     {
         Play.Playing(Scenes.TankParts);
         GameObject box = Scenes.ItemBox(TankAt + new Vector3(2, 0, 0));
-        Drive(new Vector2(-1, 0), 120);
+        Drive(new Vector2(1, 0), 120);
         Assert.True(TankAt.x > 2.2f);
         Assert.True(box != null && box.activeInHierarchy);
 
@@ -335,7 +333,7 @@ public class TankTests
         Play.Steps(2);
         Player_1.Human_Hp = 100;
         box = Scenes.ItemBox(Scenes.Hero.transform.position + new Vector3(-1.5f, 0, 0));
-        Drive(new Vector2(1, 0), 60);
+        Drive(new Vector2(-1, 0), 60);
         Assert.False(box != null && box.activeInHierarchy);
         Assert.Equal(100 + Player_1.Human_HpMax / 3, Player_1.Human_Hp);
     }

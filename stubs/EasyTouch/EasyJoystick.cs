@@ -32,10 +32,10 @@ public class MovingJoystick
 	public Vector2 joystickAxis;
 	public Vector2 joystickValue;
 
-	// Angle of the stick measured from up, clockwise positive (Atan2(x, y)).
+	// Angle of the stick measured from up, counter-clockwise positive as the callers turn by it (Euler z).
 	public float Axis2Angle(bool inDegree = true)
 	{
-		float angle = Mathf.Atan2(joystickAxis.x, joystickAxis.y);
+		float angle = Mathf.Atan2(-joystickAxis.x, joystickAxis.y);
 		return inDegree ? angle * Mathf.Rad2Deg : angle;
 	}
 }
