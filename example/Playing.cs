@@ -63,6 +63,10 @@ public static partial class Scenes
             hud.Camera_Tag_obj = Cam;
             hud.Player_0 = Tank; hud.Player_1 = Hero; hud.Player_2 = Dream;
 
+            // The tap layer over the field: the strike's target point, or the lock marker in lock mode.
+            TapLayer = Obj("UI_button_move", null, typeof(UIButton), typeof(UI_button_move));
+            TapLayer.GetComponent<UI_button_move>().Lock_tag_obj = Template("Lock_tag", typeof(Lock_tag));
+
             // The enemy templates, by Npc_all's type number; index 0 is the empty placeholder.
             NpcTemplates = new GameObject[30];
             NpcTemplates[0] = Template("Null_obj");

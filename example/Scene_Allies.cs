@@ -44,8 +44,6 @@ public static partial class Scenes
         foreach (GameObject d in new[] { luka.TeamSkill_obj_1, luka.TeamSkill_obj_2 })
             Pulse(Add<Apc_LukaTank_Skill_obj>(d).Hit_obj);
 
-        TapLayer = Obj("UI_button_move", null, typeof(UIButton), typeof(UI_button_move));
-
         // The pet dog on Game_Pet, the rename window, and a spot on the map that calls the dog.
         var pet = Team.GetComponent<Game_Pet>();
         UnityEngine.Object.Destroy(pet.Pet_obj);

@@ -305,6 +305,26 @@ public class TankTests
         Assert.Equal(string.Empty, Game.TagLock_NpcName);
     }
 
+    // J7: in lock mode a tap on open ground puts down a lock marker that the guns turn to; lock mode off removes it.
+    [Fact]
+    public void ATapOnTheGroundInLockModeMarksThePointTheGunsTurnTo()
+    {
+        Play.Playing(Scenes.TankParts);
+        UICamera.Click(Scenes.LockButton);
+        Input.mousePosition = new Vector3(Screen.width * 0.8f, Screen.height * 0.5f, 0);
+        Vector3 at = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        Assert.True(Host.Click(Scenes.TapLayer));
+        Host.Run(1f);
+        GameObject mark = GameObject.Find(Game.TagLock_NpcName);
+        Assert.NotNull(mark.GetComponent<Lock_tag>());
+        Assert.Equal(new Vector3(at.x, at.y, 0), Game.TagLock_NpcV3);
+        var turret = Scenes.Tank.GetComponent<Player>().Paotai_rot.transform;
+        Assert.True(Vector3.Angle(Game.TagLock_NpcV3 - TankAt, turret.up) < 10);
+        UICamera.Click(Scenes.LockButton);
+        Host.Step();
+        Assert.True(mark == null);
+    }
+
     // J33: a buff pickup restores the tank's armour by three times its value and is used up.
     [Fact]
     public void ABuffPickupRestoresTheTanksArmour()
