@@ -6,7 +6,7 @@ using UnityEngine;
 public static partial class Scenes
 {
     public static GameObject Cam, Tank, Hero, Dream, Hud, Town, Field;
-    public static GameObject[] NpcTemplates;
+    public static GameObject[] NpcTemplates, SkillButtons = new GameObject[6];
 
     // Npc_all's type numbers 1..29, in order.
     public static readonly Type[] NpcTypes = { null, typeof(Npc_ant_1), typeof(Npc_ant_2), typeof(Npc_ant_3),
@@ -62,6 +62,12 @@ public static partial class Scenes
             hud.Tip_obj = Template("Tip", typeof(TextMesh), typeof(BeHit_Num_move));
             hud.Camera_Tag_obj = Cam;
             hud.Player_0 = Tank; hud.Player_1 = Hero; hud.Player_2 = Dream;
+            // The dream hero's skill buttons.
+            for (int i = 1; i <= 5; i++)
+            {
+                SkillButtons[i] = Obj("Skill_" + i, Hud, typeof(UIButton), typeof(UI_fire_Skill));
+                SkillButtons[i].GetComponent<UI_fire_Skill>().Num = i;
+            }
 
             // The tap layer over the field: the strike's target point, or the lock marker in lock mode.
             TapLayer = Obj("UI_button_move", null, typeof(UIButton), typeof(UI_button_move));

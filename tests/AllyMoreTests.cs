@@ -28,9 +28,7 @@ public class AllyMoreTests
         Joined("Apc_Nina_on", "Apc_Kaluo_on", "Apc_Louis_on");
         var team = Scenes.Team;
         Assert.True(Host.Click(Scenes.Tank));
-        string log = "";
-        for (int i = 0; i < 20; i++) { Host.Run(0.25f); log += Game.Apc1_name + Game.Apc2_name + Game.Apc3_name + "|"; }
-        Assert.Fail(log);
+        Host.Run(2f);
         Assert.Equal(1, Game.Tank_Or_Human);
         foreach (GameObject g in new[] { team.Apc_NinaMoto_obj, team.Apc_KaluoTank_obj, team.Apc_LouisTank_obj }) Assert.False(g.activeSelf);
         foreach (GameObject g in new[] { team.Apc_Nina_obj, team.Apc_Kaluo_obj, team.Apc_Louis_obj }) Assert.True(g.activeSelf);

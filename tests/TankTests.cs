@@ -251,7 +251,7 @@ public class TankTests
         Assert.Equal(Scenes.Dream.transform.position, GameObject.Find("OutDian_176").transform.position);
         Assert.Equal(Game.Null_V3, Scenes.Tank.transform.position);
 
-        Player_2.Skill_2_on = true;
+        Assert.True(UICamera.Click(Scenes.SkillButtons[2]));
         Assert.Equal(1, Count("Skill_2_obj", 0.1f));
         Player_2.Hp = 0;
         Host.Run(3f);
