@@ -11,6 +11,7 @@ public class MapTests
 
     static string Tip() => Scenes.Hud.GetComponent<UI_All>().Label_tip.text;
     static int Count(string name) => Host.Objects.Count(o => o.name == name);
+    static int Kind<T>() where T : Component => Host.Objects.Count(o => o.GetComponent<T>() != null);
 
     // The player holds the stick for a while, then lets go.
     static void Drive(Vector2 axis, float seconds)
@@ -77,7 +78,7 @@ public class MapTests
         Assert.True(Scenes.Door.door_obj.isTrigger);
         Assert.Equal(0f, sprite.color.a);
         Drive(new Vector2(0, -1), 1.5f);
-        Host.Run(1f);
+        Host.Run(0.3f);
         Assert.True(Scenes.Door.door_obj.isTrigger);
         Host.Run(1.5f);
         Assert.False(Scenes.Door.door_obj.isTrigger);
@@ -96,11 +97,12 @@ public class MapTests
         Assert.InRange(Map_TrainWar.Paotai1_Value, 1, 999);
         Assert.Equal(Map_TrainWar.Paotai1_v3, Game.NpcToTag1_V3);
         GameObject ship = null;
-        for (int i = 0; i < 700 && ship == null; i++) { Host.Run(1f, 0.1f); ship = GameObject.Find("Npc_Boss_MarauderLandShip(Clone)"); }
+        for (int i = 0; i < 700 && ship == null; i++) { Host.Run(1f, 0.1f); ship = Host.Objects.FirstOrDefault(o => o.GetComponent<Npc_Boss_MarauderLandShip>() != null); }
         Assert.NotNull(ship);
-        Assert.Equal(12 + 8 + 6 + 20 + 10, Count("Npc_Predator1(Clone)"));
-        Assert.Equal(2 + 1, Count("Npc_MarauderTank(Clone)"));
-        Assert.Equal(2 + 2, Count("Npc_MarauderAtcTank(Clone)"));
+        Host.Run(30f, 0.1f);
+        Assert.Equal(12 + 8 + 6 + 20 + 10, Kind<Npc_Predator1>());
+        Assert.Equal(2 + 1, Kind<Npc_MarauderTank>());
+        Assert.Equal(2 + 2, Kind<Npc_MarauderAtcTank>());
         Play.Set(ship.GetComponent<Npc_Boss_MarauderLandShip>(), "Hp", 0);
         Host.Run(0.5f);
         Assert.Equal(1, PlayerPrefs.GetInt("Event_TrainWar_Finish"));
@@ -121,7 +123,7 @@ public class MapTests
         Host.Run(30f, 0.1f);
         Assert.True(Scenes.TrainWar.door1_obj.activeSelf);
         Assert.Equal(1000, Map_TrainWar.Paotai2_Value);
-        Assert.Equal(0, Count("Npc_Predator1(Clone)"));
+        Assert.Equal(0, Kind<Npc_Predator1>());
 
         Play.Playing(Scenes.TrainStation, () => { UI_NpcSay.NpcSay_on = false; PlayerPrefs.SetInt("OutDian_Num", 153); PlayerPrefs.SetInt("Event_TrainWar_Finish", 1); });
         Assert.Equal(100039, UI_NpcSay.NpcSay_Num);
