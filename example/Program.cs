@@ -8,6 +8,7 @@ public static class Program
     {
         string name = args.Length > 0 ? args[0] : "Hunter";
         Scenes.Install();
+        Scenes.Extras = Scenes.StartParts;
         Host.LoadScene("title");
         Host.Run(1f);
         Console.WriteLine("title: " + Host.ActiveScene);

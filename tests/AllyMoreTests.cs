@@ -32,7 +32,9 @@ public class AllyMoreTests
         Assert.Equal(1, Game.Tank_Or_Human);
         foreach (GameObject g in new[] { team.Apc_NinaMoto_obj, team.Apc_KaluoTank_obj, team.Apc_LouisTank_obj }) Assert.False(g.activeSelf);
         foreach (GameObject g in new[] { team.Apc_Nina_obj, team.Apc_Kaluo_obj, team.Apc_Louis_obj }) Assert.True(g.activeSelf);
-        Assert.Equal(new[] { "尼娜", "卡洛", "路易斯" }, new[] { Game.Apc1_name, Game.Apc2_name, Game.Apc3_name }.OrderBy());
+        string[] names = { Game.Apc1_name, Game.Apc2_name, Game.Apc3_name }, want = { "尼娜", "卡洛", "路易斯" };
+        System.Array.Sort(names, string.CompareOrdinal); System.Array.Sort(want, string.CompareOrdinal);
+        Assert.Equal(want, names);
 
         Scenes.Hero.transform.position += new Vector3(6, 0, 0);
         Host.Run(4f);
@@ -240,9 +242,4 @@ public class AllyMoreTests
         Play.Playing(() => Scenes.QuestWalker(5, 6, new Vector3(3, 0, 0), new Vector3(3, 2, 0)), () => PlayerPrefs.SetInt("Task_Main_ID", 7));
         Assert.False(Scenes.Walker.activeSelf);
     }
-}
-
-static class Names
-{
-    public static string[] OrderBy(this string[] a) { var order = new[] { "尼娜", "卡洛", "路易斯", "卢卡" }; System.Array.Sort(a, (x, y) => System.Array.IndexOf(order, x) - System.Array.IndexOf(order, y)); return a; }
 }

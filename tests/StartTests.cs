@@ -8,6 +8,7 @@ public class StartTests
     public void TitleNameStartLoadsThePlayingSceneAndAKillPays()
     {
         Play.Reset();
+        Scenes.Extras = Scenes.StartParts;
         Host.LoadScene("title");
         Host.Run(0.5f);
         Scenes.NameInput.value = "阿尔法";
