@@ -23,7 +23,7 @@ public static class Program
         Host.Run(2f);
         Console.WriteLine("at: " + UI_fire.Town_name + " " + Game.Player_V3);
 
-        // Into the field: an enemy tank ahead; drive toward it and let the guns work.
+        // A giant ant ahead: drive toward it and let the guns work.
         Scenes.Spawn(1, Game.Player_V3 + new Vector3(0, 9, 0));
         var seen = new System.Collections.Generic.HashSet<TextMesh>();
         for (int i = 0; i < 1500; i++)
