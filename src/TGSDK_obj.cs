@@ -105,7 +105,6 @@ public class TGSDK_obj : MonoBehaviour
         TGSDK.AdCloseCallback = (string msg) =>
         {
             Log("AdCloseCallback : " + msg);
-            Game.Stop = false;
         };
         TGSDK.AdClickCallback = (string msg) =>
         {
@@ -149,7 +148,7 @@ public class TGSDK_obj : MonoBehaviour
 
             TGSDK.ShowAd(scene);
             
-			// Pauses the game while the ad plays; closing the ad resumes it.
+			// Pauses the game while the ad plays.
 			Game.Stop = true;
         }
         else

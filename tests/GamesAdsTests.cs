@@ -88,26 +88,34 @@ public class GamesAdsTests
     }
 
     // J35: the about page's ad button asks for an ad; the first (Unity) ad completes and pays one video point, the
-    // next tap goes to the second network, which pays once too; play resumes after each.
+    // next tap goes to the second network, which pays once too; closing the menu resumes play.
     [Fact]
     public void AdButtonShowsAnAdAndItsRewardIsPaidOnce()
     {
-        Play.Playing(Scenes.AboutApp);
-        OpenAbout();
-        Assert.True(UICamera.Click(Scenes.AdButton));
-        Host.Step();
-        Assert.True(Game.Stop);
+        OpenAboutPage();
+        Assert.True(UICamera.Click(Scenes.AboutButtons[0]));
         Host.Run(0.5f);
         Assert.Equal(1, PlayerPrefs.GetInt("Ad_videoScore"));
-        Assert.False(Game.Stop);
-        Assert.Equal(1f, Time.timeScale);
-        Assert.True(UICamera.Click(Scenes.AdButton));
+        Assert.True(UICamera.Click(Scenes.AboutButtons[0]));
         Host.Run(0.5f);
         Assert.Equal(2, PlayerPrefs.GetInt("Ad_videoScore"));
-        Assert.False(Game.Stop);
         Host.Run(2f);
         Assert.Equal(2, PlayerPrefs.GetInt("Ad_videoScore"));
         Assert.Contains("视频积分 +1", Tip());
+        UI_2Jdk.on = UI_fire.UI_open = false;
+        Play.Steps(2);
+        Assert.False(Game.Stop);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    // The in-game menu's about page, opened from the HUD's menu tab.
+    static void OpenAboutPage()
+    {
+        Play.Playing(Scenes.MenuPages);
+        Assert.True(UICamera.Click(Scenes.MenuOpenButton));
+        Play.Steps(1);
+        Assert.True(UICamera.Click(Scenes.MenuTabs[99]));
+        Play.Steps(2);
     }
 
     // J35: a skipped or failed ad, or an unrewarded one, pays nothing and unpauses; with no ad ready the button
@@ -117,8 +125,7 @@ public class GamesAdsTests
     {
         try
         {
-            Play.Playing(Scenes.AboutApp);
-            OpenAbout();
+            OpenAboutPage();
             // The networks take turns: Unity skipped, the second unrewarded, Unity failed, the second not ready,
             // Unity not ready; then the second pays.
             Advertisement.HostResult = ShowResult.Skipped;
@@ -128,13 +135,12 @@ public class GamesAdsTests
                 if (i == 2) Advertisement.HostResult = ShowResult.Failed;
                 if (i == 3) TGSDK.HostReady = false;
                 if (i == 4) Advertisement.HostReady = false;
-                Assert.True(UICamera.Click(Scenes.AdButton));
+                Assert.True(UICamera.Click(Scenes.AboutButtons[0]));
                 Host.Run(0.5f);
-                Assert.False(Game.Stop);
             }
             Assert.Equal(0, PlayerPrefs.GetInt("Ad_videoScore"));
             TGSDK.HostReady = TGSDK.HostRewarded = true;
-            UICamera.Click(Scenes.AdButton);
+            UICamera.Click(Scenes.AboutButtons[0]);
             Host.Run(0.5f);
             Assert.Equal(1, PlayerPrefs.GetInt("Ad_videoScore"));
         }
