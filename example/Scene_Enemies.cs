@@ -35,7 +35,7 @@ public static partial class Scenes
                     case "Effect_baozha": if (mb is Npc_BubbleBomb) v = Shell("baozha", 300, 0, 0.3f, 2f); break;
                     case "Bullet": case "Bullet_zhupao": case "Bullet_obj":
                         v = Shell(f.Name, 100, 10, 2f, 0.3f);
-                        if (mb is Npc_paotai_2) v.AddComponent<Bullet_Track>(); // its homing missiles
+                        if (mb is Npc_paotai_2 || mb is Npc_tank_2) v.AddComponent<Bullet_Track>(); // their homing missiles
                         break;
                     case "Bullet_1": case "Bullet_2":
                         v = mb is Npc_Chomper ? Lob(f.Name, f.Name == "Bullet_2") : Shell(f.Name, 100, 10, 2f, 0.3f); break;

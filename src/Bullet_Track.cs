@@ -39,7 +39,8 @@ public class Bullet_Track : MonoBehaviour {
 				if (Tag_V3 == Game.Null_V3) { Tag_V3 = Game.Player_V3; }
 			}
 			float Tag_rot_z = Mathf.Atan2(Tag_V3.y - transform.position.y, Tag_V3.x - transform.position.x) * Mathf.Rad2Deg - 90;
-			z = Mathf.MoveTowardsAngle(z, Tag_rot_z, Rot_speed * Time.deltaTime);
+			// It turns harder the longer it flies, so it closes in instead of circling its target.
+			z = Mathf.MoveTowardsAngle(z, Tag_rot_z, Rot_speed * (1 + 2 * timer) * Time.deltaTime);
 		}
 		transform.localEulerAngles = new Vector3(0, 0, z);
 		body.velocity = transform.up * speed;

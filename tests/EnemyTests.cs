@@ -47,6 +47,27 @@ public class EnemyTests : IDisposable
         Assert.Equal("playing", Host.ActiveScene);
     }
 
+    // A homing shell (Bullet_Track on tank_2's missile) turns after the tank when it moves aside, and hits it.
+    [Fact]
+    public void HomingShellTurnsAfterTheTankAndHitsIt()
+    {
+        Play.Playing();
+        Quiet();
+        Spawn<Npc_tank_2>(new Vector3(0, 8, 0));
+        Bullet_Track shell = null;
+        for (int i = 0; i < 500 && shell == null; i++)
+        {
+            Host.Step();
+            shell = Host.Objects.Select(g => g.GetComponent<Bullet_Track>()).FirstOrDefault(b => b != null);
+        }
+        Assert.NotNull(shell);
+        Scenes.Tank.transform.position += new Vector3(4, 0, 0);
+        int sp = Player.Sp;
+        for (int i = 0; i < 150 && shell != null; i++) Host.Step();
+        Assert.True(shell == null);
+        Assert.True(Player.Sp < sp);
+    }
+
     [Fact]
     public void AntChasesBitesTheTankAndItsKillPaysOnceThenGoes()
     {
