@@ -33,7 +33,7 @@ public class Game_Items : MonoBehaviour {
 		"Items_Human_Hp2|人类血包2|300|恢复猎人一些生命",
 		"Items_Human_Hp3|人类血包3|800|恢复猎人较多生命",
 		"Items_Human_Hp4|人类血包4|2000|恢复猎人大量生命",
-		"Items_Human_Power|能量饮料|1000|猎人短时间内攻击提升",
+		"Items_Human_Power|能量饮料|1000|恢复猎人的能量",
 		"Items_SpecialSkill_1|必杀技引擎|3000|战车必杀技：引擎",
 		"Items_SpecialSkill_2|必杀技核心|3000|战车必杀技：核心",
 		"Items_SpecialSkill_3|必杀技芯片|3000|战车必杀技：芯片",
