@@ -45,8 +45,8 @@ public static partial class Scenes
     public static int Slots = 12;
     public static void Fill(Component c)
     {
-        if (c == null || c.GetType().Assembly == typeof(GameObject).Assembly) { Own(c); return; }
         Own(c);
+        if (c == null || c.GetType().Assembly == typeof(GameObject).Assembly) return;
         foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
             Type t = f.FieldType;
