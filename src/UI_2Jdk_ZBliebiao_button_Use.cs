@@ -8,10 +8,10 @@ public class UI_2Jdk_ZBliebiao_button_Use : MonoBehaviour {
 	void OnClick () {
 		string[] Part = {"", "Zhupao", "Fupao", "Se", "Cpu", "Power", "Chassis"};
 		string Name = Part[UI_2Jdk.UI_ZB_Num];
-		// Part 2 is listed even when not owned; the row shows "获取" and it cannot be equipped.
-		if (Num == 2 && PlayerPrefs.GetInt(Name + "2_Have", 0) == 0) {
+		// Every part but the starting part 1 must be owned; part 2 is listed even when not (its row shows "获取").
+		if (Num != 1 && PlayerPrefs.GetInt(Name + Num + "_Have", 0) == 0) {
 			UI_fire.Say_error_on = true;
-			UI_All.Tip("尚未获得 " + PlayerPrefs.GetString(Name + "2_Name", string.Empty));
+			UI_All.Tip("尚未获得 " + PlayerPrefs.GetString(Name + Num + "_Name", string.Empty));
 			return;
 		}
 		switch (UI_2Jdk.UI_ZB_Num) {
