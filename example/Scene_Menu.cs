@@ -6,17 +6,21 @@ using UnityEngine;
 public static partial class Scenes
 {
     public static UI_2Jdk Menu2Jdk;
-    public static GameObject MenuOpenButton, ItemsUseWindow, ItemsUseOk, ItemsUseCancel, BuyCloseButton, Tip3CloseButton;
+    public static GameObject MenuOpenButton, MenuCloseButton, ItemsUseWindow, ItemsUseOk, ItemsUseCancel, BuyCloseButton, Tip3CloseButton;
     public static GameObject[] MenuTabs = new GameObject[101];
     public static GameObject[] FaxButtons = new GameObject[10], AboutButtons = new GameObject[13], NoticeButtons = new GameObject[4];
 
     public static void MenuPages()
     {
         MenuOpenButton = Obj("UI_open", Hud, typeof(UIButton), typeof(UI_open));
-        // The HUD's menu panel: a tab a page (UI_All.OpenOrClose_UI 2000 + page; equipment kinds 2011-2016).
+        // The HUD's menu panel: its close (closing a page: the open page, then the menu) and a tab a page
+        // (UI_All.OpenOrClose_UI 2000 + page; equipment kinds 2011-2016), the tabs in their own group.
+        var fire = Hud.GetComponent<UI_fire>();
+        MenuCloseButton = MenuCloser(fire.Panel_Menu, 2000);
+        fire.Panel_Menu_Tab.transform.SetParent(fire.Panel_Menu.transform, false);
         foreach (int id in new[] { 2000, 2001, 2004, 2005, 2006, 2007, 2099, 2100, 2011, 2012, 2013, 2014, 2015, 2016 })
         {
-            var tab = Obj("Tab_" + id, Hud.GetComponent<UI_fire>().Panel_Menu, typeof(UIButton), typeof(UI_OpenOrClose));
+            var tab = Obj("Tab_" + id, fire.Panel_Menu_Tab, typeof(UIButton), typeof(UI_OpenOrClose));
             tab.GetComponent<UI_OpenOrClose>().Panel_ID = id;
             MenuTabs[id - 2000] = tab;
         }
@@ -26,8 +30,11 @@ public static partial class Scenes
 
         Menu2Jdk = Obj("UI_2Jdk", null, typeof(UI_2Jdk)).GetComponent<UI_2Jdk>();
 
-        // The bag: a button prefab for each owned item, and the item-use window with its use and cancel buttons.
-        var bag = Menu2Jdk.Panel_Items.AddComponent<UI_2Jdk_Items>();
+        // The bag: its list on an object that stays active (it clears its record while the page is shut), the grid on
+        // the page, a button prefab for each owned item, and the item-use window with its use and cancel buttons.
+        var bag = Obj("UI_2Jdk_Items", Menu2Jdk.gameObject).AddComponent<UI_2Jdk_Items>();
+        bag.Grid_Tag_obj = Obj("Grid_Tag_obj", Menu2Jdk.Panel_Items, typeof(UIGrid));
+        bag.Grid_Tag_obj2 = bag.Grid_Tag_obj.GetComponent<UIGrid>();
         bag.Items_button_obj = MenuRow("Items_button", typeof(UI_2Jdk_Items_button));
         bag.Items_button_obj.GetComponent<UI_2Jdk_Items_button>().all = bag.Items_button_obj;
         Fill(bag);

@@ -60,10 +60,14 @@ public class UI_All : MonoBehaviour {
 				break;
 			default:
 				// 2000 + n: page n of the in-game menu (UI_2Jdk.UI_2jdk_Num, equipment kind UI_ZB_Num from 2010 + kind).
+				// Closing keeps both, so that the page's rows see it shut and go; then the menu closes (UI_fire).
 				if (ID >= 2000) {
 					UI_2Jdk.on = Open;
-					UI_2Jdk.UI_2jdk_Num = ID >= 2010 && ID < 2020 ? 2 : ID - 2000;
-					UI_2Jdk.UI_ZB_Num = ID >= 2010 && ID < 2020 ? ID - 2010 : 0;
+					if (Open) {
+						UI_2Jdk.UI_2jdk_Num = ID >= 2010 && ID < 2020 ? 2 : ID - 2000;
+						UI_2Jdk.UI_ZB_Num = ID >= 2010 && ID < 2020 ? ID - 2010 : 0;
+					}
+					else UI_fire.Menu_Close_on = true;
 					UI_2Jdk.Return = true;
 					UI_2Jdk_Items.Retrun_on = true;
 					UI_2Jdk_ZBliebiao.Retrun_on = true;

@@ -19,6 +19,8 @@ public class UI_fire : MonoBehaviour {
 	/// <summary>A menu is open and play pauses: UI_Num 1 town service menu, 2 frog race.</summary>
 	public static bool UI_open;
 	public static int UI_Num;
+	/// <summary>The menu panel's close (UI_All.OpenOrClose_UI 2000+ closing) shut the page; the menu closes after the page's rows went.</summary>
+	public static bool Menu_Close_on;
 
 	//切换场景：To_on 移动到出点，ToNextScene_heidi_on 黑屏过渡
 	public static bool To_on;
@@ -67,6 +69,7 @@ public class UI_fire : MonoBehaviour {
 	public UISprite Heidi;//黑屏
 	public GameObject Panel_Town;
 	public GameObject Panel_Menu;
+	public GameObject Panel_Menu_Tab;//菜单各页的按钮，在 Panel_Menu 中
 	public GameObject Npc_State;
 	public UILabel Npc_Name_label;
 	public UILabel Npc_Hp_label;
@@ -92,6 +95,7 @@ public class UI_fire : MonoBehaviour {
 	void Start () {
 		UI_open = false;
 		UI_Num = 0;
+		Menu_Close_on = false;
 		tip_on = false;
 		tip_timer = 8;
 		Tip_War_on = false;
@@ -140,10 +144,13 @@ public class UI_fire : MonoBehaviour {
 	}
 
 	void LateUpdate () {
-		//菜单：在城镇中打开的是城镇服务菜单
-		if (UI_open && UI_Num == 0 && Game.InTown) UI_Num = 1;
-		Panel_Town.SetActive(UI_open && UI_Num == 1);
-		Panel_Menu.SetActive(UI_open && UI_Num <= 1);	//菜单各页的按钮（野外与城镇）
+		//菜单：在城镇中打开的是城镇服务菜单，从第一个柜台重新开始
+		if (UI_open && UI_Num == 0 && Game.InTown) { UI_Num = 1; UI_dk_town.Tag_Num = 0; UI_dk_town.Refresh = true; }
+		//菜单面板的关闭：页面已在点击时关闭（其列表在本帧清除），再关闭菜单，同城镇菜单的关闭；按键位设置显示摇杆
+		if (Menu_Close_on) { Menu_Close_on = false; UI_open = false; Game.InTown = false; KeyCode_ReTurn_on = true; Game.Game_AllReTurn(); }
+		Panel_Town.SetActive(UI_open && UI_Num == 1 && !UI_2Jdk.on);
+		Panel_Menu.SetActive(UI_open && UI_Num <= 1);	//菜单的关闭与各页的按钮（野外与城镇）
+		Panel_Menu_Tab.SetActive(!UI_2Jdk.on);	//页面打开时不可点
 
 		//敌人状态栏；同伴只给名字和 Hp，所以负面状态在刷新后清除
 		if (Npc_Hp_on_retrun) {

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -52,8 +53,22 @@ public class MenuTests
         Tap(Array.Find(rows, r => r != hp)); Tap(Scenes.ItemsUseOk);
         Assert.Equal("这个物品无法在这里使用", Tip);
         Assert.Equal(1, PlayerPrefs.GetInt("Items_Rose", 0));
-        UI_2Jdk.on = false; Play.Steps(2);
+        Assert.False(UICamera.Click(Scenes.MenuTabs[1]));         // no other page while one is open
+        // The menu panel's close shuts the page and the menu; play resumes and the stick drives the tank.
+        Assert.True(Game.Stop);
+        Tap(Scenes.MenuCloseButton);
+        Assert.False(UI_fire.UI_open);
+        Assert.False(UI_2Jdk.on);
+        Assert.False(Game.Stop);
+        Assert.Equal(1f, Time.timeScale);
         Assert.Empty(Rows(Scenes.Menu2Jdk.Panel_Items, "Items_button"));
+        Vector3 at = Scenes.Tank.transform.position;
+        for (int i = 0; i < 50; i++) { EasyJoystick.HostMove(Vector2.up); Host.Step(); }
+        EasyJoystick.HostRelease();
+        Assert.True((Scenes.Tank.transform.position - at).magnitude > 0.5f);
+        // Reopened, the bag lists its items again.
+        Open(0);
+        Assert.Equal(2, Rows(Scenes.Menu2Jdk.Panel_Items, "Items_button").Length);
     }
 
     [Fact]
@@ -106,6 +121,13 @@ public class MenuTests
         Tap(Row(2).Button_Use.gameObject);                        // not owned: stays on 3
         Assert.StartsWith("尚未获得", Tip);
         Assert.Equal(3, Player_Zhupao.Zhupao_Num);
+        // Closed and reopened on the sub-gun: its own rows only (part 3 not owned), the main gun stays on 3.
+        Tap(Scenes.MenuCloseButton);
+        Open(2, 2);
+        rows = Rows(Scenes.Menu2Jdk.Panel_ZBliebiao, "ZB1_button");
+        Assert.Equal(new[] { 1, 2 }, Array.ConvertAll(rows, r => r.GetComponent<UI_2Jdk_ZBliebiao_button>().Num).OrderBy(n => n));
+        Assert.Equal(PlayerPrefs.GetString("Fupao1_Name", ""), Row(1).label_Name.text);
+        Assert.Equal(3, Player_Zhupao.Zhupao_Num);
     }
 
     [Fact]
@@ -134,6 +156,7 @@ public class MenuTests
         Assert.Equal("角色属性", Scenes.Menu2Jdk.label_2jdk_name.text);
         Assert.Equal("Lv." + Game_Hunter.Hunter_lv, human.Label_Hunter_lv.text);
         Assert.Equal(Player_1.Human_Hp + "/" + Player_1.Human_HpMax, human.Label_Hunter_hp.text);
+        Tap(Scenes.MenuCloseButton);
         Open(7);
         var pet = Scenes.Menu2Jdk.Panel_Pet.GetComponent<UI_2Jdk_Pet>();
         Assert.False(Scenes.Menu2Jdk.Panel_Human.activeSelf);
@@ -162,6 +185,10 @@ public class MenuTests
         Tap(Scenes.AboutButtons[1]); Tap(Scenes.AboutButtons[11]); Tap(Scenes.AboutButtons[12]);
         Assert.Equal(3, Application.OpenedURLs.Count);
         Assert.StartsWith("官方玩家", Tip);
+        // The joystick mode chosen above shows the stick once the menu closes.
+        Assert.False(Scenes.Hud.GetComponent<UI_fire>().Joystick_obj.activeSelf);
+        Tap(Scenes.MenuCloseButton);
+        Assert.True(Scenes.Hud.GetComponent<UI_fire>().Joystick_obj.activeSelf);
     }
 
     [Fact]

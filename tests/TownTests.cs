@@ -29,12 +29,14 @@ public class TownTests
     [Fact]
     public void TownMenuLabelsTheCountersShowsAClerkAndCloses()
     {
-        Start(0, 0);
+        Start(0, 0, more: Scenes.MenuPages);
         Open();
         var m = Scenes.TownMenu;
         Assert.Equal(1, UI_fire.UI_Num);
         Assert.Equal("拉多镇", m.Label_town_name.text);
         Assert.Equal("战车修理店", m.Tag_button_label[3].text);
+        Assert.True(m.Panel_Hunter.gameObject.activeSelf);          // the first counter, alone
+        Assert.False(m.Panel_Hotel.gameObject.activeSelf);
         Tab(3);
         Assert.True(m.Panel_TankRepair.gameObject.activeInHierarchy);
         Assert.False(m.Panel_Hunter.gameObject.activeSelf);
@@ -42,9 +44,34 @@ public class TownTests
         Assert.Equal("战车是有灵魂的！注意保养啊！", m.Npc_sayText.text);
         Assert.Single(Host.Objects, o => o.name.StartsWith("Npc_say_3"));
         Assert.False(UICamera.Click(Scenes.Tabs[7]));   // no eighth counter in 拉多镇
+        // The bag page over the counters; the menu panel's close shuts both and play resumes.
+        Click(Scenes.MenuTabs[0]);
+        Assert.False(UICamera.Click(Scenes.Tabs[0]));
+        Click(Scenes.MenuCloseButton);
+        Assert.False(UI_fire.UI_open);
+        Assert.False(UI_2Jdk.on);
+        Assert.False(Game.Stop);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(m.gameObject.activeInHierarchy);
+
+        // At 废水之都's counters the menu opens afresh: the first counter, every tab that the town has.
+        Game_ToScene.ToScene(80, 0, 0, 1);
+        Host.Run(1.2f);
+        Open();
+        Assert.Equal("废水之都", m.Label_town_name.text);
+        Assert.True(m.Panel_Hunter.gameObject.activeSelf);
+        Assert.False(m.Panel_TankRepair.gameObject.activeSelf);
+        Assert.False(m.Panel_TankItems.gameObject.activeSelf);
+        Assert.False(UICamera.Click(Scenes.Tabs[5]));   // no sixth counter here
         Click(Scenes.MenuClose);
         Assert.False(UI_fire.UI_open);
         Assert.False(m.gameObject.activeInHierarchy);
+        // Back in 拉多镇, its sixth counter takes taps again.
+        Game_ToScene.ToScene(0, 0, 0, 1);
+        Host.Run(1.2f);
+        Open();
+        Tab(5);
+        Assert.True(m.Panel_TankItems.gameObject.activeSelf);
     }
 
     [Fact]
