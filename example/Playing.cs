@@ -95,11 +95,13 @@ public static partial class Scenes
     // Further scene parts that a job's scene holds (set before the load).
     public static Action Extras;
 
-    // The parts the start plays with: the tank's gear, the dialogue panel, the in-game menu, the town services and the
-    // companions. The map's other places (tunnels, station, fog island, frog race...) are added by their jobs' scenes.
+    // The parts the start plays with: the tank's gear, the dialogue panel, the in-game menu, the town services, the
+    // companions and the enemies that stand in the field. The map's other places (tunnels, station, fog island, frog
+    // race...) are added by their jobs' scenes.
     public static void StartParts()
     {
         TankParts(); Talk(); MenuPages(); Services(); Allies();
+        FieldEnemies();
     }
 
     // An enemy template: its script on a body that bullets hit.

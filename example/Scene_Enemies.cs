@@ -2,6 +2,7 @@
 // mine blasts, the amoebas' smaller selves, the crocodile's mines and probe, and the sensor zones of the alarm robot
 // and the turret.
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -11,6 +12,8 @@ public static partial class Scenes
     public static void Arm(GameObject go)
     {
         Shells(go);
+        Turrets(go);
+        if (go.GetComponent<Npc_Zb_AThood>() != null) go.tag = "Npc_AThood"; // cover that stops the player's shells
         if (go.GetComponent<Npc_Amoeba_1>() is Npc_Amoeba_1 a1) { a1.Amoeba_Num = 4; a1.Amoeaba_obj = Amoeba(typeof(Npc_Amoeba_1), 3); }
         if (go.GetComponent<Npc_Amoeba_2>() is Npc_Amoeba_2 a2) { a2.Amoeba_Num = 5; a2.Amoeaba_obj = Amoeba(typeof(Npc_Amoeba_2), 4); }
         if (go.GetComponent<Npc_DesertCrocodile>() != null)
@@ -34,7 +37,7 @@ public static partial class Scenes
                     case "baozha": v = Shell("baozha", 300, 0, 0.3f, 2f); break;
                     case "Effect_baozha": if (mb is Npc_BubbleBomb) v = Shell("baozha", 300, 0, 0.3f, 2f); break;
                     case "Bullet": case "Bullet_zhupao": case "Bullet_obj":
-                        v = Shell(f.Name, 100, 10, 2f, 0.3f);
+                        v = Rapid.Contains(mb.GetType()) ? Shell(f.Name, 10, 10, 2f, 0.2f, "Fupao") : Shell(f.Name, 100, 10, 2f, 0.3f);
                         if (mb is Npc_paotai_2 || mb is Npc_tank_2) v.AddComponent<Bullet_Track>(); // their homing missiles
                         break;
                     case "Bullet_1": case "Bullet_2":
@@ -43,6 +46,26 @@ public static partial class Scenes
                     case "dilei": v = Enemy(typeof(Npc_dilei)); break;
                 }
                 if (v != null) f.SetValue(mb, v);
+            }
+    }
+
+    // The rapid-fire guns: a stream of light rounds.
+    static readonly HashSet<Type> Rapid = new HashSet<Type> { typeof(Npc_gemasixiao), typeof(Npc_forklift1),
+        typeof(Npc_AlarmRobot), typeof(Npc_DreamGuard_1), typeof(Npc_WarDog), typeof(Npc_Predator1), typeof(Npc_Rover_1),
+        typeof(Npc_paotai_3), typeof(Npc_Kaluo) };
+
+    // Each gun point sits on the turret that aims it (on the marauders' two turrets, HitdianN on PaotaiN_rot); the
+    // melee point stays on the body.
+    static void Turrets(GameObject go)
+    {
+        foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+            foreach (FieldInfo f in mb.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (!f.Name.StartsWith("Hitdian") || f.Name == "Hitdian_hit") continue;
+                string rot = mb.GetType().GetField("Paotai1_rot") != null ? "Paotai" + f.Name[7] + "_rot" : "Paotai_rot";
+                if (!(mb.GetType().GetField(rot)?.GetValue(mb) is GameObject top)) continue;
+                foreach (GameObject d in f.GetValue(mb) as GameObject[] ?? new[] { (GameObject)f.GetValue(mb) })
+                    d.transform.SetParent(top.transform, false);
             }
     }
 
@@ -58,10 +81,10 @@ public static partial class Scenes
         return go;
     }
 
-    // An enemy shell (speed 0: a melee hit or a blast where it is made).
-    public static GameObject Shell(string name, int atk, float speed, float life, float radius)
+    // An enemy shell (speed 0: a melee hit or a blast where it is made), a main-gun round or a light one (Fupao).
+    public static GameObject Shell(string name, int atk, float speed, float life, float radius, string kind = "Zhupao")
     {
-        var b = Bullet("Npc_" + name, "Npc", "Zhupao", "Npc_Zhupao_Hit");
+        var b = Bullet("Npc_" + name, "Npc", kind, "Npc_" + kind + "_Hit");
         var f = b.GetComponent<Bullet_Fly>();
         f.Atk_Num = atk; f.speed = speed; f.Dead_timer = life;
         b.GetComponent<CircleCollider2D>().radius = radius;
@@ -77,6 +100,30 @@ public static partial class Scenes
         if (track) b.AddComponent<Bullet_Track>();
         return b;
     }
+
+    // The enemies that stand in the map, west of the towns: Kaluo on the island, shown while his challenge (feeder task
+    // 4) is 1; Nina's three cows, whose deaths bring out the angry Nina; the machine-gun nest (paotai_3, its sensor
+    // zone in front and two covers); the alarm robot with its two sensor zones; the death truck's forklifts; the big
+    // gun's missile turrets.
+    public static void FieldEnemies()
+    {
+        var gate = Obj("Map_Apc_Open_Kaluo", null).AddComponent<Map_Apc_Open>();
+        gate.FeederTask_Save = "FeederTask_00004_Save"; gate.Tag_TaskNum = 1;
+        gate.Apc_obj = Put(typeof(Npc_Kaluo), new Vector3(-300, 0, 0));
+        var ranch = Obj("Map_Nina_cow", null).AddComponent<Map_Nina_cow>();
+        ranch.Nina_fight = Put(typeof(Npc_Nina_Fight), new Vector3(-300, 46, 0));
+        ranch.Nina_fight.SetActive(false);
+        for (int i = -1; i <= 1; i++) Put(typeof(Npc_cow), new Vector3(-300 + i * 4, 40, 0));
+        var gun = Put(typeof(Npc_paotai_3), new Vector3(-340, 0, 0), 180);
+        Sensor<Npc_paotai_3>(gun, new Vector3(-340, -6, 0), 2);
+        Put(typeof(Npc_Zb_AThood), new Vector3(-342, -2, 0)); Put(typeof(Npc_Zb_AThood), new Vector3(-338, -2, 0));
+        var bot = Put(typeof(Npc_AlarmRobot), new Vector3(-340, 40, 0));
+        Sensor<Npc_AlarmRobot>(bot, new Vector3(-345, 40, 0), 2); Sensor<Npc_AlarmRobot>(bot, new Vector3(-335, 40, 0), 2);
+        Put(typeof(Npc_forklift1), new Vector3(-382, 0, 0)); Put(typeof(Npc_forklift1), new Vector3(-378, 0, 0));
+        Put(typeof(Npc_paotai_2), new Vector3(-384, 40, 0)); Put(typeof(Npc_paotai_2), new Vector3(-376, 40, 0));
+    }
+
+    static GameObject Put(Type t, Vector3 at, float rot = 0) => UnityEngine.Object.Instantiate(Enemy(t), at, Quaternion.Euler(0, 0, rot));
 
     // A sensor zone (Num 1) that wakes the body when the player stays in it.
     public static GameObject Sensor<T>(GameObject body, Vector3 at, float radius) where T : MonoBehaviour

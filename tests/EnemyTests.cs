@@ -68,6 +68,31 @@ public class EnemyTests : IDisposable
         Assert.True(Player.Sp < sp);
     }
 
+    // The machine gun fires light rounds from its turret that hit the tank and do not stop the tank's main shells,
+    // which kill it for its pay.
+    [Fact]
+    public void MachineGunHitsTheTankFromItsTurretAndTheTankKillsItForItsPay()
+    {
+        Play.Playing();
+        var g = Spawn<Npc_gemasixiao>(new Vector3(0, 9, 0));
+        int sp = Player.Sp;
+        var shots = new List<GameObject>();
+        for (int i = 0; i < 3000 && g.gameObject.tag == "Npc"; i++)
+        {
+            Host.Step();
+            foreach (GameObject o in Host.Objects)
+                if (o.GetComponent<Bullet_Fly>()?.Name == "Npc" && !shots.Contains(o))
+                {
+                    shots.Add(o);
+                    Assert.Equal("Npc_Fupao_Hit", o.tag);
+                    Assert.True(Vector3.Angle(o.transform.up, g.Paotai_rot.transform.up) < 1);
+                }
+        }
+        Assert.NotEmpty(shots);
+        Assert.True(Player.Sp < sp);
+        Assert.Equal(150, PlayerPrefs.GetInt("Gold", 0));
+    }
+
     [Fact]
     public void AntChasesBitesTheTankAndItsKillPaysOnceThenGoes()
     {
