@@ -1,6 +1,6 @@
 // The enemies' prefab parts: melee hits and shells fired as "Npc" (Npc_*_Hit tags, read by the tank and the hero),
-// mine blasts, the amoebas' smaller selves, the crocodile's mines and probe, and the sensor zones of the alarm robot
-// and the turret.
+// mine blasts, the amoebas' smaller selves, the crocodile's mines and probe, the sensor zones of the alarm robot and
+// the turret, and the enemies that stand in the field.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -103,7 +103,7 @@ public static partial class Scenes
 
     // The enemies that stand in the map, west of the towns: Kaluo on the island, shown while his challenge (feeder task
     // 4) is 1; Nina's three cows, whose deaths bring out the angry Nina; the machine-gun nest (paotai_3, its sensor
-    // zone in front and two covers); the alarm robot with its two sensor zones; the death truck's forklifts; the big
+    // along its barrel, and two covers); the alarm robot with its two sensor zones; the death truck's forklifts; the big
     // gun's missile turrets.
     public static void FieldEnemies()
     {
@@ -115,7 +115,11 @@ public static partial class Scenes
         ranch.Nina_fight.SetActive(false);
         for (int i = -1; i <= 1; i++) Put(typeof(Npc_cow), new Vector3(-300 + i * 4, 40, 0));
         var gun = Put(typeof(Npc_paotai_3), new Vector3(-340, 0, 0), 180);
-        Sensor<Npc_paotai_3>(gun, new Vector3(-340, -6, 0), 2);
+        // Its sensor is a strip along the sweeping barrel: what it meets draws the fire.
+        var beam = Obj("Sensor", gun.GetComponent<Npc_paotai_3>().Paotai_rot, typeof(BoxCollider2D), typeof(Npc_paotai_3));
+        var strip = beam.GetComponent<BoxCollider2D>();
+        strip.isTrigger = true; strip.size = new Vector2(0.4f, 12); strip.offset = new Vector2(0, 7);
+        beam.GetComponent<Npc_paotai_3>().Num = 1; beam.GetComponent<Npc_paotai_3>().All = gun;
         Put(typeof(Npc_Zb_AThood), new Vector3(-342, -2, 0)); Put(typeof(Npc_Zb_AThood), new Vector3(-338, -2, 0));
         var bot = Put(typeof(Npc_AlarmRobot), new Vector3(-340, 40, 0));
         Sensor<Npc_AlarmRobot>(bot, new Vector3(-345, 40, 0), 2); Sensor<Npc_AlarmRobot>(bot, new Vector3(-335, 40, 0), 2);

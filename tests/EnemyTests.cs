@@ -235,12 +235,14 @@ public class EnemyTests : IDisposable
     [Fact]
     public void AlarmRobotWakesWhenTheTankStaysInItsSensor()
     {
-        Play.Playing();
-        var bot = Spawn<Npc_AlarmRobot>(new Vector3(0, 20, 0));
-        Scenes.Sensor<Npc_AlarmRobot>(bot.gameObject, Game.Player_V3 + new Vector3(0, 3, 0), 1f);
+        Play.Playing(Scenes.FieldEnemies);
+        var bots = Host.Objects.Select(g => g.GetComponent<Npc_AlarmRobot>()).Where(c => c != null).ToList();
+        var bot = bots.Single(b => b.Num == 0);
+        Vector3 zone = bots.First(b => b.Num == 1).transform.position;
+        Scenes.Tank.transform.position = zone + new Vector3(0, 3, 0);
         Host.Run(1f);
         Assert.False(bot.on);
-        Scenes.Tank.transform.position += new Vector3(0, 3, 0);
+        Scenes.Tank.transform.position = zone;
         Host.Step(); Host.Step();
         Assert.False(bot.on);
         Host.Run(0.5f);
@@ -288,7 +290,7 @@ public class EnemyTests : IDisposable
     [Fact]
     public void MineBlowsUpUnderTheTankAndTheTurretFiresWhenItsZoneIsEntered()
     {
-        Play.Playing();
+        Play.Playing(Scenes.FieldEnemies);
         var mine = Spawn<Npc_dilei>(new Vector3(0, 0.3f, 0));
         int sp = Player.Sp;
         Host.Run(1.3f);
@@ -297,25 +299,27 @@ public class EnemyTests : IDisposable
         Assert.True(mine == null);
         Assert.True(Player.Sp < sp);
 
-        var gun = Spawn<Npc_paotai_3>(new Vector3(0, 12, 0));
-        Scenes.Sensor<Npc_paotai_3>(gun.gameObject, Game.Player_V3, 1f);
-        Host.Step();
-        int shells = Host.Objects.Count(g => g.name.StartsWith("Npc_Bullet"));
-        Host.Run(0.5f);
+        // The field's sweeping gun fires down its sensor strip when the tank stands in it.
+        var gun = Host.Objects.Select(g => g.GetComponent<Npc_paotai_3>()).Single(c => c != null && c.Num == 0);
+        Scenes.Tank.transform.position = gun.transform.position + gun.Paotai_rot.transform.up * 6;
+        sp = Player.Sp;
+        Play.Steps(2);
         Assert.True(gun.on);
-        Assert.True(Host.Objects.Count(g => g.name.StartsWith("Npc_Bullet")) > shells);
+        Host.Run(1f);
+        Assert.True(Player.Sp < sp);
     }
 
+    // The field's Kaluo shows for his challenge (feeder task 4 at 1) and fights only the hero on foot; Nina comes when
+    // her three cows are killed.
     [Fact]
-    public void KaluoFightsOnlyTheHeroOnFootAndNinaTalksOnSight()
+    public void KaluoFightsOnlyTheHeroOnFootAndNinaComesForHerCows()
     {
-        Play.Playing();
-        var gone = Spawn<Npc_Kaluo>(new Vector3(0, 6, 0));
-        Host.Step(); Host.Step();
-        Assert.True(gone == null);
-
-        Play.Playing(null, () => PlayerPrefs.SetInt("FeederTask_00004_Save", 1));
-        var k = Spawn<Npc_Kaluo>(new Vector3(0, 6, 0));
+        Play.Playing(Scenes.FieldEnemies);
+        Assert.DoesNotContain(Host.Objects, g => g.GetComponent<Npc_Kaluo>() != null);
+        PlayerPrefs.SetInt("FeederTask_00004_Save", 1); // as his talk 9019 sets it
+        Host.Run(1.1f);
+        var k = Host.Objects.Select(g => g.GetComponent<Npc_Kaluo>()).Single(c => c != null);
+        Scenes.Tank.transform.position = k.transform.position - new Vector3(0, 6, 0);
         Host.Run(0.5f);
         Assert.False(Play.Get<bool>(k, "On"));
         Host.Click(Scenes.Tank);
@@ -327,8 +331,10 @@ public class EnemyTests : IDisposable
         Assert.Equal(100014, UI_NpcSay.NpcSay_Num);
         UI_NpcSay.NpcSay_on = false;
 
-        Play.Playing();
-        var nina = Spawn<Npc_Nina_Fight>(new Vector3(0, 5, 0));
+        Play.Playing(Scenes.FieldEnemies);
+        var cows = Host.Objects.Select(g => g.GetComponent<Npc_cow>()).Where(c => c != null).ToList();
+        Assert.Equal(3, cows.Count);
+        foreach (Npc_cow cow in cows) Play.Set(cow, "Hp", 0);
         Host.Run(0.5f);
         Assert.True(UI_NpcSay.NpcSay_on);
         Assert.Equal(10, UI_NpcSay.NpcSay_Num);
