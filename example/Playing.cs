@@ -52,6 +52,12 @@ public static partial class Scenes
             h.Skill_3_obj = Bullet("Human_Skill_3", "Player_1", "Skill_3", "Player_Zhupao_Hit");
             h.Tank_obj = Tank;
             Dream = Obj("Player_2", null, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(Player_2));
+            // The dream hero's blade (skill 2) and its whirl's cuts (skill 3), thrown the way the hero faces.
+            var dh = Dream.GetComponent<Player_2>();
+            dh.Skill_2_hitdian.transform.SetParent(dh.Player_obj.transform, false);
+            dh.Skill_3_hitdian.transform.SetParent(dh.Player_obj.transform, false);
+            dh.Skill_2_obj = Bullet("Dream_Skill_2", "Player_1", "Skill_2", "Player_Zhupao_Hit");
+            dh.Skill_3_obj = Bullet("Dream_Skill_3", "Player_1", "Skill_1", "Player_Fupao_Hit");
 
             var cam = Cam.GetComponent<MainCamera>();
             cam.Player_0 = Tank; cam.Player_1 = Hero; cam.Player_2 = Dream;
@@ -105,6 +111,7 @@ public static partial class Scenes
     // An enemy template: its script on a body that bullets hit.
     public static GameObject Enemy(Type t)
     {
+        if (Array.IndexOf(BossTypes, t) >= 0) return BossBody(t.Name, null, t);   // the landship that Npc_all sends
         var go = Template(t.Name, typeof(Rigidbody2D), typeof(CircleCollider2D), t);
         go.tag = "Npc";
         go.GetComponent<CircleCollider2D>().isTrigger = true;

@@ -15,19 +15,21 @@ public static partial class Scenes
         int n = 1;
         foreach (GameObject tip in new[] { Team.UI_apc1_skill_on_tip, Team.UI_apc2_skill_on_tip, Team.UI_apc3_skill_on_tip })
             Add<UI_fire_ApcSkill>(tip).Num = n++;
-        Team.Apc_Nina_obj = Ally("Apc_Nina", typeof(Apc_Nina), "Hit_obj", "Hit_obj2");
-        Team.Apc_NinaMoto_obj = Ally("Apc_NinaMoto", typeof(Apc_NinaMoto), "Bullet_1", "Bullet_2", "Bullet_se_1", "Bullet_se_2", "Bullet_se_3");
-        Team.Apc_Louis_obj = Ally("Apc_Louis", typeof(Apc_Louis), "Skill1_obj", "Skill3_obj");
-        Team.Apc_LouisTank_obj = Ally("Apc_LouisTank", typeof(Apc_LouisTank), "Bullet_Sky1", "Bullet_Sky2");
-        Team.Apc_Kaluo_obj = Ally("Apc_Kaluo", typeof(Apc_Kaluo), "Hit_obj", "Bullet_obj");
-        Team.Apc_KaluoTank_obj = Ally("Apc_KaluoTank", typeof(Apc_KaluoTank), "Bullet_1", "Bullet_2", "TeamSkill_bullet_obj");
-        Team.Apc_Luka_obj = Ally("Apc_Luka", typeof(Apc_Luka), "Apc_Skill_obj1");
+        // Each shell with its attack, on the scale of the player's guns; Louis's tank shoots at the sky.
+        Team.Apc_Nina_obj = Ally("Apc_Nina", typeof(Apc_Nina), "Hit_obj:300", "Hit_obj2:300");
+        Team.Apc_NinaMoto_obj = Ally("Apc_NinaMoto", typeof(Apc_NinaMoto), "Bullet_1:80", "Bullet_2:150", "Bullet_se_1:500", "Bullet_se_2:500", "Bullet_se_3:500");
+        Team.Apc_Louis_obj = Ally("Apc_Louis", typeof(Apc_Louis), "Skill1_obj:400", "Skill3_obj:600");
+        Team.Apc_LouisTank_obj = Ally("Apc_LouisTank", typeof(Apc_LouisTank), "Bullet_Sky1:900:Sky", "Bullet_Sky2:900:Sky");
+        Team.Apc_Kaluo_obj = Ally("Apc_Kaluo", typeof(Apc_Kaluo), "Hit_obj:300", "Bullet_obj:80");
+        Team.Apc_KaluoTank_obj = Ally("Apc_KaluoTank", typeof(Apc_KaluoTank), "Bullet_1:100", "Bullet_2:900", "TeamSkill_bullet_obj:900");
+        Team.Apc_Luka_obj = Ally("Apc_Luka", typeof(Apc_Luka), "Apc_Skill_obj1:300");
         Team.Apc_LukaTank_obj = Ally("Apc_LukaTank", typeof(Apc_LukaTank));
 
         // Louis's strike: a countdown marker that drops the bomb, whose blast is a hit box.
         var louis = Team.Apc_LouisTank_obj.GetComponent<Apc_LouisTank>();
         var blast = Template("Louis_Blast", typeof(CircleCollider2D), typeof(Bullet_Box));
         blast.tag = "Apc_Zhupao_Hit";
+        blast.GetComponent<Bullet_Box>().Name = "Apc";   // the bomb hands it its attack
         blast.GetComponent<CircleCollider2D>().isTrigger = true;
         var bomb = Template("Louis_Bomb", typeof(Apc_LouisTank_Skill_obj));
         bomb.GetComponent<Apc_LouisTank_Skill_obj>().Num = 2;
@@ -72,7 +74,7 @@ public static partial class Scenes
         UnityEngine.Object.Destroy(t.Rot_TagObj);
         UnityEngine.Object.Destroy(t.Bullet);
         t.Rot_TagObj = null; t.Fire_CD = 0.5f; t.See_Num = 8;
-        t.Bullet = Bullet("Turret_Shell", "Apc", "Zhupao", "Apc_Zhupao_Hit");
+        t.Bullet = ApcShell("Turret_Shell", 100);
         Mine = Obj("Apc_dilei", Field, typeof(CircleCollider2D), typeof(Apc_dilei));
         Mine.GetComponent<CircleCollider2D>().isTrigger = true;
         Mine.GetComponent<Apc_dilei>().baozha = Template("Mine_baozha");
@@ -87,11 +89,20 @@ public static partial class Scenes
         var c = go.GetComponent(t);
         foreach (string s in shells)
         {
-            UnityEngine.Object.Destroy((GameObject)t.GetField(s).GetValue(c));
-            t.GetField(s).SetValue(c, Bullet(name + "_" + s, "Apc", "Zhupao", "Apc_Zhupao_Hit"));
+            string[] p = s.Split(':');   // field:attack[:Sky]
+            UnityEngine.Object.Destroy((GameObject)t.GetField(p[0]).GetValue(c));
+            t.GetField(p[0]).SetValue(c, ApcShell(name + "_" + p[0], int.Parse(p[1]), p.Length > 2));
         }
         go.SetActive(false);
         return go;
+    }
+
+    // An ally's shell with its attack; a sky shell (anti-air) hits what flies.
+    static GameObject ApcShell(string name, int atk, bool sky = false)
+    {
+        var b = Bullet(name, sky ? "Apc_Top" : "Apc", "Zhupao", sky ? "Apc_Sky_Hit" : "Apc_Zhupao_Hit");
+        b.GetComponent<Bullet_Fly>().Atk_Num = atk;
+        return b;
     }
 
     static void Pulse(GameObject hit)
@@ -122,7 +133,7 @@ public static partial class Scenes
     {
         Police = FieldTank("Apc_Police1", typeof(Apc_Police1), post);
         var p = Police.GetComponent<Apc_Police1>();
-        p.Bullet = Bullet("Police_Shell", "Apc", "Zhupao", "Apc_Zhupao_Hit");
+        p.Bullet = ApcShell("Police_Shell", 900);
         p.Effect_track = Template("Police_track"); p.Effect_dead = Template("Police_dead");
     }
 
@@ -130,7 +141,7 @@ public static partial class Scenes
     {
         Militia = FieldTank("Apc_TrainWar_Tank", typeof(Apc_TrainWar_Tank), at);
         var m = Militia.GetComponent<Apc_TrainWar_Tank>();
-        m.Bullet = Bullet("Militia_Shell", "Apc", "Zhupao", "Apc_Zhupao_Hit");
+        m.Bullet = ApcShell("Militia_Shell", 900);
         m.Effect_track = Template("Militia_track"); m.Effect_dead = Template("Militia_dead");
     }
 

@@ -20,9 +20,20 @@ public static partial class Scenes
         "Bullet_fupao Bullet_laser Bullet_laser_wait Bullet_zhupao Bullet Effect_track dilei Chongji_obj Skill1_Bullet " +
         "Skill3_Bullet Skill4_obj Skill1_Hit_obj Skill2_bullet_obj1 Skill2_bullet_obj2 Sneak_on_effect Baoqi_obj " +
         "Skill1_bullet Skill1_effect Skill2_bullet Skill3_Sewer2F_hitBOx Skill1_Bullet_1 Skill1_Bullet_2 Skill2_Bullet " +
-        "Skill_2_Bullet_obj Sneak_obj Bullet_1 Bullet_2 skill2_Bullet_1 skill2_Bullet_2 skill_Bullet dankeng").Split(' '));
+        "Skill_2_Bullet_obj Sneak_obj Bullet_1 Bullet_2 skill2_Bullet_1 skill2_Bullet_2 skill_Bullet dankeng LittleCrab_obj").Split(' '));
     // Shots that home in: the boss sets their Bullet_Track before it fires them.
-    static readonly HashSet<string> Tracking = new HashSet<string> { "Skill1_Bullet", "Skill1_bullet", "Bullet_1" };
+    static readonly HashSet<string> Tracking = new HashSet<string> { "Npc_Boss_MarauderLandShip.Skill1_Bullet",
+        "Npc_Boss_Mouse.Skill1_bullet", "Npc_Boss_UFO_Aola.Bullet_1" };
+    // The shells that the bosses fire, by field: kind (Zhupao main gun, Fupao light round, Se special), attack, speed,
+    // life, radius; speed 0 is a blow or a blast where it is made. The other prefab fields are effects and props.
+    static readonly Dictionary<string, string[]> BossShells = ShellTable("Hit_obj:Zhupao,150,0,0.2,1 " +
+        "Skill1_Hit_obj:Zhupao,200,0,0.2,1.2 Skill2_Bullte:Se,300,8,3,0.6 Bullet_fupao:Fupao,60,12,2,0.3 " +
+        "Bullet_zhupao:Zhupao,200,14,2,0.4 Bullet:Zhupao,150,12,2,0.4 Skill1_Bullet:Se,200,10,4,0.4 " +
+        "Skill3_Bullet:Zhupao,250,0,0.3,1.5 Skill2_bullet_obj1:Fupao,40,14,2,0.3 Skill2_bullet_obj2:Fupao,40,14,2,0.3 " +
+        "Skill1_bullet:Se,100,8,4,0.3 Skill2_bullet:Zhupao,150,10,2,0.4 Skill3_Sewer2F_hitBOx:Zhupao,100,0,0.3,2 " +
+        "Skill1_Bullet_1:Fupao,40,14,1.5,0.2 Skill1_Bullet_2:Zhupao,120,12,2,0.3 Skill2_Bullet:Se,200,8,3,0.5 " +
+        "Skill_2_Bullet_obj:Se,250,8,3,0.6 Bullet_1:Se,150,8,4,0.3 Bullet_2:Fupao,40,14,2,0.2 " +
+        "skill2_Bullet_1:Fupao,60,12,2,0.3 skill2_Bullet_2:Fupao,60,12,2,0.3 skill_Bullet:Se,250,0,0.3,1.5");
 
     public static void Bosses()
     {
@@ -67,12 +78,12 @@ public static partial class Scenes
             Fill(sk);
         }
 
-        // The landship's wrecking ball, also on the landship that Npc_all sends (type 23).
-        foreach (GameObject ship in new[] { BossTemplates[typeof(Npc_Boss_MarauderLandShip)], NpcTemplates[23] })
-        {
-            GameObject ball = ship.GetComponent<Npc_Boss_MarauderLandShip>().Skill2_ball_obj;
-            if (ball.GetComponent<Bullet_Box>() == null) Add<Bullet_Box>(ball);
-        }
+        // The star ant's charge hurts through its hit box, which the ant opens as it charges.
+        GameObject box = BossTemplates[typeof(Npc_Boss_StarAnt)].GetComponent<Npc_Boss_StarAnt>().Hit_box;
+        box.tag = "Npc_Zhupao_Hit";
+        box.GetComponent<CircleCollider2D>().isTrigger = true;
+        var blow = box.AddComponent<Bullet_Box>();
+        blow.Name = "Npc"; blow.Pao_Type = "Zhupao"; blow.Atk_Num = 300; blow.BoxOrHit = 1; blow.Effect_baozha = Template("baozha");
     }
 
     // A boss (or part) body that shells hit, with its prefab fields given prefabs before the rest is filled.
@@ -87,14 +98,51 @@ public static partial class Scenes
         foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance))
             if (Prefabs.Contains(f.Name))
             {
-                if (f.FieldType == typeof(GameObject)) Prefab(c, f.Name, Shot(f.Name));
-                else if (f.FieldType == typeof(GameObject[])) f.SetValue(c, Array.ConvertAll(new int[Slots], i => Shot(f.Name + "_" + i)));
+                if (f.FieldType == typeof(GameObject)) Prefab(c, f.Name, Shot(t, f.Name, f.Name));
+                else if (f.FieldType == typeof(GameObject[])) f.SetValue(c, Array.ConvertAll(new int[Slots], i => Shot(t, f.Name, f.Name + "_" + i)));
             }
         foreach (Component k in go.GetComponents<Component>()) Fill(k);
+        // The guns' fire points sit on the turret, which turns to the target.
+        if (t.GetField("Paotai_rot")?.GetValue(c) is GameObject turret)
+            foreach (FieldInfo f in t.GetFields())
+                if (f.Name.StartsWith("Hitdian") && f.GetValue(c) is GameObject d) d.transform.SetParent(turret.transform, false);
+        if (c is Npc_Boss_MarauderLandShip ship) Add<Bullet_Box>(ship.Skill2_ball_obj);   // the wrecking ball
         return go;
     }
 
-    static GameObject Shot(string name) => Tracking.Contains(name) ? Template(name, typeof(Rigidbody2D), typeof(Bullet_Track)) : Template(name);
+    // A boss's shot as it fires it: a shell of the boss's own ("Npc"), the mines, the little crabs, or an effect.
+    static GameObject Shot(Type boss, string field, string name)
+    {
+        if (field == "dilei") return Enemy(typeof(Npc_dilei));
+        if (field == "LittleCrab_obj") return LittleCrab();
+        if (!BossShells.TryGetValue(field, out string[] v)) return Template(name);
+        float F(int i) => float.Parse(v[i], System.Globalization.CultureInfo.InvariantCulture);
+        GameObject b = Shell(name, (int)F(1), F(2), F(3), F(4));
+        b.tag = "Npc_" + v[0] + "_Hit";
+        b.GetComponent<Bullet_Fly>().Pao_Type = v[0];
+        if (Tracking.Contains(boss.Name + "." + field)) b.AddComponent<Bullet_Track>();
+        return b;
+    }
+
+    static Dictionary<string, string[]> ShellTable(string s)
+    {
+        var d = new Dictionary<string, string[]>();
+        foreach (string e in s.Split(' ')) d[e.Split(':')[0]] = e.Split(':')[1].Split(',');
+        return d;
+    }
+
+    // The machine crab's little crab: a body that bites, its own collider the one it turns to a trigger at the walls.
+    static GameObject LittleCrab()
+    {
+        var go = Template("Npc_LittleCrab", typeof(Rigidbody2D), typeof(CircleCollider2D));
+        go.tag = "Npc";
+        var crab = go.AddComponent<Npc_LittleCrab>();
+        crab.box = go.GetComponent<CircleCollider2D>();
+        crab.box.isTrigger = true;
+        crab.Hit_obj = Shot(typeof(Npc_LittleCrab), "Hit_obj", "Hit_obj");
+        Fill(crab);
+        return go;
+    }
     static void Prefab(Component c, string field, GameObject p) => c.GetType().GetField(field).SetValue(c, p);
 
     public static GameObject SpawnBoss(Type t, Vector3 at) => UnityEngine.Object.Instantiate(BossTemplates[t], at, Quaternion.identity);

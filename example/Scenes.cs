@@ -80,6 +80,7 @@ public static partial class Scenes
     // Engine components that the game's scripts ask of their own object.
     static void Own(Component c)
     {
+        if (c != null && Drag.TryGetValue(c.GetType().Name, out float d) && c.GetComponent<Rigidbody2D>() is Rigidbody2D rb) rb.drag = d;
         if (c == null || !OwnKit.TryGetValue(c.GetType().Name, out Type[] kit)) return;
         foreach (Type k in kit) if (c.gameObject.GetComponent(k) == null) Quiet(c.gameObject.AddComponent(k));
     }
@@ -120,6 +121,11 @@ public static partial class Scenes
         "Npc_Boss_StarAnt:Rigidbody2D UI_2Jdk_TaskList_button:UIToggle UI_Start_button:UIButton " +
         "UI_2Jdk_TankReform_button:UIButton Bullte_AddForce:Rigidbody2D UI_PlayGame_FrogRace_button:UIButton " +
         "UI_2Jdk_Items_button:UIButton Npc_Boss_GarbageLord:Rigidbody2D");
+
+    // The drag of the bodies that the scripts move by velocity (dashes, charges, rolls), which ends each move.
+    static readonly Dictionary<string, float> Drag = new Dictionary<string, float> { ["Player_2"] = 5, ["Npc_Kaluo"] = 3,
+        ["Apc_Kaluo"] = 3, ["Npc_Boss_StarAnt"] = 2, ["Npc_Boss_RageTank"] = 1, ["Npc_DreamGuard_2"] = 3, ["Apc_Nina"] = 3,
+        ["Apc_Louis"] = 3, ["Apc_NinaMoto"] = 3 };
 
     static Dictionary<string, Type[]> Table(string s)
     {

@@ -40,9 +40,10 @@ public class AllyMoreTests
         Host.Run(4f);
         Assert.True(Dist(team.Apc_Nina_obj, Game.Player_V3) < 2.5f, Dist(team.Apc_Nina_obj, Game.Player_V3) + "");
 
-        Scenes.Spawn(6, Game.Player_V3 + new Vector3(0, 7, 0));
+        var enemy = Scenes.Spawn(6, Game.Player_V3 + new Vector3(0, 7, 0)).GetComponent<Npc_tank_1>();
         int[] shots = Most(4f, "Apc_Nina_Hit_obj", "Apc_Kaluo_", "Apc_Louis_Skill");
         Assert.All(shots, n => Assert.True(n > 0, string.Join(",", shots)));
+        Assert.True(Play.Get<int>(enemy, "Hp") < 5000);   // their shells carry their attack
 
         // Back in the tank (next to it), the three ride again where he is.
         Scenes.Hero.transform.position = Scenes.Tank.transform.position + new Vector3(1, 0, 0);

@@ -16,20 +16,44 @@ public class BossTests
     static GameObject Near(Type t) => Scenes.SpawnBoss(t, Game.Player_V3 + new Vector3(0, 8, 0));
     static T Live<T>() where T : Component => Host.Objects.Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
 
+    // Each boss hits the tank with its own shots (the star ant with its charge, which ends near the tank), and falls
+    // for its pay; the machine crab calls its little crabs. The UFO, which flies off first, has a test of its own.
     [Fact]
-    public void EveryBossFightsThePlayerAndFallsInThePlayingScene()
+    public void EveryBossHitsTheTankWithItsOwnWeaponsAndFallsForItsPay()
     {
-        foreach (Type t in Scenes.BossTypes.Where(t => t != typeof(Npc_Boss_Amoeba_Girl)))
+        foreach (Type t in Scenes.BossTypes.Where(t => t != typeof(Npc_Boss_Amoeba_Girl) && t != typeof(Npc_Boss_UFO_Aola)))
         {
             Scene();
+            int sp = Player.Sp;
             var boss = Near(t).GetComponent(t);
-            for (int i = 0; i < 20; i++) { Host.Run(0.5f); UI_NpcSay.NpcSay_on = false; }
-            if (t != typeof(Npc_Boss_UFO_Aola)) Assert.True(Game.Boss_on, t.Name);   // the UFO flies off to roam first
+            for (int i = 0; i < 80 && Player.Sp == sp; i++) { Host.Run(0.5f); UI_NpcSay.NpcSay_on = false; }
+            Assert.True(Player.Sp < sp, t.Name);
+            Assert.True(Game.Boss_on, t.Name);
+            Host.Run(3f);
+            Assert.True((boss.transform.position - Game.Player_V3).magnitude < 20, t.Name);
+            if (t == typeof(Npc_Boss_MachineCrab)) { Host.Run(10f); Assert.NotNull(Live<Npc_LittleCrab>()); }
             if (t == typeof(Npc_Boss_Artillery)) Npc_Boss_Artillery.Hp = 0; else Play.Set(boss, "Hp", 0);
             Host.Step();
             Assert.True(PlayerPrefs.GetInt("Kill_Boss_All", 0) == 1 || t == typeof(Npc_Boss_MarauderLandShip), t.Name);
             Assert.True(PlayerPrefs.GetInt("Gold", 0) > 0, t.Name);
         }
+    }
+
+    // The UFO lands on the tank and fires on it; only sky shells hurt it, here Louis's tank's, and it falls for its pay.
+    [Fact]
+    public void TheUfoLandsHitsTheTankAndFallsToLouissSkyShells()
+    {
+        Play.Playing(() => { Scenes.Bosses(); Scenes.Allies(); }, () => PlayerPrefs.SetInt("Apc_Louis_on", 1));
+        var ufo = Near(typeof(Npc_Boss_UFO_Aola)).GetComponent<Npc_Boss_UFO_Aola>();
+        Host.Step();
+        ufo.transform.position = Game.Player_V3 + new Vector3(0, 10, 0);   // where it roams, the tank comes
+        int sp = Player.Sp, max = Play.Get<int>(ufo, "Hp");
+        for (int i = 0; i < 60 && (Player.Sp == sp || Play.Get<int>(ufo, "Hp") == max); i++) { Host.Run(0.5f); UI_NpcSay.NpcSay_on = false; }
+        Assert.True(Player.Sp < sp);
+        Assert.True(Play.Get<int>(ufo, "Hp") < max - 500);
+        Play.Set(ufo, "Hp", 0); Host.Step();
+        Assert.True(Game.Boss_Ufo_Timer > 3599f);
+        Assert.True(PlayerPrefs.GetInt("Gold", 0) > 0);
     }
 
     [Fact]

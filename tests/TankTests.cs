@@ -239,7 +239,7 @@ public class TankTests
         Assert.Contains(Host.Objects, g => g.name == "Tip(Clone)" && g.GetComponent<TextMesh>().text == "离战车太远了");
     }
 
-    // J6: the dream hero takes the dream's spawn point, uses its skills, and on defeat wakes up in the tank.
+    // J6: the dream hero takes the dream's spawn point, fights with its skills, and on defeat wakes up in the tank.
     [Fact]
     public void TheDreamHeroFightsWithItsSkillsAndWakesUpInTheTank()
     {
@@ -251,8 +251,21 @@ public class TankTests
         Assert.Equal(Scenes.Dream.transform.position, GameObject.Find("OutDian_176").transform.position);
         Assert.Equal(Game.Null_V3, Scenes.Tank.transform.position);
 
+        // Out in the dream (whose arrival leaves the town state) the dash ends a step on, and the skills' shells cut.
+        Game.InTown = false;
+        var foe = Scenes.Spawn(27, Game.Player_V3 + new Vector3(0, 3, 0)).GetComponent<Npc_DreamSoldiers_1>();
+        Assert.True(UICamera.Click(Scenes.SkillButtons[1]));
+        Host.Run(1f);
+        Assert.InRange((Scenes.Dream.transform.position - GameObject.Find("OutDian_176").transform.position).magnitude, 0.5f, 1.5f);
+        Assert.Equal(1500, Play.Get<int>(foe, "Hp"));
         Assert.True(UICamera.Click(Scenes.SkillButtons[2]));
-        Assert.Equal(1, Count("Skill_2_obj", 0.1f));
+        Assert.Equal(1, Count("Dream_Skill_2", 0.1f));
+        Host.Run(0.5f);
+        int hp = Play.Get<int>(foe, "Hp");
+        Assert.True(hp < 1500);
+        Assert.True(UICamera.Click(Scenes.SkillButtons[3]));
+        Host.Run(1f);
+        Assert.True(Play.Get<int>(foe, "Hp") < hp);
         Player_2.Hp = 0;
         Host.Run(3f);
         Assert.Equal(0, Game.User_Num);
