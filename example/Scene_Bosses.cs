@@ -143,6 +143,7 @@ public static partial class Scenes
         Fill(crab);
         return go;
     }
+
     static void Prefab(Component c, string field, GameObject p) => c.GetType().GetField(field).SetValue(c, p);
 
     public static GameObject SpawnBoss(Type t, Vector3 at) => UnityEngine.Object.Instantiate(BossTemplates[t], at, Quaternion.identity);

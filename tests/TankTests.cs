@@ -251,7 +251,8 @@ public class TankTests
         Assert.Equal(Scenes.Dream.transform.position, GameObject.Find("OutDian_176").transform.position);
         Assert.Equal(Game.Null_V3, Scenes.Tank.transform.position);
 
-        // Out in the dream (whose arrival leaves the town state) the dash ends a step on, and the skills' shells cut.
+        // The dream is no town (its arrival is to leave the town state; the test leaves it here for now): the dash ends
+        // a step on, and the skills' shells cut.
         Game.InTown = false;
         var foe = Scenes.Spawn(27, Game.Player_V3 + new Vector3(0, 3, 0)).GetComponent<Npc_DreamSoldiers_1>();
         Assert.True(UICamera.Click(Scenes.SkillButtons[1]));
