@@ -82,6 +82,8 @@ public class Game : MonoBehaviour {
 	void Start () {
 		UI_fire.To_on = true;
 		UI_fire.ToNextScene_heidi_on = true;
+		// Every arrival is in town; a new game's prologue, which ends with the first arrival, is not.
+		InTown = Town_Save_Lado == 1;
 	}
 
 	void Update () {

@@ -84,6 +84,8 @@ public class Player : MonoBehaviour {
 		PlayerPrefs.SetInt("Dead_save",0);
 		Loadout_temp=-1;
 		ReTurnCD=1;
+		// Continued on foot: the tank stands parked at its saved spawn point.
+		if(Game.User_Num==1) transform.position=GameObject.Find("OutDian_"+Game.OutDian_Num_tank).transform.position;
 	}
 	//每0.2秒刷新
 	void ReTurnView(){

@@ -227,7 +227,7 @@ public class MapTests
     [Fact]
     public void PropsFollowTheirConditions()
     {
-        Play.Playing(Scenes.Props, () => { Game.InTown = true; Game.InNight_on = Game.Seaside_on = false; });
+        Play.Playing(Scenes.Props, () => { PlayerPrefs.SetInt("Town_Save_Lado", 1); Game.InNight_on = Game.Seaside_on = false; });
         var roof = Scenes.Roof.GetComponent<Scene_Top>().obj;
         Assert.Null(GameObject.Find("InNight_Scene"));
         Assert.Null(GameObject.Find("Map_TankTrack"));

@@ -66,12 +66,14 @@ public class TankTests
     [Fact]
     public void AGunOutOfShellsOrWornOutHoldsFire()
     {
-        Play.Playing(Scenes.TankParts, () =>
+        Play.Playing(() => { Scenes.TankParts(); Scenes.Services(); }, () =>
         {
             PlayerPrefs.SetInt("Town_Save_Lado", 1);
             PlayerPrefs.SetInt("Zhupao1_Bullet", 0);
             PlayerPrefs.SetInt("Fupao1_Naijiu", 0);
         });
+        TownTests.Open();
+        TownTests.Click(Scenes.MenuClose);  // out of town
         Assert.False(Player_Zhupao.Use_OK);
         Assert.False(Player_Fupao.Use_OK);
         Scenes.Spawn(1, TankAt + new Vector3(4, 0, 0));
@@ -165,12 +167,14 @@ public class TankTests
     [Fact]
     public void Gear7DronesFireByThemselvesAndTheShieldRidesAlong()
     {
-        Play.Playing(Scenes.TankParts, () =>
+        Play.Playing(() => { Scenes.TankParts(); Scenes.Services(); }, () =>
         {
             PlayerPrefs.SetInt("Town_Save_Lado", 1);
             PlayerPrefs.SetInt("Fupao7_Have", 1); PlayerPrefs.SetInt("Fupao_Num", 7);
             PlayerPrefs.SetInt("Cpu7_Have", 1); PlayerPrefs.SetInt("Cpu_Num", 7);
         });
+        TownTests.Open();
+        TownTests.Click(Scenes.MenuClose);  // out of town
         var zb = Scenes.Tank.GetComponent<ZB_All>();
         Assert.True(zb.Player_fupao7_1.activeSelf && zb.Player_fupao7_2.activeSelf && zb.Player_Cpu7.activeSelf);
         Host.Run(0.5f);

@@ -165,14 +165,23 @@ public class TitleTests
         Assert.Equal(99, PlayerPrefs.GetInt("HitMax", 0));
     }
 
-    // J37
+    // J37: the tank is left in the field, the hero walks on into 藤树村 and saves; start comes back there, in town,
+    // with the tank parked where it was left.
     [Fact]
-    public void ManualSaveInTheFieldThenSaveAndQuitAndStartComesBackThereInTheTank()
+    public void ManualSaveThenSaveAndQuitAndStartComesBackInTownWithTheTankParked()
     {
-        Play.Playing(() => { Scenes.MenuPages(); Scenes.TitleSave(); });
+        Play.Playing(() => { Scenes.MenuPages(); Scenes.Services(); Scenes.TitleSave(); }, () => PlayerPrefs.SetInt("Town_Save_Lado", 1));
         Game_ToScene.ToScene(2, 1, 0, 1);  // through a door into the field, in the tank
         Host.Run(2f);
         Assert.Equal(new Vector3(0, 30, 0), Scenes.Tank.transform.position);
+        Host.Click(Scenes.Tank);
+        Host.Step();
+        Game_ToScene.ToScene(92, 200, 1, 1);  // on foot through a door into 藤树村
+        Host.Run(2f);
+        Assert.True(UICamera.Click(Scenes.MenuOpenButton));
+        Play.Steps(2);
+        Assert.True(UICamera.Click(Scenes.MenuClose));    // out of town
+        Assert.False(Game.InTown);
         Assert.True(UICamera.Click(Scenes.MenuOpenButton));
         Host.Step();
         Assert.True(UICamera.Click(Scenes.MenuTabs[99]));
@@ -187,8 +196,9 @@ public class TitleTests
         Assert.True(UICamera.Click(Scenes.StartButton));
         Until(() => Host.ActiveScene == "playing", 10f);
         Host.Run(1.5f);
-        Assert.Equal(0, Game.User_Num);
-        Assert.Equal("荒野", UI_fire.Town_name);
+        Assert.Equal(1, Game.User_Num);
+        Assert.Equal("藤树村", UI_fire.Town_name);
+        Assert.True(Game.InTown);
         Assert.Equal(new Vector3(0, 30, 0), Scenes.Tank.transform.position);
         Assert.Equal(saved, Game.Save_timer);
         Assert.True(Game.Game_timer >= saved);
