@@ -183,6 +183,8 @@ public class UI_2Jdk_Hotel : MonoBehaviour {
 				Game_ToScene.ToScene(84, 176, 2, 1);
 				break;
 		}
+		// The dream is fought, not a town: its arrival leaves InTown false.
+		Game.InTown = false;
 	}
 
 	/// <summary>

@@ -256,15 +256,16 @@ public class UI_fire_ApcSkill : MonoBehaviour {
 	}
 }
 
-//梦境角色的技能按钮（Num 1-5），点击即施放
+//梦境角色的技能按钮（Num 1-5），点击即施放；3 号按住连击，松开即停
 public class UI_fire_Skill : MonoBehaviour {
 	public int Num;
+
+	void OnPress (bool pressed) { if (Num == 3) Player_2.Skill_3_on = pressed; }
 
 	void OnClick () {
 		switch (Num) {
 			case 1: Player_2.Skill_1_on = true; break;
 			case 2: Player_2.Skill_2_on = true; break;
-			case 3: Player_2.Skill_3_on = true; break;
 			case 4: Player_2.Skill_4_on = true; break;
 			case 5: Player_2.Skill_5_on = true; break;
 		}

@@ -243,7 +243,8 @@ public class TankTests
         Assert.Contains(Host.Objects, g => g.name == "Tip(Clone)" && g.GetComponent<TextMesh>().text == "离战车太远了");
     }
 
-    // J6: the dream hero takes the dream's spawn point, uses its skills, and on defeat wakes up in the tank.
+    // J6: the dream hero takes the dream's spawn point, uses its skills (skill 3 while its button is held), is
+    // fought by the dream's soldier, and on defeat wakes up in the tank.
     [Fact]
     public void TheDreamHeroFightsWithItsSkillsAndWakesUpInTheTank()
     {
@@ -254,6 +255,15 @@ public class TankTests
         Assert.Equal("梦境", UI_fire.Town_name);
         Assert.Equal(Scenes.Dream.transform.position, GameObject.Find("OutDian_176").transform.position);
         Assert.Equal(Game.Null_V3, Scenes.Tank.transform.position);
+
+        Scenes.Spawn(27, Scenes.Dream.transform.position + new Vector3(0, -3, 0));
+        Assert.True(UICamera.Press(Scenes.SkillButtons[3], true));
+        int struck = Count("Skill_3_obj", 1f);
+        Assert.True(struck >= 4);
+        Assert.True(UICamera.Press(Scenes.SkillButtons[3], false));
+        Assert.Equal(struck, Count("Skill_3_obj", 1f));
+        for (int i = 0; i < 3000 && Player_2.Hp == Player_2.HpMax; i++) Host.Step();
+        Assert.True(Player_2.Hp < Player_2.HpMax);
 
         Assert.True(UICamera.Click(Scenes.SkillButtons[2]));
         Assert.Equal(1, Count("Skill_2_obj", 0.1f));

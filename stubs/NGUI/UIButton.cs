@@ -1,4 +1,5 @@
-// Stand-in for NGUI's UIButton and for UICamera's click: the host clicks a widget with UICamera.Click(go).
+// Stand-in for NGUI's UIButton and for UICamera's click, press and release: the host clicks a widget with
+// UICamera.Click(go), holds it down with UICamera.Press(go, true) and lets it go with UICamera.Press(go, false).
 using UnityEngine;
 
 public class UIButton : MonoBehaviour
@@ -16,6 +17,16 @@ public static class UICamera
 		UIButton button = go.GetComponent<UIButton>();
 		if (!go.activeInHierarchy || (button != null && !button.isEnabled)) return false;
 		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		return true;
+	}
+
+	// The host's press (true) or release (false): sends "OnPress" with it, as NGUI does when a touch goes down on a
+	// widget and comes up again, under the same conditions as a click.
+	public static bool Press(GameObject go, bool pressed)
+	{
+		UIButton button = go.GetComponent<UIButton>();
+		if (!go.activeInHierarchy || (button != null && !button.isEnabled)) return false;
+		go.SendMessage("OnPress", pressed, SendMessageOptions.DontRequireReceiver);
 		return true;
 	}
 }
