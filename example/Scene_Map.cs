@@ -152,14 +152,14 @@ public static partial class Scenes
         Gate = g.Apc_obj;
     }
 
-    // J34: the game hall's frog race (a place where Game.PlayGame_on holds): the race manager with four lanes from
-    // x -11.03 and the finish at x 12.5, the racer prefab, the race panel, its start (0) and pick (1..4) buttons, the
-    // UI_open that opens it, and the talk 9028 zone 2 m above the spawn point.
+    // J34: the game hall's frog race: the race manager with four lanes from x -11.03 and the finish at x 12.5, the
+    // racer prefab, the race panel, its start (0) and pick (1..4) buttons and its close, the UI_open that opens it,
+    // and the talk 9028 zone 2 m above the spawn point.
     public static PlayGame_FrogRace Race;
     public static GameObject[] RaceButtons = new GameObject[5];
+    public static GameObject RaceClose;
     public static void FrogRace()
     {
-        Game.PlayGame_on = true;
         Talk();
         TalkZone(new Vector3(0, 2, 0), 9028);
         Obj("UI_open", null, typeof(UI_open));
@@ -179,6 +179,7 @@ public static partial class Scenes
             end.tag = "Game_FrogRace_End";
         }
         Obj("UI_PlayGame_FrogRace", hall, typeof(UI_PlayGame_FrogRace)).GetComponent<UI_PlayGame_FrogRace>().Tip_end.transform.position = new Vector3(10, 0, 0);
+        (RaceClose = Obj("FrogRace_close", hall, typeof(UIButton), typeof(UI_open))).GetComponent<UI_open>().thisNum = 1;
         for (int i = 0; i <= 4; i++)
         {
             RaceButtons[i] = Obj("FrogRace_button_" + i, hall, typeof(UI_PlayGame_FrogRace_button));

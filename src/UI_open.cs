@@ -65,6 +65,7 @@ public class UI_open : MonoBehaviour
     {
         UI_fire.UI_open = true;
         UI_fire.UI_Num = 2;
+        Game.PlayGame_on = true;
 
         //开始战车锦标赛
 

@@ -27,12 +27,14 @@ public class GamesAdsTests
         AppStore_obj.iOS_Buy_on = false;
     }
 
-    // J34: the talk 9028 opens the race; a bet on racer 2 takes one game coin, four racers run, the first at the
-    // finish wins, and the round (and a win, paid in prize tokens) is kept.
+    // J34: the talk 9028 opens the race (the game, not the scene, makes it a race); a bet on racer 2 takes one game
+    // coin, four racers run, the first at the finish wins, the round (and a win, paid in prize tokens) is kept, and
+    // the panel's close leaves.
     [Fact]
     public void FrogRaceFromTheTalkTakesTheBetAndPaysARightOne()
     {
         Play.Playing(Scenes.FrogRace, () => PlayerPrefs.SetInt("Items_GameCoin", 3));
+        Assert.False(Game.PlayGame_on);
         for (int i = 0; i < 50; i++) { EasyJoystick.HostMove(Vector2.up); Host.Step(); }
         EasyJoystick.HostRelease();
         Host.Step();
@@ -57,6 +59,8 @@ public class GamesAdsTests
         Assert.Equal(won == 2 ? 1 : 0, PlayerPrefs.GetInt("Items_GameExchange"));
         Assert.Equal(won == 2 ? 1 : 0, PlayerPrefs.GetInt("Win_Round_FrogRace"));
         Assert.StartsWith("胜利者：" + won + "号", Scenes.Race.Text_winner.GetComponent<TextMesh>().text);
+        Assert.True(UICamera.Click(Scenes.RaceClose));
+        Assert.False(UI_fire.UI_open);
     }
 
     // J34: without coins the start stays greyed; after a round "continue" clears the racers and four new ones line up.
