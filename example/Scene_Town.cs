@@ -115,6 +115,7 @@ public static partial class Scenes
         LiftMachine = Obj("Lift", tower, typeof(Map_NewGrey_Lift), typeof(CircleCollider2D)).GetComponent<Map_NewGrey_Lift>();
         LiftMachine.GetComponent<CircleCollider2D>().isTrigger = true;
         LiftPanel = Obj("UI_Scene_Lift", Hud, typeof(UI_Scene_Lift)).GetComponent<UI_Scene_Lift>();
+        LiftPanel.UI_inlift.gameObject.SetActive(false);
         LiftButtons = new GameObject[7];
         for (int i = 1; i <= 7; i++)
         {

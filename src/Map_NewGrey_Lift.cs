@@ -9,10 +9,11 @@ public class Map_NewGrey_Lift : MonoBehaviour {
 	void Update () {
 	
 	}
-    // Stepping into the lift car opens its floor panel.
+    // Stepping into the lift car opens its floor panel; the car belongs to the grey building (town 30), whose floors
+    // the panel maps, whichever floor it is entered from.
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.CompareTag("Player")) { Game.InLift_on = true; UI_Scene_Lift.ReTurn = true; }
+        if (other.CompareTag("Player")) { Game.InLift_on = true; Game.UI_Town_Num = 30; UI_Scene_Lift.ReTurn = true; }
     }
     void LateUpdate()
     {

@@ -196,6 +196,7 @@ public class TravelServiceTests
     public void LiftRunsBetweenFloorsAndLetsOutAtTheChosenOne()
     {
         TownTests.Start(30, 300, 1);
+        Assert.False(UICamera.Click(Scenes.LiftButtons[2]));   // the floor panel shows only in the car
         // The hero walks into the lift car.
         Scenes.Hero.transform.position = Scenes.LiftMachine.transform.position;
         Play.Steps(3);
@@ -215,5 +216,16 @@ public class TravelServiceTests
         Assert.Equal(32, Game.UI_Town_Num);
         Host.Run(1f);
         Assert.Equal(GameObject.Find("OutDian_72").transform.position, Scenes.Hero.transform.position);
+
+        // Back into the car on -2F, a ride up to -1F lets out there.
+        for (int i = 0; i < 500 && !Game.InLift_on; i++) { EasyJoystick.HostMove(new Vector2(-1, 0)); Host.Step(); }
+        EasyJoystick.HostRelease();
+        Play.Steps(2);
+        TownTests.Click(Scenes.LiftButtons[1]);
+        Host.Run(3.2f);
+        TownTests.Click(Scenes.LiftButtons[6]);
+        Assert.Equal(31, Game.UI_Town_Num);
+        Host.Run(1f);
+        Assert.Equal(GameObject.Find("OutDian_71").transform.position, Scenes.Hero.transform.position);
     }
 }
