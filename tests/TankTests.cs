@@ -66,12 +66,14 @@ public class TankTests
     [Fact]
     public void AGunOutOfShellsOrWornOutHoldsFire()
     {
-        Play.Playing(Scenes.TankParts, () =>
+        Play.Playing(() => { Scenes.TankParts(); Scenes.Services(); }, () =>
         {
             PlayerPrefs.SetInt("Town_Save_Lado", 1);
             PlayerPrefs.SetInt("Zhupao1_Bullet", 0);
             PlayerPrefs.SetInt("Fupao1_Naijiu", 0);
         });
+        TownTests.Open();
+        TownTests.Click(Scenes.MenuClose);  // out of town
         Assert.False(Player_Zhupao.Use_OK);
         Assert.False(Player_Fupao.Use_OK);
         Scenes.Spawn(1, TankAt + new Vector3(4, 0, 0));
@@ -165,12 +167,14 @@ public class TankTests
     [Fact]
     public void Gear7DronesFireByThemselvesAndTheShieldRidesAlong()
     {
-        Play.Playing(Scenes.TankParts, () =>
+        Play.Playing(() => { Scenes.TankParts(); Scenes.Services(); }, () =>
         {
             PlayerPrefs.SetInt("Town_Save_Lado", 1);
             PlayerPrefs.SetInt("Fupao7_Have", 1); PlayerPrefs.SetInt("Fupao_Num", 7);
             PlayerPrefs.SetInt("Cpu7_Have", 1); PlayerPrefs.SetInt("Cpu_Num", 7);
         });
+        TownTests.Open();
+        TownTests.Click(Scenes.MenuClose);  // out of town
         var zb = Scenes.Tank.GetComponent<ZB_All>();
         Assert.True(zb.Player_fupao7_1.activeSelf && zb.Player_fupao7_2.activeSelf && zb.Player_Cpu7.activeSelf);
         Host.Run(0.5f);
@@ -239,7 +243,8 @@ public class TankTests
         Assert.Contains(Host.Objects, g => g.name == "Tip(Clone)" && g.GetComponent<TextMesh>().text == "离战车太远了");
     }
 
-    // J6: the dream hero takes the dream's spawn point, fights with its skills, and on defeat wakes up in the tank.
+    // J6: the dream hero takes the dream's spawn point, uses its skills (skill 3 while its button is held), is
+    // fought by the dream's soldier, and on defeat wakes up in the tank.
     [Fact]
     public void TheDreamHeroFightsWithItsSkillsAndWakesUpInTheTank()
     {
@@ -251,9 +256,8 @@ public class TankTests
         Assert.Equal(Scenes.Dream.transform.position, GameObject.Find("OutDian_176").transform.position);
         Assert.Equal(Game.Null_V3, Scenes.Tank.transform.position);
 
-        // The dream is no town (its arrival is to leave the town state; the test leaves it here for now): the dash ends
-        // a step on, and the skills' shells cut.
-        Game.InTown = false;
+        // The dream is no town: the dash ends a step on, and the skills' shells cut.
+        Assert.False(Game.InTown);
         var foe = Scenes.Spawn(27, Game.Player_V3 + new Vector3(0, 3, 0)).GetComponent<Npc_DreamSoldiers_1>();
         Assert.True(UICamera.Click(Scenes.SkillButtons[1]));
         Host.Run(1f);
@@ -264,9 +268,15 @@ public class TankTests
         Host.Run(0.5f);
         int hp = Play.Get<int>(foe, "Hp");
         Assert.True(hp < 1500);
-        Assert.True(UICamera.Click(Scenes.SkillButtons[3]));
-        Host.Run(1f);
+        Assert.True(UICamera.Press(Scenes.SkillButtons[3], true));
+        Assert.True(Count("Dream_Skill_3", 1f) >= 4);
+        for (int i = 0; i < 300 && Play.Get<int>(foe, "Hp") == hp; i++) Host.Step();
         Assert.True(Play.Get<int>(foe, "Hp") < hp);
+        Assert.True(UICamera.Press(Scenes.SkillButtons[3], false));
+        Host.Run(2.1f);
+        Assert.Equal(0, Count("Dream_Skill_3", 1f));
+        for (int i = 0; i < 3000 && Player_2.Hp == Player_2.HpMax; i++) Host.Step();
+        Assert.True(Player_2.Hp < Player_2.HpMax);
         Player_2.Hp = 0;
         Host.Run(3f);
         Assert.Equal(0, Game.User_Num);
