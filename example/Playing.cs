@@ -95,11 +95,11 @@ public static partial class Scenes
     // Further scene parts that a job's scene holds (set before the load).
     public static Action Extras;
 
-    // The parts the start plays with: the tank's gear, the dialogue panel, the in-game menu, the town services and the
-    // companions. The map's other places (tunnels, station, fog island, frog race...) are added by their jobs' scenes.
+    // The start's whole map: the tank's gear, the dialogue panel, the in-game menu, the town services and the
+    // companions, and the world's other places, props and bosses. A job's test may build a smaller scene.
     public static void StartParts()
     {
-        TankParts(); Talk(); MenuPages(); Services(); Allies();
+        TankParts(); Talk(); MenuPages(); Services(); Allies(); World();
     }
 
     // An enemy template: its script on a body that bullets hit.

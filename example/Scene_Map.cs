@@ -39,6 +39,12 @@ public static partial class Scenes
         Place("梦境", 176, new Vector3(-60, 0, 0));
         FaxButton = Obj("Chuanzhen_button_2", null, typeof(UIButton), typeof(UI_2Jdk_Chuanzhen_button));
         FaxButton.GetComponent<UI_2Jdk_Chuanzhen_button>().Num = 2;
+        Doors();
+    }
+
+    // The door on a feeder task 2.2 m above the place's spawn point, and a railing.
+    public static void Doors()
+    {
         Door = Zone("Scene_door", new Vector3(0, 2.2f, 0), 1, typeof(Scene_door)).GetComponent<Scene_door>();
         Door.Need_Num = 1;
         Zone("Scene_langan", new Vector3(-8, 0, 0), 1, typeof(Scene_langan));
@@ -55,19 +61,24 @@ public static partial class Scenes
         TrainWar = w.AddComponent<Map_TrainWar>();
         Fill(TrainWar);
         TrainWar.WarNpc_csys.transform.position = new Vector3(150, -200, 0);
+        NpcTemplates[23].transform.position = TrainWar.WarNpc_csys.transform.position; // the landship comes in at the gate
         for (int n = 1; n <= 2; n++)
         {
             var p = Obj("Paotai" + n, st);
             p.transform.position = new Vector3(n == 1 ? -6 : 6, -195, 0);
             var t = p.AddComponent<Map_TrainWar_Paotai>();
             t.Num = n;
+            t.Bullet_obj = Bullet("Paotai_Shell", "Apc", "Zhupao", "Apc_Zhupao_Hit");
+            t.Bullet_obj.GetComponent<Bullet_Fly>().Atk_Num = 300;
             Fill(t);
-            t.Bullet_obj = null;
+            p.tag = "Apc";
+            Add<CircleCollider2D>(p).isTrigger = true;
         }
     }
 
     // J30: the lane tunnel (spawn points 39 top-down, 41 bottom-up) with its three warning lights, and the tile room
-    // 1 (spawn point 58: left side) with tiles 1..4 at y 20 (the right one is 2) and exits 5..8, and its turret.
+    // 1 (spawn point 58: left side) with tiles 1..4 3 m above it (the right one is 2), exits 5..8 and its turret. The
+    // room's code pins it near the origin: its exits slide to world y ±7/±2.52 and its turret keeps to world x ±57.
     public static Map_MonsterTunnel Tunnel;
     public static Map_MonsterTunnel_RedTip[] RedTips = new Map_MonsterTunnel_RedTip[4];
     public static Map_MonsterTunnel2_door[] Tiles = new Map_MonsterTunnel2_door[9];
@@ -80,6 +91,8 @@ public static partial class Scenes
         Tunnel.Bullet_obj = Template("MonsterTunnel_Bullet", typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(Map_MonsterTunnel_Bullet));
         Tunnel.Bullet_obj.tag = "Npc_Zhupao_Hit";
         Tunnel.Bullet_obj.GetComponent<BoxCollider2D>().isTrigger = true;
+        var hit = Add<Bullet_Box>(Tunnel.Bullet_obj);
+        hit.Name = "Npc"; hit.Pao_Type = "Zhupao"; hit.Atk_Num = 150; hit.BoxOrHit = 1;
         Fill(Tunnel);
         for (int i = 1; i <= 3; i++)
         {
@@ -90,11 +103,11 @@ public static partial class Scenes
             Fill(RedTips[i]);
         }
 
-        var room = Place("怪物隧道2", 58, new Vector3(-50, 20, 0));
+        var room = Place("怪物隧道2", 58, new Vector3(-50, 0, 0));
         Obj("Map_MonsterTunnel2", room, typeof(Map_MonsterTunnel2));
         for (int n = 1; n <= 8; n++)
         {
-            var d = n <= 4 ? Zone("Tile_" + n, new Vector3(-56 + n * 3, 20, 0), 1, typeof(Map_MonsterTunnel2_door))
+            var d = n <= 4 ? Zone("Tile_" + n, new Vector3(-56 + n * 3, 3, 0), 1, typeof(Map_MonsterTunnel2_door))
                            : Obj("Exit_" + n, null, typeof(Map_MonsterTunnel2_door));
             if (n > 4) d.transform.position = new Vector3(n <= 6 ? -40 : -30, 0, 0);
             Tiles[n] = d.GetComponent<Map_MonsterTunnel2_door>();
@@ -186,18 +199,29 @@ public static partial class Scenes
         }
     }
 
-    // J35/J36: the about page's ad (0) and store (3) buttons, and the purchase screen with its seven buy buttons
-    // (each asks the store for its product).
+    // J35/J36: the about page's ad (0) and store (3) buttons in the in-game menu, and the purchase screen.
     public static GameObject AdButton, StoreButton;
     public static AppStore_obj Store;
     public static void AboutApp()
     {
-        var page = Obj("UI_2Jdk_AboutApp", null);
-        AdButton = Obj("button_ads", page, typeof(UIButton), typeof(TweenPosition), typeof(UI_2Jdk_AboutApp));
-        StoreButton = Obj("button_store", page, typeof(UIButton), typeof(TweenPosition), typeof(UI_2Jdk_AboutApp));
-        StoreButton.GetComponent<UI_2Jdk_AboutApp>().Num = 3;
+        MenuPages();
+        AdButton = AboutButtons[0];
+        StoreButton = AboutButtons[3];
+        Purchase();
+    }
+
+    // The purchase screen: its seven buy buttons (each asks the store for its product) on its panel, hidden until
+    // the store button asks for it.
+    public static void Purchase()
+    {
         Store = Obj("AppStore_obj", null, typeof(AppStore_obj)).GetComponent<AppStore_obj>();
         for (int i = 1; i <= 7; i++)
-            ((UIButton)Store.GetType().GetField("button_Buy" + i).GetValue(Store)).gameObject.AddComponent<AppStore>().ID = i;
+            foreach (string f in new[] { "button_Buy", "label_Buy" })
+            {
+                var w = (Component)Store.GetType().GetField(f + i).GetValue(Store);
+                w.transform.SetParent(Store.Panel_iOS_Buy.transform, false);
+                if (w is UIButton) w.gameObject.AddComponent<AppStore>().ID = i;
+            }
+        Store.Panel_iOS_Buy.gameObject.SetActive(false);
     }
 }

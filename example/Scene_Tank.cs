@@ -37,9 +37,6 @@ public static partial class Scenes
         var tow = Cart.GetComponent<Player_Tow>();
         tow.Num = 101; tow.Player_TowDian = dian;
         tow.Box = Add<CircleCollider2D>(Cart);
-
-        // The dream's place (town 84, spawn point 176).
-        Obj("OutDian_176", Obj("梦境", null));
     }
 
     static GameObject Drone(int num)

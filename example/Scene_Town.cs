@@ -86,7 +86,7 @@ public static partial class Scenes
         TownPlace("废水之都", 100, 167);                    // 80
         TownPlace("列车中心", 120, 149, 150);               // 71
         TownPlace("藤树村", 140, 200, 201);                 // 92
-        GameObject alpha = TownPlace("阿尔法商会", 160, 20001); // 88
+        GameObject alpha = TownPlace("阿尔法商会", 160, 20001, 181); // 88, its station 86
         TownPlace("梦境", 180, 176);                        // 84
 
         // The train (83): its ride, the raid check and the carriage that turns with the direction of travel.
@@ -101,6 +101,7 @@ public static partial class Scenes
         Pad.transform.position = alpha.transform.Find("OutDian_20001").position;
         Pad.GetComponent<CircleCollider2D>().isTrigger = true;
         Pad.GetComponent<Scene_Transfer_obj>().MyTransferID = 1;
+        TalkZone(Pad.transform.position, 100050);
         // The transfer screen: Num 0 runs it, row 1 and its select button sit in lan_obj[1].
         PadPanel = Obj("UI_Scene_Transfer", Hud, typeof(UI_Scene_Transfer)).GetComponent<UI_Scene_Transfer>();
         GameObject screen = PadPanel.UI_Transfer.gameObject;

@@ -153,18 +153,21 @@ public class MapTests
     public void TileRoomOpensOnTheRightTileAndPunishesTheWrongOne()
     {
         Play.Playing(Scenes.Tunnels, () => PlayerPrefs.SetInt("OutDian_Num", 58));
+        Assert.False(Map_MonsterTunnel2.ID_1_out);
+        Drive(Vector2.up, 2f);
         Assert.True(Map_MonsterTunnel2.ID_1_out);
         Host.Run(2f);
         Assert.Equal(7f, Scenes.Tiles[7].transform.position.y, 2);
         Assert.Equal("MonsterTunnel2_land_green", Scenes.Tiles[1].door_an.CurrentState);
 
         Play.Playing(() => { Scenes.Tunnels(); foreach (var t in Scenes.Tiles.Skip(1)) t.Colse_Num = 3; }, () => PlayerPrefs.SetInt("OutDian_Num", 58));
+        Drive(Vector2.up, 2f);
         Assert.True(Map_MonsterTunnel2.ID_1_on);
         Assert.False(Map_MonsterTunnel2.ID_1_out);
         Assert.Equal(2.52f, Scenes.Tiles[5].transform.position.y, 2);
         Assert.Equal("MonsterTunnel2_land_red", Scenes.Tiles[3].door_an.CurrentState);
         Assert.True(Count("MonsterTunnel_Bullet(Clone)") > 0);
-        Host.Run(9f);
+        Host.Run(10f);
         Assert.True(Map_MonsterTunnel2.ID_1_out);
         Host.Run(2f);
         Assert.Equal(7f, Scenes.Tiles[5].transform.position.y, 2);

@@ -243,7 +243,7 @@ public class TankTests
     [Fact]
     public void TheDreamHeroFightsWithItsSkillsAndWakesUpInTheTank()
     {
-        Play.Playing(Scenes.TankParts);
+        Play.Playing(() => { Scenes.TankParts(); Scenes.Place("梦境", 176, new Vector3(-60, 0, 0)); });
         UI_2Jdk_Hotel.InDream(1);
         Host.Run(1.2f);
         Assert.Equal(2, Game.User_Num);

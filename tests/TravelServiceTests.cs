@@ -145,7 +145,7 @@ public class TravelServiceTests
     [Fact]
     public void FareTeleporterAndHumanPadTakeTheHeroThereAndBack()
     {
-        TownTests.Start(92, 200, 1, 1500, null, () => { Scenes.Talk(); Scenes.TalkZone(Scenes.Pad.transform.position, 100050); });
+        TownTests.Start(92, 200, 1, 1500, null, Scenes.Talk);
         TownTests.Open();
         TownTests.Tab(4);
         Assert.Equal("阿尔法商会", Scenes.TransferRow.label_tagName.text);
@@ -179,7 +179,7 @@ public class TravelServiceTests
     public void PadWaitsForAPickAtThisStationAndTheFareTeleporterRefusesTheTank()
     {
         TownTests.Start(88, 20001, 1, 0, null, () => Scenes.Talk());
-        Game.InHumanTransfer_on = true;
+        TownTests.Click(Scenes.SayXuan1);
         Host.Run(0.5f);
         Assert.False(UICamera.Click(Scenes.PadStart));
         Assert.Equal("藤树村", Scenes.PadRow.label_name.text);

@@ -1,0 +1,107 @@
+// The rest of the map in the start's "playing" scene: the places that travel reaches, the prologue's war dog, the
+// station, the tunnels, the fog island, the props, the purchase screen and the bosses, each place apart.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class Scenes
+{
+    public static void World()
+    {
+        // The town and its field stand north of the bosses: the tunnels' tile room keeps the origin.
+        Town.transform.position = new Vector3(0, 700, 0);
+        Field.transform.position = new Vector3(0, 730, 0);
+        // The prologue's last foe, ahead in the start's field.
+        Put(Enemy(typeof(Npc_WarDog)), Field.transform.position + new Vector3(0, 15, 0));
+
+        // Fax destinations that the town parts lack (town number in the comment), with their places' props.
+        Apart(Place("波布镇", 15, new Vector3(-150, 0, 0)), Doors);                    // 7
+        GameObject maka = Place("玛卡村落", 26, new Vector3(-150, 100, 0));             // 8
+        GameObject aola = Place("奥拉镇", 29, new Vector3(-150, -100, 0));              // 13
+        GameObject dock = Place("洛克码头", 66, new Vector3(-300, 100, 0));             // 27
+        Apart(Place("迷雾城镇", 114, new Vector3(-300, -100, 0)), FogIsland);           // 54
+        GameObject ur = Place("乌尔都市", 127, new Vector3(-450, 0, 0));                // 60
+        Apart(ur, Props);
+        Obj("Lamp", Fan, typeof(RotZero)).transform.localPosition = new Vector3(0, 1, 0);
+        Obj("Player_shadow", null, typeof(V3_Rot_toTag)).GetComponent<V3_Rot_toTag>().Tag = Tank;
+
+        // Nina's cows: when the three are dead she comes to fight.
+        var cows = Obj("Map_Nina_cow", maka, typeof(Map_Nina_cow)).GetComponent<Map_Nina_cow>();
+        UnityEngine.Object.Destroy(cows.Nina_fight);
+        cows.Nina_fight = Put(Enemy(typeof(Npc_Nina_Fight)), maka.transform.position + new Vector3(0, 8, 0));
+        for (int i = 0; i < 3; i++) Put(Enemy(typeof(Npc_cow)), maka.transform.position + new Vector3(i * 3 - 3, 12, 0));
+
+        // The saucer over 奥拉镇 until its boss shows, the sea's shadows off the dock (both roam world bounds).
+        var ufo = Obj("ufo_move", null, typeof(ufo_move)).GetComponent<ufo_move>();
+        ufo.transform.position = aola.transform.position + new Vector3(0, 10, 0);
+        ufo.Speed = 1; ufo.FlySpeed = 4;
+        Bounds(ufo, aola.transform.position, 20);
+        var sea = Obj("sea_shadow_move", null, typeof(sea_shadow_move)).GetComponent<sea_shadow_move>();
+        sea.transform.position = dock.transform.position + new Vector3(0, 12, 0);
+        sea.Speed = 1;
+        Bounds(sea, dock.transform.position + new Vector3(0, 12, 0), 8);
+
+        // A gate of 乌尔都市 that opens while the player and a companion stand in it together.
+        var gate = Zone("Scene_door_ByTagObj", ur.transform.position + new Vector3(0, 10, 0), 2, typeof(Scene_door_ByTagObj)).GetComponent<Scene_door_ByTagObj>();
+        gate.on_TagName = "Player"; gate.off_TagName = "Apc"; gate.Speed = 3;
+        gate.Door_obj_1_Y_on = 3; gate.Door_obj_2_Y_on = -3;
+
+        // The station, its searchlight, the tunnels with their spikes and swinging blade.
+        TrainStation();
+        var st = GameObject.Find("火车站");
+        Obj("Map_tanzhaodeng", st, typeof(Map_tanzhaodeng)).transform.localPosition = new Vector3(0, 8, 0);
+        Tunnels();
+        var tel = Obj("Scene_Telescopic", null, typeof(Scene_Telescopic)).GetComponent<Scene_Telescopic>();
+        tel.transform.position = new Vector3(12, 100, 0);   // it reads its local position as the world one: a root
+        tel.Timer_on = 2; tel.on_WaitTimer = 1; tel.on_Speed = tel.off_Speed = 4; tel.Telescopic_max = 2;
+        var blade = Obj("Map_MonsterTunnel_Hit", GameObject.Find("怪物隧道"), typeof(Map_MonsterTunnel_Hit)).GetComponent<Map_MonsterTunnel_Hit>();
+        blade.transform.localPosition = new Vector3(-12, 0, 0);
+        blade.Move_min = -5; blade.Move_max = 5;
+
+        // The freight train: its raider alongside, the ground rolling by, and no way off while it runs.
+        GameObject train = GameObject.Find("货运列车");
+        var raid = TrainRaid;
+        UnityEngine.Object.Destroy(raid.MarauderTank_obj);
+        raid.MarauderTank_obj = Put(Enemy(typeof(Npc_MarauderTank_InTrain)), train.transform.position + new Vector3(-6, 0, 0));
+        raid.MarauderTank_obj.transform.SetParent(train.transform, true);
+        var r = raid.MarauderTank_obj.GetComponent<Npc_MarauderTank_InTrain>();
+        r.min_X = -8; r.max_X = -4; r.min_Y = -6; r.max_Y = 6; r.Tag_X = train.transform.position.x - 6;
+        var ground = Obj("Train_ground", train, typeof(Scene_loopMap)).GetComponent<Scene_loopMap>();
+        ground.Rot_y = true; ground.StartCsys = 10; ground.ToCsys = -10; ground.Speed = 8;
+        Zone("Scene_door_close", train.transform.position + new Vector3(1.5f, 6, 0), 1, typeof(Scene_door_close));
+
+        Purchase();
+
+        // The bosses where they stand, in a row below 拉多镇; the landship comes through the station. Left out:
+        // the amoeba's girl, who calls for help (talk 9029) and turns the camera to her from Start, and the junk lord,
+        // who sees the player at any distance (See_Num 99999), so in the one scene both would start at every load;
+        // and the UFO, whose jumps land anywhere within 90 m of the origin, where the tile room's code pins it.
+        Bosses();
+        float x = -700;
+        foreach (Type t in BossTypes)
+        {
+            if (t == typeof(Npc_Boss_MarauderLandShip) || t == typeof(Npc_Boss_Amoeba) || t == typeof(Npc_Boss_Amoeba_Girl)
+                || t == typeof(Npc_Boss_GarbageLord) || t == typeof(Npc_Boss_UFO_Aola)) continue;
+            Put(BossTemplates[t], new Vector3(x += 100, 400, 0));
+            if (t == typeof(Npc_Boss_GeminiShark)) Put(GeminiShark_2, new Vector3(x + 10, 400, 0));
+        }
+    }
+
+    // A prefab put into the scene where it stands.
+    static GameObject Put(GameObject prefab, Vector3 at) => UnityEngine.Object.Instantiate(prefab, at, Quaternion.identity);
+
+    // A part built around the origin, moved to a place: the part's new roots move by the place's position.
+    static void Apart(GameObject place, Action part)
+    {
+        var before = new HashSet<GameObject>(Host.Objects);
+        part();
+        foreach (GameObject o in Host.Objects)
+            if (o.transform.parent == null && !before.Contains(o)) o.transform.position += place.transform.position;
+    }
+
+    static void Bounds(MonoBehaviour m, Vector3 c, int r)
+    {
+        foreach (var (f, v) in new[] { ("X_min", c.x - r), ("X_max", c.x + r), ("Y_min", c.y - r), ("Y_max", c.y + r) })
+            m.GetType().GetField(f).SetValue(m, (int)v);
+    }
+}
