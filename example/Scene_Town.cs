@@ -171,11 +171,11 @@ public static partial class Scenes
         return w;
     }
 
-    // A place: its name object at (x, 0) with spawn points "OutDian_<n>" a step apart.
+    // A place: its name object at (5x, 0), 100 m from the next, with spawn points "OutDian_<n>" a step apart.
     static GameObject TownPlace(string name, float x, params int[] dian)
     {
         var p = Obj(name, null);
-        p.transform.position = new Vector3(x, 0, 0);
+        p.transform.position = new Vector3(x * 5, 0, 0);
         for (int i = 0; i < dian.Length; i++) Obj("OutDian_" + dian[i], p).transform.localPosition = new Vector3(i * 3, 0, 0);
         return p;
     }

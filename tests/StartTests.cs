@@ -1,11 +1,12 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The start (example/): from the title, through loading, into the game and a first kill.
+// The start (example/): from the title, through loading, into the game and a first kill; the prologue on its map.
 public class StartTests
 {
-    [Fact]
-    public void TitleNameStartLoadsThePlayingSceneAndAKillPays()
+    // A new game from the title, as the start plays it: its name typed and confirmed, then start.
+    static void FromTitle()
     {
         Play.Reset();
         Scenes.Extras = Scenes.StartParts;
@@ -20,9 +21,49 @@ public class StartTests
         for (int i = 0; i < 1000 && Host.ActiveScene == "title"; i++) Host.Step();
         Assert.Equal("playing", Host.ActiveScene);
         Host.Run(1f);
+    }
+
+    [Fact]
+    public void TitleNameStartLoadsThePlayingSceneAndAKillPays()
+    {
+        FromTitle();
         Scenes.Spawn(1, Game.Player_V3 + new Vector3(0, 9, 0));
         Host.Run(25f);
         Assert.True(PlayerPrefs.GetInt("Hunter_KillNum", 0) >= 1);
         Assert.True(PlayerPrefs.GetInt("Gold", 0) > 0);
+    }
+
+    // J15/J27 from the title, on the start's whole map: a new game meets the war dog in the field; its death ends
+    // the prologue in 拉多镇; from there the fax reaches 奥拉镇.
+    [Fact]
+    public void NewGameBeatsTheWarDogReachesTownAndFaxesToAola()
+    {
+        FromTitle();
+        var dog = Host.Objects.First(o => o.GetComponent<Npc_WarDog>() != null);
+        for (int i = 0; i < 3000 && !UI_NpcSay.NpcSay_on; i++) { EasyJoystick.HostMove(Vector2.up); Host.Step(); }
+        EasyJoystick.HostRelease();
+        Assert.Equal(10003, UI_NpcSay.NpcSay_Num);
+        for (int i = 0; i < 10 && UI_NpcSay.NpcSay_on; i++) { UICamera.Click(Scenes.SayNext); Play.Steps(2); }
+        // The fight itself is the enemies' job; here the dog's health is spent.
+        Play.Set(dog.GetComponent<Npc_WarDog>(), "Hp", 0);
+        Host.Run(0.5f);
+        Assert.Equal(10004, UI_NpcSay.NpcSay_Num);
+        for (int i = 0; i < 10 && UI_NpcSay.NpcSay_on; i++) { UICamera.Click(Scenes.SayNext); Play.Steps(2); }
+        Host.Run(1.5f);
+        Assert.Equal(1, PlayerPrefs.GetInt("Task_Main_ID", 0));
+        Assert.Equal("拉多镇", UI_fire.Town_name);
+        Assert.Equal(GameObject.Find("OutDian_10000").transform.position, Scenes.Tank.transform.position);
+
+        // 奥拉镇 known and a fax card in the bag: the menu's fax page sends the tank there.
+        Game.Town_Save_Aola = 1;
+        PlayerPrefs.SetInt("Items_chuanzhenNeed", 1);
+        Assert.True(UICamera.Click(Scenes.MenuOpenButton));
+        Play.Steps(1);
+        Assert.True(UICamera.Click(Scenes.MenuTabs[1]));
+        Play.Steps(3);
+        Assert.True(UICamera.Click(Scenes.FaxButtons[4]));
+        Host.Run(1.5f);
+        Assert.Equal("奥拉镇", UI_fire.Town_name);
+        Assert.Equal(GameObject.Find("OutDian_29").transform.position, Scenes.Tank.transform.position);
     }
 }
