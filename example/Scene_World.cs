@@ -54,6 +54,7 @@ public static partial class Scenes
         var tel = Obj("Scene_Telescopic", null, typeof(Scene_Telescopic)).GetComponent<Scene_Telescopic>();
         tel.transform.position = new Vector3(12, 100, 0);   // it reads its local position as the world one: a root
         tel.Timer_on = 2; tel.on_WaitTimer = 1; tel.on_Speed = tel.off_Speed = 4; tel.Telescopic_max = 2;
+        tel.Telescopic_Obj.transform.localRotation = Quaternion.Euler(0, 0, 90);   // it pushes along its right, upward
         var blade = Obj("Map_MonsterTunnel_Hit", GameObject.Find("怪物隧道"), typeof(Map_MonsterTunnel_Hit)).GetComponent<Map_MonsterTunnel_Hit>();
         blade.transform.localPosition = new Vector3(-12, 0, 0);
         blade.Move_min = -5; blade.Move_max = 5;
