@@ -11,7 +11,9 @@ public static partial class Scenes
         // The town and its field stand north of the bosses: the tunnels' tile room keeps the origin.
         Town.transform.position = new Vector3(0, 700, 0);
         Field.transform.position = new Vector3(0, 730, 0);
-        // The prologue's last foe, ahead in the start's field.
+        // The prologue on the way north: the waking (it starts the sub-gun's auto fire), the memory, the last foe.
+        TalkZone(Town.transform.position + new Vector3(0, 6, 0), 10001);
+        TalkZone(Field.transform.position + new Vector3(0, -8, 0), 10002);
         Put(Enemy(typeof(Npc_WarDog)), Field.transform.position + new Vector3(0, 15, 0));
 
         // Fax destinations that the town parts lack (town number in the comment), with their places' props.
@@ -70,14 +72,15 @@ public static partial class Scenes
 
         // The bosses where they stand, in a row below 拉多镇; the landship comes through the station. Left out:
         // the amoeba's girl, who calls for help (talk 9029) and turns the camera to her from Start, and the junk lord,
-        // who sees the player at any distance (See_Num 99999), so in the one scene both would start at every load;
-        // and the UFO, whose jumps land anywhere within 90 m of the origin, where the tile room's code pins it.
+        // who sees the player at any distance (See_Num 99999), so in the one scene both would start at every load.
+        // The UFO keeps to the square 90 m about the origin, where it lands when it leaves.
         Bosses();
         float x = -700;
         foreach (Type t in BossTypes)
         {
             if (t == typeof(Npc_Boss_MarauderLandShip) || t == typeof(Npc_Boss_Amoeba) || t == typeof(Npc_Boss_Amoeba_Girl)
-                || t == typeof(Npc_Boss_GarbageLord) || t == typeof(Npc_Boss_UFO_Aola)) continue;
+                || t == typeof(Npc_Boss_GarbageLord)) continue;
+            if (t == typeof(Npc_Boss_UFO_Aola)) { Put(BossTemplates[t], new Vector3(60, -60, 0)); continue; }
             Put(BossTemplates[t], new Vector3(x += 100, 400, 0));
             if (t == typeof(Npc_Boss_GeminiShark)) Put(GeminiShark_2, new Vector3(x + 10, 400, 0));
         }

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -33,23 +32,25 @@ public class StartTests
         Assert.True(PlayerPrefs.GetInt("Gold", 0) > 0);
     }
 
-    // J15/J27 from the title, on the start's whole map: a new game meets the war dog in the field; its death ends
+    // J15/J27 from the title, on the start's whole map: a new game wakes, drives north and beats the war dog; its death ends
     // the prologue in 拉多镇; from there the fax reaches 奥拉镇.
     [Fact]
     public void NewGameBeatsTheWarDogReachesTownAndFaxesToAola()
     {
         FromTitle();
-        var dog = Host.Objects.First(o => o.GetComponent<Npc_WarDog>() != null);
-        for (int i = 0; i < 3000 && !UI_NpcSay.NpcSay_on; i++) { EasyJoystick.HostMove(Vector2.up); Host.Step(); }
-        EasyJoystick.HostRelease();
-        Assert.Equal(10003, UI_NpcSay.NpcSay_Num);
+        foreach (int talk in new[] { 10001, 10002, 10003 })
+        {
+            for (int i = 0; i < 3000 && !UI_NpcSay.NpcSay_on; i++) { EasyJoystick.HostMove(Vector2.up); Host.Step(); }
+            EasyJoystick.HostRelease();
+            Assert.Equal(talk, UI_NpcSay.NpcSay_Num);
+            if (talk < 10003) for (int i = 0; i < 10 && UI_NpcSay.NpcSay_on; i++) { UICamera.Click(Scenes.SayNext); Play.Steps(2); }
+        }
         for (int i = 0; i < 10 && UI_NpcSay.NpcSay_on; i++) { UICamera.Click(Scenes.SayNext); Play.Steps(2); }
-        // The fight itself is the enemies' job; here the dog's health is spent.
-        Play.Set(dog.GetComponent<Npc_WarDog>(), "Hp", 0);
-        Host.Run(0.5f);
+        // The guns fight it out (the waking started the sub-gun's auto fire); the kill slows time for 2 s.
+        for (int i = 0; i < 6000 && !UI_NpcSay.NpcSay_on; i++) Host.Step();
         Assert.Equal(10004, UI_NpcSay.NpcSay_Num);
         for (int i = 0; i < 10 && UI_NpcSay.NpcSay_on; i++) { UICamera.Click(Scenes.SayNext); Play.Steps(2); }
-        Host.Run(1.5f);
+        Host.Run(3f);
         Assert.Equal(1, PlayerPrefs.GetInt("Task_Main_ID", 0));
         Assert.Equal("拉多镇", UI_fire.Town_name);
         Assert.Equal(GameObject.Find("OutDian_10000").transform.position, Scenes.Tank.transform.position);
