@@ -128,6 +128,8 @@ public class Player : MonoBehaviour {
 			tag="Scene";
 			Autoing=false; Running=false;
 			if(Game.User_Num==2) transform.position=Game.Null_V3;
+			// Out of the dream on foot: the tank stands again at its saved spawn point.
+			else if(transform.position==Game.Null_V3) transform.position=GameObject.Find("OutDian_"+Game.OutDian_Num_tank).transform.position;
 		}
 		if(Game.User_Num==0){
 			if (UI_fire.UI_open||UI_2Jdk.on||UI_All.Panel_3Jdk_Tip_on||UI_NpcSay.NpcSay_on) Running=false;

@@ -284,6 +284,23 @@ public class TankTests
         Assert.Equal("Player", Scenes.Tank.tag);
     }
 
+    // J6: a dream dreamt on foot wakes on foot, and the tank, parked out of play meanwhile, stands at its spawn point.
+    [Fact]
+    public void ADreamOnFootWakesOnFootWithTheTankBack()
+    {
+        Play.Playing(() => { Scenes.TankParts(); Scenes.Place("梦境", 176, new Vector3(-60, 0, 0)); });
+        Host.Click(Scenes.Tank);
+        Host.Step();
+        Drive(new Vector2(1, 0), 40);
+        UI_2Jdk_Hotel.InDream(1);
+        Host.Run(1.2f);
+        Assert.Equal(Game.Null_V3, Scenes.Tank.transform.position);
+        Player_2.Hp = 0;
+        Host.Run(3f);
+        Assert.Equal(1, Game.User_Num);
+        Assert.Equal(GameObject.Find("OutDian_" + Game.OutDian_Num_tank).transform.position, Scenes.Tank.transform.position);
+    }
+
     // J7: in lock mode a tap on an enemy locks it: the marker sits on it and the guns turn to it, not to the nearest;
     // travel ends lock mode.
     [Fact]
