@@ -198,10 +198,12 @@ public static partial class Scenes
             end.tag = "Game_FrogRace_End";
         }
         Obj("UI_PlayGame_FrogRace", hall, typeof(UI_PlayGame_FrogRace)).GetComponent<UI_PlayGame_FrogRace>().Tip_end.transform.position = new Vector3(10, 0, 0);
-        (RaceClose = Obj("FrogRace_close", hall, typeof(UIButton), typeof(UI_open))).GetComponent<UI_open>().thisNum = 1;
+        // The race's buttons sit on the HUD's race panel, shown while the race is open.
+        GameObject panel = Hud.GetComponent<UI_fire>().Panel_PlayGame;
+        (RaceClose = Obj("FrogRace_close", panel, typeof(UIButton), typeof(UI_open))).GetComponent<UI_open>().thisNum = 1;
         for (int i = 0; i <= 4; i++)
         {
-            RaceButtons[i] = Obj("FrogRace_button_" + i, hall, typeof(UI_PlayGame_FrogRace_button));
+            RaceButtons[i] = Obj("FrogRace_button_" + i, panel, typeof(UI_PlayGame_FrogRace_button));
             RaceButtons[i].GetComponent<UI_PlayGame_FrogRace_button>().Num = i;
         }
     }

@@ -68,6 +68,7 @@ public class UI_fire : MonoBehaviour {
 	public GameObject Player_2;//梦境
 	public UISprite Heidi;//黑屏
 	public GameObject Panel_Town;
+	public GameObject Panel_PlayGame;//战车锦标赛的面板
 	public GameObject Panel_Menu;
 	public GameObject Panel_Menu_Tab;//菜单各页的按钮，在 Panel_Menu 中
 	public GameObject Npc_State;
@@ -149,6 +150,7 @@ public class UI_fire : MonoBehaviour {
 		//菜单面板的关闭：页面已在点击时关闭（其列表在本帧清除），再关闭菜单，同城镇菜单的关闭；按键位设置显示摇杆
 		if (Menu_Close_on) { Menu_Close_on = false; UI_open = false; Game.InTown = false; KeyCode_ReTurn_on = true; Game.Game_AllReTurn(); }
 		Panel_Town.SetActive(UI_open && UI_Num == 1 && !UI_2Jdk.on);
+		Panel_PlayGame.SetActive(UI_open && UI_Num == 2);
 		Panel_Menu.SetActive(UI_open && UI_Num <= 1);	//菜单的关闭与各页的按钮（野外与城镇）
 		Panel_Menu_Tab.SetActive(!UI_2Jdk.on);	//页面打开时不可点
 

@@ -35,6 +35,7 @@ public class GamesAdsTests
     {
         Play.Playing(Scenes.FrogRace, () => PlayerPrefs.SetInt("Items_GameCoin", 3));
         Assert.False(Game.PlayGame_on);
+        Assert.False(UICamera.Click(Scenes.RaceClose));
         for (int i = 0; i < 50; i++) { EasyJoystick.HostMove(Vector2.up); Host.Step(); }
         EasyJoystick.HostRelease();
         Host.Step();
