@@ -58,6 +58,13 @@ public static partial class Scenes
             dh.Skill_3_hitdian.transform.SetParent(dh.Player_obj.transform, false);
             dh.Skill_2_obj = Bullet("Dream_Skill_2", "Player_1", "Skill_2", "Player_Zhupao_Hit");
             dh.Skill_3_obj = Bullet("Dream_Skill_3", "Player_1", "Skill_1", "Player_Fupao_Hit");
+            // Its dash (skill 1) cuts what it passes: a box ahead of the hero, on while the dash lasts, kept through its hits.
+            dh.Skill_1_obj.tag = "Player_Zhupao_Hit";
+            dh.Skill_1_obj.transform.localPosition = new Vector3(0, 0.5f, 0);
+            dh.Skill_1_obj.AddComponent<Rigidbody2D>().isKinematic = true;
+            var cut = dh.Skill_1_obj.AddComponent<Bullet_Fly>();
+            cut.Name = "Player_1"; cut.Pao_Type = "Skill_2"; cut.Penetrate = 1; cut.Dead_timer = 99999;
+            var reach = dh.Skill_1_obj.AddComponent<CircleCollider2D>(); reach.isTrigger = true; reach.radius = 1; cut.Power_box = reach;
 
             var cam = Cam.GetComponent<MainCamera>();
             cam.Player_0 = Tank; cam.Player_1 = Hero; cam.Player_2 = Dream;

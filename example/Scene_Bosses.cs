@@ -34,6 +34,12 @@ public static partial class Scenes
         "Skill1_Bullet_1:Fupao,40,14,1.5,0.2 Skill1_Bullet_2:Zhupao,120,12,2,0.3 Skill2_Bullet:Se,200,8,3,0.5 " +
         "Skill_2_Bullet_obj:Se,250,8,3,0.6 Bullet_1:Se,150,8,4,0.3 Bullet_2:Fupao,40,14,2,0.2 " +
         "skill2_Bullet_1:Fupao,60,12,2,0.3 skill2_Bullet_2:Fupao,60,12,2,0.3 skill_Bullet:Se,250,0,0.3,1.5");
+    // The hit boxes on a boss's body that its script turns on and off (the rage tank's overheat, the crab's fire and
+    // flame, the junk lord's crush and its spinning turret's flame): kind, attack, radius, reach ahead, and the part
+    // that carries it when not the body.
+    static readonly Dictionary<string, string[]> BossBoxes = ShellTable("Skill5_Bullet:Se,200,4,0 " +
+        "FY_box_fire:Zhupao,100,1.5,3,Paotai_rot FY_box:Se,150,2,4,Paotai_rot Skill5_obj:Zhupao,300,3,3 " +
+        "Skill_fire_obj:Se,200,2,4,Paotai");
 
     public static void Bosses()
     {
@@ -106,6 +112,14 @@ public static partial class Scenes
         if (t.GetField("Paotai_rot")?.GetValue(c) is GameObject turret)
             foreach (FieldInfo f in t.GetFields())
                 if (f.Name.StartsWith("Hitdian") && f.GetValue(c) is GameObject d) d.transform.SetParent(turret.transform, false);
+        foreach (FieldInfo f in t.GetFields())
+            if (BossBoxes.TryGetValue(f.Name, out string[] v) && f.GetValue(c) is GameObject box)
+            {
+                if (v.Length > 4) box.transform.SetParent(((GameObject)t.GetField(v[4]).GetValue(c)).transform, false);
+                HitBox(box, v[0], int.Parse(v[1]), F(v[2]), F(v[3]));
+            }
+        // The rat's sewer blasts come where their template stands (it clones it in place): a part of its body, held out.
+        if (c is Npc_Boss_Mouse rat) rat.Skill3_Sewer2F_hitBOx.transform.SetParent(go.transform, false);
         if (c is Npc_Boss_MarauderLandShip ship) Add<Bullet_Box>(ship.Skill2_ball_obj);   // the wrecking ball
         return go;
     }
@@ -116,13 +130,14 @@ public static partial class Scenes
         if (field == "dilei") return Enemy(typeof(Npc_dilei));
         if (field == "LittleCrab_obj") return LittleCrab();
         if (!BossShells.TryGetValue(field, out string[] v)) return Template(name);
-        float F(int i) => float.Parse(v[i], System.Globalization.CultureInfo.InvariantCulture);
-        GameObject b = Shell(name, (int)F(1), F(2), F(3), F(4));
+        GameObject b = Shell(name, int.Parse(v[1]), F(v[2]), F(v[3]), F(v[4]));
         b.tag = "Npc_" + v[0] + "_Hit";
         b.GetComponent<Bullet_Fly>().Pao_Type = v[0];
         if (Tracking.Contains(boss.Name + "." + field)) b.AddComponent<Bullet_Track>();
         return b;
     }
+
+    static float F(string s) => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
 
     static Dictionary<string, string[]> ShellTable(string s)
     {

@@ -14,6 +14,7 @@ public static partial class Scenes
         Shells(go);
         Turrets(go);
         if (go.GetComponent<Npc_Zb_AThood>() != null) go.tag = "Npc_AThood"; // cover that stops the player's shells
+        if (go.GetComponent<Npc_Kaluo>() is Npc_Kaluo k) HitBox(k.Skill3_obj, "Zhupao", 100, 1, 0.5f);   // his dash
         if (go.GetComponent<Npc_Amoeba_1>() is Npc_Amoeba_1 a1) { a1.Amoeba_Num = 4; a1.Amoeaba_obj = Amoeba(typeof(Npc_Amoeba_1), 3); }
         if (go.GetComponent<Npc_Amoeba_2>() is Npc_Amoeba_2 a2) { a2.Amoeba_Num = 5; a2.Amoeaba_obj = Amoeba(typeof(Npc_Amoeba_2), 4); }
         if (go.GetComponent<Npc_DesertCrocodile>() != null)
@@ -89,6 +90,19 @@ public static partial class Scenes
         f.Atk_Num = atk; f.speed = speed; f.Dead_timer = life;
         b.GetComponent<CircleCollider2D>().radius = radius;
         return b;
+    }
+
+    // A hit box on an enemy's body that its script turns on and off (off in the scene): a trigger that hurts what it
+    // meets as a blow of the enemy's ("Npc"), reach ahead of its part.
+    public static void HitBox(GameObject box, string kind, int atk, float radius, float reach)
+    {
+        box.SetActive(false);
+        box.tag = "Npc_" + kind + "_Hit";
+        var c = box.GetComponent<CircleCollider2D>() ?? box.AddComponent<CircleCollider2D>();
+        c.isTrigger = true; c.radius = radius;
+        box.transform.localPosition = new Vector3(0, reach, 0);
+        var b = box.AddComponent<Bullet_Box>();
+        b.Name = "Npc"; b.Pao_Type = kind; b.Atk_Num = atk; b.BoxOrHit = 1; b.Effect_baozha = Template("baozha");
     }
 
     // The chomper's lobbed seed (Bullet_Throw), bursting into a blast; the second kind homes in.

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -14,10 +15,15 @@ public class BossTests
     }
 
     static GameObject Near(Type t) => Scenes.SpawnBoss(t, Game.Player_V3 + new Vector3(0, 8, 0));
+    // A hit box that the boss opens on its body, by boss.
+    static readonly Dictionary<Type, string> Boxes = new Dictionary<Type, string> { [typeof(Npc_Boss_RageTank)] = "Skill5_Bullet",
+        [typeof(Npc_Boss_MachineCrab)] = "FY_box", [typeof(Npc_Boss_GarbageLord)] = "Skill_fire_obj" };
     static T Live<T>() where T : Component => Host.Objects.Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
 
-    // Each boss hits the tank with its own shots (the star ant with its charge, which ends near the tank), and falls
-    // for its pay; the machine crab calls its little crabs. The UFO, which flies off first, has a test of its own.
+    // Each boss hits the tank with its own shots (the star ant with its charge, which ends near the tank) and with the
+    // boxes that it opens on its body in their turn (the rage tank's overheat, the crab's flame, the junk lord's last
+    // phase once its arms are down; the rat's sewer blasts come at it), and falls for its pay; the machine crab calls its
+    // little crabs. The UFO, which flies off first, has a test of its own.
     [Fact]
     public void EveryBossHitsTheTankWithItsOwnWeaponsAndFallsForItsPay()
     {
@@ -29,6 +35,25 @@ public class BossTests
             for (int i = 0; i < 80 && Player.Sp == sp; i++) { Host.Run(0.5f); UI_NpcSay.NpcSay_on = false; }
             Assert.True(Player.Sp < sp, t.Name);
             Assert.True(Game.Boss_on, t.Name);
+            if (Boxes.TryGetValue(t, out string field))
+            {
+                var box = (GameObject)t.GetField(field).GetValue(boss);
+                if (t == typeof(Npc_Boss_GarbageLord)) Npc_Boss_GarbageLord.Hp_left = Npc_Boss_GarbageLord.Hp_right = 0;
+                if (t == typeof(Npc_Boss_MachineCrab)) { Play.Set(boss, "Firing_state", false); Play.Set(boss, "FYing_state", true); }
+                for (int i = 0; i < 1500 && !box.activeSelf; i++) Host.Step();
+                // Away from the box, the shells in flight gone; then into the box.
+                Scenes.Tank.transform.position = box.transform.position + new Vector3(0, 20, 0);
+                foreach (GameObject s in Host.Objects.Where(g => g.GetComponent<Bullet_Fly>() != null)) UnityEngine.Object.Destroy(s);
+                Host.Step();
+                sp = Player.Sp;
+                Scenes.Tank.transform.position = box.transform.position; Host.Step();
+                Assert.True(Player.Sp < sp, field);
+            }
+            if (t == typeof(Npc_Boss_Mouse))     // the sewer blasts that follow its skill 2 come where it stands
+            {
+                Play.Set(boss, "Skill3_on", true); Host.Run(0.3f);
+                Assert.Contains(Host.Objects, g => g.name == "Npc_Skill3_Sewer2F_hitBOx(Clone)" && (g.transform.position - boss.transform.position).magnitude < 1);
+            }
             Host.Run(3f);
             Assert.True((boss.transform.position - Game.Player_V3).magnitude < 20, t.Name);
             if (t == typeof(Npc_Boss_MachineCrab)) { Host.Run(10f); Assert.NotNull(Live<Npc_LittleCrab>()); }

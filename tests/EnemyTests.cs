@@ -325,12 +325,14 @@ public class EnemyTests : IDisposable
         Host.Click(Scenes.Tank);
         Host.Run(0.5f);
         Assert.True(Play.Get<bool>(k, "On"));
-        // His challenge closed, the fight: both sides hurt, and his dashes end beside the hero.
+        // His challenge closed, the fight: both sides hurt (his dash's box strikes, leaving its blast), and his dashes end
+        // beside the hero.
         Assert.Equal(100010, UI_NpcSay.NpcSay_Num);
         UI_NpcSay.NpcSay_on = false;
         float far = 0;
         for (int i = 0; i < 70; i++) { Host.Run(0.2f); far = Math.Max(far, To(k, Game.Player_V3)); }
         Assert.True(Player_1.Human_Hp < 1000);
+        Assert.Contains(Host.Objects, g => g.name == "baozha(Clone)");
         Assert.True(Play.Get<int>(k, "Hp") < 12000);
         Assert.True(far < 8, far + "");
         Play.Set(k, "Hp", 0);

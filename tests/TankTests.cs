@@ -256,18 +256,19 @@ public class TankTests
         Assert.Equal(Scenes.Dream.transform.position, GameObject.Find("OutDian_176").transform.position);
         Assert.Equal(Game.Null_V3, Scenes.Tank.transform.position);
 
-        // The dream is no town: the dash ends a step on, and the skills' shells cut.
+        // The dream is no town: the dash ends a step on, and it and the skills' shells cut.
         Assert.False(Game.InTown);
-        var foe = Scenes.Spawn(27, Game.Player_V3 + new Vector3(0, 3, 0)).GetComponent<Npc_DreamSoldiers_1>();
+        var foe = Scenes.Spawn(27, Game.Player_V3 + new Vector3(0, 2, 0)).GetComponent<Npc_DreamSoldiers_1>();
         Assert.True(UICamera.Click(Scenes.SkillButtons[1]));
         Host.Run(1f);
         Assert.InRange((Scenes.Dream.transform.position - GameObject.Find("OutDian_176").transform.position).magnitude, 0.5f, 1.5f);
-        Assert.Equal(1500, Play.Get<int>(foe, "Hp"));
+        int cut = Play.Get<int>(foe, "Hp");
+        Assert.True(cut < 1500);
         Assert.True(UICamera.Click(Scenes.SkillButtons[2]));
         Assert.Equal(1, Count("Dream_Skill_2", 0.1f));
         Host.Run(0.5f);
         int hp = Play.Get<int>(foe, "Hp");
-        Assert.True(hp < 1500);
+        Assert.True(hp < cut);
         Assert.True(UICamera.Press(Scenes.SkillButtons[3], true));
         Assert.True(Count("Dream_Skill_3", 1f) >= 4);
         for (int i = 0; i < 300 && Play.Get<int>(foe, "Hp") == hp; i++) Host.Step();
