@@ -107,7 +107,7 @@ public static partial class Scenes
     public static void StartParts()
     {
         TankParts(); Talk(); MenuPages(); Services(); Allies();
-        FieldEnemies(); World();
+        FieldEnemies(); World(); TalkZones();   // the quests' and places' talk zones last: they stand by the places
     }
 
     // An enemy template: its script on a body that bullets hit.

@@ -67,4 +67,26 @@ public class StartTests
         Assert.Equal("奥拉镇", UI_fire.Town_name);
         Assert.Equal(GameObject.Find("OutDian_29").transform.position, Scenes.Tank.transform.position);
     }
+
+    // J15 on the start's map: a continued game at main task 9 drives east from 拉多镇's spawn point to Luka. His talk
+    // takes the task on (9 to 10); his next one, waiting for task 11 on the same spot, stays shut.
+    [Fact]
+    public void ContinuedGameDrivesToLukaInLadoAndTheMainTaskMovesOn()
+    {
+        Play.Playing(Scenes.StartParts, () => PlayerPrefs.SetInt("Task_Main_ID", 9));
+        Assert.Equal("拉多镇", UI_fire.Town_name);
+        for (int i = 0; i < 500 && !UI_NpcSay.NpcSay_on; i++) { EasyJoystick.HostMove(Vector2.right); Host.Step(); }
+        EasyJoystick.HostRelease();
+        Assert.Equal(20006, UI_NpcSay.NpcSay_Num);
+        foreach (GameObject b in new[] { Scenes.SayNext, Scenes.SayNext, Scenes.SayXuan1, Scenes.SayNext, Scenes.SayNext, Scenes.SayNext })
+        { Assert.True(UICamera.Click(b)); Play.Steps(2); }
+        Assert.False(UI_NpcSay.NpcSay_on);
+        Assert.Equal(10, PlayerPrefs.GetInt("Task_Main_ID", 0));
+        // Away and back: the task-11 talk keeps shut.
+        foreach (Vector2 d in new[] { new Vector2(-1, 0), Vector2.right })
+            for (int i = 0; i < 150; i++) { EasyJoystick.HostMove(d); Host.Step(); }
+        EasyJoystick.HostRelease();
+        Assert.False(UI_NpcSay.NpcSay_on);
+        Assert.True(GameObject.Find("NpcSay_on_20008") != null);
+    }
 }

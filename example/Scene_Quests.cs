@@ -1,0 +1,35 @@
+// The talk zones of the quests and places in the start's map, as the game's one scene file holds them (J15).
+using UnityEngine;
+
+public static partial class Scenes
+{
+    // Talk, the main task it waits for (Task_ID), the feeder state it waits for and that quest's save, the object it
+    // stands by and the offset from it. No condition: it opens once a load, on the first entry.
+    static readonly (int num, int task, int feeder, string save, string at, float x, float y)[] QuestZones = {
+        // Luka in 拉多镇, east of its spawn points: the broken map (9 to 10), the parts (11 to 12), the big turtle
+        // (18 to 19) and his thanks after it (20 to 21); the turtle's fall (task 20) sends the player back to him.
+        (20006, 9, 0, null, "拉多镇", 8, 0), (20008, 11, 0, null, "拉多镇", 8, 0), (20013, 18, 0, null, "拉多镇", 8, 0),
+        (20015, 20, 0, null, "拉多镇", 8, 0), (20014, 20, 0, null, "Npc_Boss_StoneRover(Clone)", 0, 20),
+        // Arrivals: the big turret's warning outside its 30 m sight, the ant nest and the bigger ant ahead of the
+        // meteor ant (sight 16 m), the murky air of the fog town, the ruins of 奥拉镇 and its wanderer.
+        (10005, 0, 0, null, "Npc_Boss_Artillery(Clone)", 0, 35), (20001, 0, 0, null, "Npc_Boss_StarAnt(Clone)", 0, 40),
+        (20002, 0, 0, null, "Npc_Boss_StarAnt(Clone)", 0, 25), (10006, 0, 0, null, "迷雾城镇", 0, 6),
+        (20021, 0, 0, null, "奥拉镇", 0, 5), (20022, 0, 0, null, "奥拉镇", 6, 5) };
+
+    public static void TalkZones()
+    {
+        foreach (var z in QuestZones)
+            TalkZone(GameObject.Find(z.at).transform.position + new Vector3(z.x, z.y, 0), z.num, z.task, z.feeder, z.save)
+                .GetComponent<CircleCollider2D>().radius = 2;
+
+        // The dog at the nameless grave (feeder task 9): awake at state 1, asleep at 2. It stands by the tombstone,
+        // which shows only where the body was buried.
+        var grave = GameObject.Find("Game").GetComponent<SpecificObject_all>();
+        foreach (var (dog, num, state) in new[] { (grave.Tombstone_FeederTask_00006_Dog, 9031, 1), (grave.Tombstone_FeederTask_00006_Dog_sleep, 9035, 2) })
+        {
+            dog.transform.SetParent(grave.Tombstone_FeederTask_00006.transform, false);
+            dog.transform.localPosition = new Vector3(0, -2, 0);
+            TalkZone(Vector3.zero, num, 0, state, "FeederTask_00009_Save").transform.SetParent(dog.transform, false);
+        }
+    }
+}
