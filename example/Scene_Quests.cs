@@ -3,23 +3,25 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-    // Talk, the main task it waits for (Task_ID), the feeder state it waits for and that quest's save, the object it
-    // stands by and the offset from it. No condition: it opens once a load, on the first entry.
-    static readonly (int num, int task, int feeder, string save, string at, float x, float y)[] QuestZones = {
+    // Talk, the main task it waits for (Task_ID), the object it stands by and the offset from it. Task 0: no condition,
+    // it opens once a load, on the first entry.
+    static readonly (int num, int task, string at, float x, float y)[] QuestZones = {
         // Luka in 拉多镇, east of its spawn points: the broken map (9 to 10), the parts (11 to 12), the big turtle
         // (18 to 19) and his thanks after it (20 to 21); the turtle's fall (task 20) sends the player back to him.
-        (20006, 9, 0, null, "拉多镇", 8, 0), (20008, 11, 0, null, "拉多镇", 8, 0), (20013, 18, 0, null, "拉多镇", 8, 0),
-        (20015, 20, 0, null, "拉多镇", 8, 0), (20014, 20, 0, null, "Npc_Boss_StoneRover(Clone)", 0, 20),
+        (20006, 9, "拉多镇", 8, 0), (20008, 11, "拉多镇", 8, 0), (20013, 18, "拉多镇", 8, 0),
+        (20015, 20, "拉多镇", 8, 0), (20014, 20, "Npc_Boss_StoneRover(Clone)", 0, 20),
         // Arrivals: the big turret's warning outside its 30 m sight, the ant nest and the bigger ant ahead of the
-        // meteor ant (sight 16 m), the murky air of the fog town, the ruins of 奥拉镇 and its wanderer.
-        (10005, 0, 0, null, "Npc_Boss_Artillery(Clone)", 0, 35), (20001, 0, 0, null, "Npc_Boss_StarAnt(Clone)", 0, 40),
-        (20002, 0, 0, null, "Npc_Boss_StarAnt(Clone)", 0, 25), (10006, 0, 0, null, "迷雾城镇", 0, 6),
-        (20021, 0, 0, null, "奥拉镇", 0, 5), (20022, 0, 0, null, "奥拉镇", 6, 5) };
+        // meteor ant (sight 16 m), the murky air of the fog town, the ruins of 奥拉镇 and its wanderer who tells of them.
+        (10005, 0, "Npc_Boss_Artillery(Clone)", 0, 35), (20001, 0, "Npc_Boss_StarAnt(Clone)", 0, 40),
+        (20002, 0, "Npc_Boss_StarAnt(Clone)", 0, 25), (10006, 0, "迷雾城镇", -6, 0),
+        (20021, 0, "奥拉镇", 0, 5), (20022, 0, "奥拉镇", 6, 5),
+        // The station's militia by its second defence gun: the raiders come often.
+        (100029, 0, "火车站", 6, 8) };
 
     public static void TalkZones()
     {
         foreach (var z in QuestZones)
-            TalkZone(GameObject.Find(z.at).transform.position + new Vector3(z.x, z.y, 0), z.num, z.task, z.feeder, z.save)
+            TalkZone(GameObject.Find(z.at).transform.position + new Vector3(z.x, z.y, 0), z.num, z.task)
                 .GetComponent<CircleCollider2D>().radius = 2;
 
         // The dog at the nameless grave (feeder task 9): awake at state 1, asleep at 2. It stands by the tombstone,
