@@ -11,10 +11,13 @@ public static partial class Scenes
         // The town and its field stand north of the bosses: the tunnels' tile room keeps the origin.
         Town.transform.position = new Vector3(0, 700, 0);
         Field.transform.position = new Vector3(0, 730, 0);
-        // The prologue on the way north: the waking (it starts the sub-gun's auto fire), the memory, the last foe.
-        TalkZone(Town.transform.position + new Vector3(0, 6, 0), 10001);
-        TalkZone(Field.transform.position + new Vector3(0, -8, 0), 10002);
-        Put(Enemy(typeof(Npc_WarDog)), Field.transform.position + new Vector3(0, 15, 0));
+        // The prologue, east of the town's gate where a continued game does not pass: from the new game's spawn point
+        // north, the waking (it starts the sub-gun's auto fire), the memory, the last foe.
+        Vector3 wake = Town.transform.position + new Vector3(100, 0, 0);
+        GameObject.Find("OutDian_0").transform.position = wake;
+        TalkZone(wake + new Vector3(0, 6, 0), 10001);
+        TalkZone(wake + new Vector3(0, 22, 0), 10002);
+        Put(Enemy(typeof(Npc_WarDog)), wake + new Vector3(0, 45, 0));
 
         // Fax destinations that the town parts lack (town number in the comment), with their places' props.
         Apart(Place("波布镇", 15, new Vector3(-150, 0, 0)), Doors);                    // 7

@@ -73,7 +73,7 @@ public class StartTests
     [Fact]
     public void ContinuedGameDrivesToLukaInLadoAndTheMainTaskMovesOn()
     {
-        Play.Playing(Scenes.StartParts, () => PlayerPrefs.SetInt("Task_Main_ID", 9));
+        Play.Playing(Scenes.StartParts, () => { PlayerPrefs.SetInt("Task_Main_ID", 9); PlayerPrefs.SetInt("OutDian_Num", 10000); });
         Assert.Equal("拉多镇", UI_fire.Town_name);
         for (int i = 0; i < 500 && !UI_NpcSay.NpcSay_on; i++) { EasyJoystick.HostMove(Vector2.right); Host.Step(); }
         EasyJoystick.HostRelease();
