@@ -113,8 +113,12 @@ public static partial class Scenes
     // may build a smaller scene.
     public static void StartParts()
     {
-        TankParts(); Talk(); MenuPages(); Services(); Allies();
+        TankParts(); Talk(); MenuPages(); Services(); Allies(); AlliesMore(); FieldAllies();
         FieldEnemies(); World(); TalkZones();   // the quests' and places' talk zones last: they stand by the places
+        // The police at their post in the field (they keep silent to who came in at 波布镇, spawn point 15), the
+        // station's militia tank by its first defence gun.
+        Escort(Field.transform.position + new Vector3(-30, 30, 0));
+        MilitiaTank(GameObject.Find("火车站").transform.position + new Vector3(-6, 8, 0));
     }
 
     // An enemy template: its script on a body that bullets hit.

@@ -63,7 +63,7 @@ public static partial class Scenes
         CallPet.GetComponent<Map_Apc_CallPet>().CallTimer = 5;
     }
 
-    // The field's other allies, each where a test puts it: the thief, the auto turret, the mine.
+    // The field's other allies, north of its spawn point: the thief, the auto turret, the mine.
     public static GameObject Thief, Turret, Mine;
     public static void FieldAllies()
     {
@@ -78,6 +78,9 @@ public static partial class Scenes
         Mine = Obj("Apc_dilei", Field, typeof(CircleCollider2D), typeof(Apc_dilei));
         Mine.GetComponent<CircleCollider2D>().isTrigger = true;
         Mine.GetComponent<Apc_dilei>().baozha = Template("Mine_baozha");
+        Thief.transform.localPosition = new Vector3(-8, 15, 0);
+        Turret.transform.localPosition = new Vector3(8, 15, 0);
+        Mine.transform.localPosition = new Vector3(0, 25, 0);
     }
 
     // A companion on the team: hidden until Game_Team shows it; its shells are held out of the scene.

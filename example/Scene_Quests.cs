@@ -16,7 +16,10 @@ public static partial class Scenes
         (20002, 0, "Npc_Boss_StarAnt(Clone)", 0, 25), (10006, 0, "迷雾城镇", -6, 0),
         (20021, 0, "奥拉镇", 0, 5), (20022, 0, "奥拉镇", 6, 5),
         // The station's militia by its second defence gun: the raiders come often.
-        (100029, 0, "火车站", 6, 8) };
+        (100029, 0, "火车站", 6, 8),
+        // The greys' captains in their building, north of its floors' spawn points: Nina, Kaluo and Louis, who join the
+        // team when asked once the ninth apostle is beaten.
+        (9011, 0, "灰色大楼", 0, 8), (9019, 0, "灰色大楼", 6, 8), (9043, 0, "灰色大楼", 12, 8) };
 
     public static void TalkZones()
     {
