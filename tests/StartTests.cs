@@ -1,7 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// The start (example/): from the title, through loading, into the game and a first kill; the prologue on its map.
+// The start (example/): from the title, through loading, into the game and a first kill; the prologue, a quest and the
+// allies on its map.
 public class StartTests
 {
     // A new game from the title, as the start plays it: its name typed and confirmed, then start.
@@ -88,5 +89,56 @@ public class StartTests
         EasyJoystick.HostRelease();
         Assert.False(UI_NpcSay.NpcSay_on);
         Assert.True(GameObject.Find("NpcSay_on_20008") != null);
+    }
+
+    static void Drive(Vector2 d, int steps) { for (int i = 0; i < steps && !UI_NpcSay.NpcSay_on; i++) { EasyJoystick.HostMove(d); Host.Step(); } EasyJoystick.HostRelease(); }
+
+    // J11 on the start's map: with the ninth apostle beaten, Nina's talk in the greys' building takes her on beside Luka;
+    // she follows, and in a fight Luka's skill button sends his drone to the hurt tank.
+    [Fact]
+    public void NinaJoinsInTheGreysBuildingFollowsAndLukasDroneMendsTheTank()
+    {
+        Play.Playing(Scenes.StartParts, () =>
+        {
+            PlayerPrefs.SetInt("Boss_Apostle9_Kill", 1); PlayerPrefs.SetInt("Apc_Luka_on", 1);
+            PlayerPrefs.SetInt("UI_Town_Num", 30); PlayerPrefs.SetInt("OutDian_Num", 70);
+        });
+        Drive(Vector2.up, 500);
+        Assert.Equal(9011, UI_NpcSay.NpcSay_Num);
+        foreach (GameObject b in new[] { Scenes.SayNext, Scenes.SayNext, Scenes.SayXuan1 }) { Assert.True(UICamera.Click(b)); Play.Steps(2); }
+        Assert.Equal(1, PlayerPrefs.GetInt("Apc_Nina_on", 0));
+        Host.Run(1f);
+        var moto = Scenes.Team.Apc_NinaMoto_obj;
+        Assert.True(moto.activeSelf);
+        Drive(new Vector2(-1, 0), 200);
+        Host.Run(3f);
+        Assert.True((moto.transform.position - Game.Player_V3).magnitude < 3);
+
+        var drone = Scenes.Team.Apc_LukaTank_obj.GetComponent<Apc_LukaTank>().TeamSkill_obj_1;
+        Scenes.Spawn(6, Game.Player_V3 + new Vector3(0, 12, 0));
+        Host.Run(0.5f);
+        Assert.Equal("卢卡", Game.Apc2_name);   // the team keeps its order: Nina first
+        Assert.True(UICamera.Click(Scenes.Team.UI_apc2_skill_on_tip));
+        for (int i = 0; i < 1000 && (drone.transform.position - Game.Player_V3).magnitude > 0.5f; i++) { Player.Sp = Player.Sp_max - 1000; Host.Step(); }
+        Assert.True((drone.transform.position - Game.Player_V3).magnitude <= 0.5f);
+    }
+
+    // J13 on the start's map: the police wait at their post in the field; near them they offer protection, and once
+    // accepted they follow the tank.
+    [Fact]
+    public void ThePoliceInTheFieldOfferProtectionAndFollowTheTank()
+    {
+        Play.Playing(Scenes.StartParts, () => { PlayerPrefs.SetInt("UI_Town_Num", 2); PlayerPrefs.SetInt("OutDian_Num", 1); });
+        Vector3 post = Scenes.Police.transform.position;
+        Host.Run(2f);
+        Assert.Equal(post, Scenes.Police.transform.position);
+        Drive(new Vector2(-0.6f, 0.8f), 1500);
+        Assert.Equal(9001, UI_NpcSay.NpcSay_Num);
+        foreach (GameObject b in new[] { Scenes.SayNext, Scenes.SayXuan1, Scenes.SayNext }) { Assert.True(UICamera.Click(b)); Play.Steps(2); }
+        Assert.False(UI_NpcSay.NpcSay_on);
+        for (int i = 0; i < 200; i++) { EasyJoystick.HostMove(Vector2.right); Host.Step(); }
+        EasyJoystick.HostRelease();
+        Host.Run(4f);
+        Assert.True((Scenes.Police.transform.position - Game.Player_V3).magnitude < 3);
     }
 }
