@@ -11,13 +11,16 @@ public static partial class Scenes
         // The town and its field stand north of the bosses: the tunnels' tile room keeps the origin.
         Town.transform.position = new Vector3(0, 700, 0);
         Field.transform.position = new Vector3(0, 730, 0);
-        // The prologue, east of the town's gate where a continued game does not pass: from the new game's spawn point
-        // north, the waking (it starts the sub-gun's auto fire), the memory, the last foe.
+        // The prologue, east of the town's gate: from the new game's spawn point north, the waking (it starts the
+        // sub-gun's auto fire), the memory, the last foe. The path shows only while the prologue runs (no town saved).
         Vector3 wake = Town.transform.position + new Vector3(100, 0, 0);
         GameObject.Find("OutDian_0").transform.position = wake;
-        TalkZone(wake + new Vector3(0, 6, 0), 10001);
-        TalkZone(wake + new Vector3(0, 22, 0), 10002);
-        Put(Enemy(typeof(Npc_WarDog)), wake + new Vector3(0, 45, 0));
+        var path = Obj("Map_Apc_Open_Prologue", null, typeof(Map_Apc_Open)).GetComponent<Map_Apc_Open>();
+        path.FeederTask_Save = "Town_Save_Lado";
+        path.Apc_obj.transform.position = wake;
+        TalkZone(wake + new Vector3(0, 6, 0), 10001).transform.SetParent(path.Apc_obj.transform, true);
+        TalkZone(wake + new Vector3(0, 22, 0), 10002).transform.SetParent(path.Apc_obj.transform, true);
+        Put(Enemy(typeof(Npc_WarDog)), wake + new Vector3(0, 45, 0)).transform.SetParent(path.Apc_obj.transform, true);
 
         // Fax destinations that the town parts lack (town number in the comment), with their places' props.
         Apart(Place("波布镇", 15, new Vector3(-150, 0, 0)), Doors);                    // 7

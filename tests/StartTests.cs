@@ -74,8 +74,10 @@ public class StartTests
     [Fact]
     public void ContinuedGameDrivesToLukaInLadoAndTheMainTaskMovesOn()
     {
-        Play.Playing(Scenes.StartParts, () => { PlayerPrefs.SetInt("Task_Main_ID", 9); PlayerPrefs.SetInt("OutDian_Num", 10000); });
+        Play.Playing(Scenes.StartParts, () => { PlayerPrefs.SetInt("Task_Main_ID", 9); PlayerPrefs.SetInt("OutDian_Num", 10000); PlayerPrefs.SetInt("Town_Save_Lado", 1); });
         Assert.Equal("拉多镇", UI_fire.Town_name);
+        // The prologue's path is gone: no waking talk, no war dog.
+        Assert.DoesNotContain(Host.Objects, o => o.activeInHierarchy && (o.GetComponent<Npc_WarDog>() != null || o.name == "NpcSay_on_10001"));
         for (int i = 0; i < 500 && !UI_NpcSay.NpcSay_on; i++) { EasyJoystick.HostMove(Vector2.right); Host.Step(); }
         EasyJoystick.HostRelease();
         Assert.Equal(20006, UI_NpcSay.NpcSay_Num);
