@@ -25,8 +25,9 @@ public static partial class Scenes
     static readonly HashSet<string> Tracking = new HashSet<string> { "Npc_Boss_MarauderLandShip.Skill1_Bullet",
         "Npc_Boss_Mouse.Skill1_bullet", "Npc_Boss_UFO_Aola.Bullet_1" };
     // The shells that the bosses fire, by field: kind (Zhupao main gun, Fupao light round, Se special), attack, speed,
-    // life, radius; speed 0 is a blow or a blast where it is made. The other prefab fields are effects and props.
-    static readonly Dictionary<string, string[]> BossShells = ShellTable("Hit_obj:Zhupao,150,0,0.2,1 " +
+    // life, radius; speed 0 is a blow or a blast where it is made; "Boss.field" for one boss's own. The other prefab
+    // fields are effects and props. The Gomez tank's gun fires every 0.2 s: light rounds, not shells that stop the tank's.
+    static readonly Dictionary<string, string[]> BossShells = ShellTable("Npc_Boss_gemasiTank.Bullet:Fupao,60,12,2,0.3 Hit_obj:Zhupao,150,0,0.2,1 " +
         "Skill1_Hit_obj:Zhupao,200,0,0.2,1.2 Skill2_Bullte:Se,300,8,3,0.6 Bullet_fupao:Fupao,60,12,2,0.3 " +
         "Bullet_zhupao:Zhupao,200,14,2,0.4 Bullet:Zhupao,150,12,2,0.4 Skill1_Bullet:Se,200,10,4,0.4 " +
         "Skill3_Bullet:Zhupao,250,0,0.3,1.5 Skill2_bullet_obj1:Fupao,40,14,2,0.3 Skill2_bullet_obj2:Fupao,40,14,2,0.3 " +
@@ -129,7 +130,7 @@ public static partial class Scenes
     {
         if (field == "dilei") return Enemy(typeof(Npc_dilei));
         if (field == "LittleCrab_obj") return LittleCrab();
-        if (!BossShells.TryGetValue(field, out string[] v)) return Template(name);
+        if (!BossShells.TryGetValue(boss.Name + "." + field, out string[] v) && !BossShells.TryGetValue(field, out v)) return Template(name);
         GameObject b = Shell(name, int.Parse(v[1]), F(v[2]), F(v[3]), F(v[4]));
         b.tag = "Npc_" + v[0] + "_Hit";
         b.GetComponent<Bullet_Fly>().Pao_Type = v[0];

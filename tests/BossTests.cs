@@ -81,6 +81,44 @@ public class BossTests
         Assert.True(PlayerPrefs.GetInt("Gold", 0) > 0);
     }
 
+    // J10 on the start's map: a continued game leaves 拉多镇 (the town menu's close) and drives to the meteor ant, which
+    // calls out (talk 2); the auto fire kills it as it charges the tank, it pays, and back in town by fax the wanted
+    // board shows it beaten and pays the bounty.
+    [Fact]
+    public void ContinuedGameDrivesToTheMeteorAntKillsItAndTheWantedBoardPays()
+    {
+        Play.Playing(Scenes.StartParts, () =>
+        {
+            PlayerPrefs.SetInt("Town_Save_Lado", 1); PlayerPrefs.SetInt("OutDian_Num", 10000); PlayerPrefs.SetInt("Items_chuanzhenNeed", 1);
+            PlayerPrefs.SetInt("Power5_Have", 1); PlayerPrefs.SetInt("Power_Num", 5);
+        });
+        TownTests.Open(); TownTests.Click(Scenes.MenuClose);
+        var ant = Live<Npc_Boss_StarAnt>();
+        Vector3 stop = ant.transform.position + new Vector3(0, 10, 0);
+        int sp = Player.Sp;
+        bool met = false;
+        for (int i = 0; i < 20000 && Host.Objects.Contains(ant.gameObject); i++)
+        {
+            if (UI_NpcSay.NpcSay_on) { met |= UI_NpcSay.NpcSay_Num == 2; UICamera.Click(Scenes.SayNext); Play.Steps(2); continue; }
+            Vector3 d = stop - Game.Player_V3;
+            if (d.magnitude > 1) EasyJoystick.HostMove(new Vector2(d.x, d.y) / d.magnitude); else EasyJoystick.HostRelease();
+            Host.Step();
+        }
+        Assert.True(met);
+        Assert.DoesNotContain(ant.gameObject, Host.Objects);
+        Assert.True(Player.Sp < sp);
+        Assert.Equal(1, Game.Boss_StarAnt_Kill);
+        Assert.Equal(1500, PlayerPrefs.GetInt("Gold", 0));
+
+        Assert.True(UICamera.Click(Scenes.MenuOpenButton)); Play.Steps(1);
+        Assert.True(UICamera.Click(Scenes.MenuTabs[1])); Play.Steps(3);
+        Assert.True(UICamera.Click(Scenes.FaxButtons[1])); Host.Run(1.5f);
+        TownTests.Open();
+        Assert.Equal("已击破", Scenes.TownMenu.Panel_Hunter.GetComponent<UI_2Jdk_Hunter>().label_wanted.text);
+        TownTests.Click(Scenes.HunterButtons[0]);
+        Assert.Equal(9500, PlayerPrefs.GetInt("Gold", 0));
+    }
+
     [Fact]
     public void SharedFightTalksOncePowersUpAndPaysOnceAtDeath()
     {
