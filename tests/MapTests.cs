@@ -209,6 +209,26 @@ public class MapTests
         Assert.Equal(1, PlayerPrefs.GetInt("Items_Bait"));
     }
 
+    // J31 on the start's map: continued on foot at the fog town's spawn point (114), the hero walks up to the pond and
+    // fishes, then down to the ripe plant and harvests it.
+    [Fact]
+    public void FogIslandOnTheStartsMapFishesAndHarvests()
+    {
+        Play.Playing(Scenes.StartParts, () =>
+        {
+            PlayerPrefs.SetInt("Town_Save_Lado", 1); PlayerPrefs.SetInt("User_Num", 1); PlayerPrefs.SetInt("UI_Town_Num", 54);
+            PlayerPrefs.SetInt("OutDian_Num", 114); PlayerPrefs.SetInt("OutDian_Num_tank", 114);
+            PlayerPrefs.SetInt("Items_Bait", 1); PlayerPrefs.SetInt("Items_FishingRod", 1);
+            PlayerPrefs.SetString("Save_FogGame_PlantNum", "12" + new string('0', 79));
+        });
+        Drive(Vector2.up, 1.2f);
+        Host.Run(31f);
+        Assert.Equal(1, Enumerable.Range(1, 3).Sum(l => PlayerPrefs.GetInt("Items_Fish_" + l, 0)));
+        Drive(new Vector2(0, -1), 2.5f);
+        Host.Run(11f);
+        Assert.Equal(1, PlayerPrefs.GetInt("Items_Plant_2"));
+    }
+
     // J31: a ripe plant gives its crop after 10 s on foot; the spot empties, and 5 min later it has grown again.
     [Fact]
     public void RipePlantGivesItsCropAfter10sAndRegrows()
@@ -266,5 +286,26 @@ public class MapTests
         Drive(Vector2.up, 3f);
         Host.Run(1.2f);
         Assert.All(roof, o => Assert.Equal(1f, o.GetComponent<SpriteRenderer>().color.a));
+    }
+
+    // J32 on the start's map: continued in 乌尔都市 (spawn 127), the tank stands under the roof, which clears; out of
+    // town the fan turns and the spawner drops its barrel; in lock mode a tap on the crate aims the guns, which break it.
+    [Fact]
+    public void UrPropsOnTheStartsMapMeetThePlayer()
+    {
+        Play.Playing(Scenes.StartParts, () => { PlayerPrefs.SetInt("Town_Save_Lado", 1); PlayerPrefs.SetInt("UI_Town_Num", 60); PlayerPrefs.SetInt("OutDian_Num", 127); });
+        Host.Run(1f);
+        Assert.All(Scenes.Roof.GetComponent<Scene_Top>().obj, o => Assert.True(o.GetComponent<SpriteRenderer>().color.a < 0.1f));
+        TownTests.Open(); TownTests.Click(Scenes.MenuClose);
+        float z = Scenes.Fan.transform.eulerAngles.z;
+        Host.Run(1f);
+        Assert.Equal((z + 90) % 360, Scenes.Fan.transform.eulerAngles.z, 0);
+        Assert.Equal(1, Count("Barrel(Clone)"));
+        Assert.True(UICamera.Click(Scenes.LockButton));
+        Input.mousePosition = Camera.main.WorldToScreenPoint(Scenes.Crate.transform.position);
+        Assert.True(Host.Click(Scenes.TapLayer));
+        Host.Run(3f);
+        Assert.Null(GameObject.Find("Scene_CanHit_obj"));
+        Assert.Equal(1, Count("Effect_break(Clone)"));
     }
 }

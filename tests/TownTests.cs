@@ -267,18 +267,43 @@ public class TownTests
         Assert.False(Scenes.Hud.GetComponent<UI_All>().Panel_Buy.activeSelf);
     }
 
+    // J21 on the start's map: a game continued on foot at the fog town's spawn point (114) buys two first-aid packs.
     [Fact]
     public void HumanItemShopInTheFogTownSellsToTheHero()
     {
-        Start(54, 0, 1, 1000);
+        Play.Playing(Scenes.StartParts, () =>
+        {
+            PlayerPrefs.SetInt("Town_Save_Lado", 1); PlayerPrefs.SetInt("User_Num", 1); PlayerPrefs.SetInt("Gold", 1000);
+            PlayerPrefs.SetInt("UI_Town_Num", 54); PlayerPrefs.SetInt("OutDian_Num", 114); PlayerPrefs.SetInt("OutDian_Num_tank", 114);
+        });
         Open();
         Tab(6);
         var shop = Scenes.TownMenu.Panel_HumanItems.GetComponent<UI_2Jdk_HumanItems>();
         Assert.Equal("人类血包1", shop.label_name[0].text);
         Assert.Equal("100 G", shop.label_jiage[0].text);
         Click(Scenes.HumanItemButtons[0]);
+        Click(Scenes.BuyButtons[1]);
         Click(Scenes.BuyButtons[2]);
-        Assert.Equal(900, Gold);
-        Assert.Equal(1, PlayerPrefs.GetInt("Items_Human_Hp1", 0));
+        Assert.Equal(800, Gold);
+        Assert.Equal(2, PlayerPrefs.GetInt("Items_Human_Hp1", 0));
+    }
+
+    // J23 on the start's map: a game continued at 奥拉镇's spawn point (29) trades 100 prize tokens for the first prize.
+    [Fact]
+    public void PrizeExchangeInAolaOnTheStartsMap()
+    {
+        Play.Playing(Scenes.StartParts, () =>
+        {
+            PlayerPrefs.SetInt("Town_Save_Lado", 1); PlayerPrefs.SetInt("Town_Save_Aola", 1); PlayerPrefs.SetInt("Items_GameExchange", 150);
+            PlayerPrefs.SetInt("UI_Town_Num", 13); PlayerPrefs.SetInt("OutDian_Num", 29);
+        });
+        Open();
+        Tab(3);
+        var grid = Scenes.TownMenu.Panel_GameExchange.GetComponent<UI_2Jdk_GameExchange>().Grid_Tag_obj;
+        Play.Steps(2);
+        Assert.Equal(6, grid.transform.childCount);
+        Click(grid.transform.GetChild(0).GetComponent<UI_2Jdk_GameExchange_button>().Button_Use.gameObject);
+        Assert.Equal(1, PlayerPrefs.GetInt("Zhupao7_Have", 0));
+        Assert.Equal(50, PlayerPrefs.GetInt("Items_GameExchange", 0));
     }
 }
