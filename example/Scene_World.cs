@@ -61,6 +61,7 @@ public static partial class Scenes
 
         // The freight train: its raider alongside, the ground rolling by, and no way off while it runs.
         GameObject train = GameObject.Find("货运列车");
+        train.transform.position = new Vector3(0, -350, 0);   // its raid's raiders jump on at world x 0
         var raid = TrainRaid;
         UnityEngine.Object.Destroy(raid.MarauderTank_obj);
         raid.MarauderTank_obj = Put(Enemy(typeof(Npc_MarauderTank_InTrain)), train.transform.position + new Vector3(-6, 0, 0));

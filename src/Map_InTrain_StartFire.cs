@@ -21,7 +21,7 @@ public class Map_InTrain_StartFire : MonoBehaviour
     }
     void LateUpdate()
     {
-        if (!StartFire_on)
+        if (!StartFire_on && Game.UI_Town_Num == 83)
         {
             if ((StartFire_timer += Time.deltaTime) >= 20)
             {
