@@ -100,6 +100,7 @@ public static partial class Scenes
         Pad = Obj("Transfer_pad", alpha, typeof(CircleCollider2D), typeof(Scene_Transfer_obj));
         Pad.transform.position = alpha.transform.Find("OutDian_20001").position;
         Pad.GetComponent<CircleCollider2D>().isTrigger = true;
+        Pad.GetComponent<CircleCollider2D>().radius = 1;   // as wide as its terminal's talk zone
         Pad.GetComponent<Scene_Transfer_obj>().MyTransferID = 1;
         TalkZone(Pad.transform.position, 100050);
         // The transfer screen: Num 0 runs it, row 1 and its select button sit in lan_obj[1].
