@@ -50,7 +50,8 @@ public static partial class Scenes
         Zone("Scene_langan", new Vector3(-8, 0, 0), 1, typeof(Scene_langan));
     }
 
-    // J29: the train station (spawn point 153) with its two turrets and the enemies' gate far to the east.
+    // J29: the train station (spawn point 153) with its two turrets and the enemies' gate 40 m to the east, near enough
+    // that the second wave reaches the turrets while they are still under repair.
     public static Map_TrainWar TrainWar;
     public static void TrainStation()
     {
@@ -60,7 +61,7 @@ public static partial class Scenes
         var w = Obj("Map_TrainWar", st);
         TrainWar = w.AddComponent<Map_TrainWar>();
         Fill(TrainWar);
-        TrainWar.WarNpc_csys.transform.position = new Vector3(150, -200, 0);
+        TrainWar.WarNpc_csys.transform.position = new Vector3(40, -200, 0);
         NpcTemplates[23].transform.position = TrainWar.WarNpc_csys.transform.position; // the landship comes in at the gate
         for (int n = 1; n <= 2; n++)
         {
