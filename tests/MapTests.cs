@@ -130,6 +130,27 @@ public class MapTests
         Assert.False(Scenes.TrainWar.door1_obj.activeSelf);
     }
 
+    // J29 on the start's map: out of the station's town menu after the militia's talk, the first wave comes from the
+    // gate and reaches the turrets within the minute.
+    [Fact]
+    public void OnTheStartMapTheFirstWaveReachesTheStationTurrets()
+    {
+        Play.Playing(Scenes.StartParts, () => { PlayerPrefs.SetInt("Town_Save_Lado", 1); PlayerPrefs.SetInt("UI_Town_Num", 71); PlayerPrefs.SetInt("OutDian_Num", 153); });
+        Assert.Equal(100037, UI_NpcSay.NpcSay_Num);
+        for (int i = 0; i < 4 && UI_NpcSay.NpcSay_on; i++) { UICamera.Click(Scenes.SayNext); Play.Steps(2); }
+        TownTests.Open();
+        TownTests.Click(Scenes.MenuClose);
+        float near = float.MaxValue;
+        for (int t = 0; t < 60; t++)
+        {
+            for (int i = 0; i < 4 && UI_NpcSay.NpcSay_on; i++) { UICamera.Click(Scenes.SayNext); Play.Steps(2); }
+            Host.Run(1f, 0.1f);
+            foreach (GameObject o in Host.Objects.Where(o => o.GetComponent<Npc_Predator1>() != null))
+                near = Math.Min(near, (o.transform.position - Map_TrainWar.Paotai2_v3).magnitude);
+        }
+        Assert.True(near < 10);
+    }
+
     // J30: after the grace time the lights warn on the two unsafe lanes and those lanes fire; the safe lane stays dark
     // and empty.
     [Fact]

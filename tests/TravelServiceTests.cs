@@ -123,6 +123,7 @@ public class TravelServiceTests
 
     }
 
+    // Raiders stop the train only while it runs, never after it has arrived.
     [Fact]
     public void RaidersMayStopTheTrainOnTheWay()
     {
@@ -133,7 +134,7 @@ public class TravelServiceTests
             TownTests.Open();
             TownTests.Tab(4);
             TownTests.Click(Scenes.TrainTicket);
-            for (int i = 0; i < 1500 && !UI_NpcSay.NpcSay_on; i++) Host.Step();
+            for (int i = 0; i < 3600 && !UI_NpcSay.NpcSay_on; i++) Host.Step();
             if (!UI_NpcSay.NpcSay_on) continue;
             Assert.Equal(83, Game.UI_Town_Num);
             Assert.Equal(18, UI_NpcSay.NpcSay_Num);
@@ -141,6 +142,36 @@ public class TravelServiceTests
             break;
         }
     }
+
+    // J24 on the start's map: a raider stops a ride from 列车中心 and his men jump on where the train stands.
+    [Fact]
+    public void OnTheStartMapTheRaidersMenBoardTheTrain()
+    {
+        for (int seed = 1; ; seed++)
+        {
+            OnStartMap(71, 150, 500);
+            Random.InitState(seed);
+            TownTests.Open();
+            TownTests.Tab(4);
+            TownTests.Click(Scenes.TrainTicket);
+            for (int i = 0; i < 1500 && !UI_NpcSay.NpcSay_on; i++) Host.Step();
+            if (!UI_NpcSay.NpcSay_on) continue;
+            Assert.Equal(83, Game.UI_Town_Num);
+            Assert.Equal(18, UI_NpcSay.NpcSay_Num);
+            break;
+        }
+        for (int i = 0; i < 5 && UI_NpcSay.NpcSay_on; i++) { UICamera.Click(Scenes.SayNext); Play.Steps(2); }
+        GameObject raider = null;
+        for (int i = 0; i < 40 && raider == null; i++) { Host.Run(1f); raider = System.Linq.Enumerable.FirstOrDefault(Host.Objects, o => o.GetComponent<Npc_Predator1>() != null); }
+        Assert.True((raider.transform.position - GameObject.Find("货运列车").transform.position).magnitude < 10);
+    }
+
+    // A continued game on the start's whole map, on foot at a place's spawn point.
+    static void OnStartMap(int town, int dian, int gold) => Play.Playing(Scenes.StartParts, () =>
+    {
+        PlayerPrefs.SetInt("Town_Save_Lado", 1); PlayerPrefs.SetInt("Gold", gold); PlayerPrefs.SetInt("User_Num", 1);
+        PlayerPrefs.SetInt("UI_Town_Num", town); PlayerPrefs.SetInt("OutDian_Num", dian);
+    });
 
     [Fact]
     public void FareTeleporterAndHumanPadTakeTheHeroThereAndBack()
@@ -173,6 +204,26 @@ public class TravelServiceTests
         Assert.Equal(92, Game.UI_Town_Num);
         Assert.Equal(GameObject.Find("OutDian_201").transform.position, Scenes.Hero.transform.position);
         Assert.Equal("藤树村", UI_fire.Town_name);
+    }
+
+    // J25 on the start's map: off the train at 阿尔法商会, the hero walks onto the pad; its terminal's talk sets it and it
+    // sends him to 藤树村.
+    [Fact]
+    public void OnTheStartMapThePadBesideTheStationSendsTheHeroToTengshu()
+    {
+        OnStartMap(86, 181, 0);
+        for (int i = 0; i < 200 && !UI_NpcSay.NpcSay_on; i++) { EasyJoystick.HostMove(new Vector2(-1, 0)); Host.Step(); }
+        EasyJoystick.HostRelease();
+        Assert.Equal(100050, UI_NpcSay.NpcSay_Num);
+        Play.Steps(2);
+        TownTests.Click(Scenes.SayXuan1);
+        Host.Run(0.5f);
+        TownTests.Click(Scenes.PadSelect);
+        Host.Run(0.3f);
+        TownTests.Click(Scenes.PadStart);
+        Host.Run(8f);
+        Assert.Equal(92, Game.UI_Town_Num);
+        Assert.Equal(GameObject.Find("OutDian_201").transform.position, Scenes.Hero.transform.position);
     }
 
     [Fact]
