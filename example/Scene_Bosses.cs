@@ -109,10 +109,7 @@ public static partial class Scenes
                 else if (f.FieldType == typeof(GameObject[])) f.SetValue(c, Array.ConvertAll(new int[Slots], i => Shot(t, f.Name, f.Name + "_" + i)));
             }
         foreach (Component k in go.GetComponents<Component>()) Fill(k);
-        // The guns' fire points sit on the turret, which turns to the target.
-        if (t.GetField("Paotai_rot")?.GetValue(c) is GameObject turret)
-            foreach (FieldInfo f in t.GetFields())
-                if (f.Name.StartsWith("Hitdian") && f.GetValue(c) is GameObject d) d.transform.SetParent(turret.transform, false);
+        Turrets(go);   // the guns' fire points sit on the turret, which turns to the target
         foreach (FieldInfo f in t.GetFields())
             if (BossBoxes.TryGetValue(f.Name, out string[] v) && f.GetValue(c) is GameObject box)
             {

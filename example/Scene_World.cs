@@ -20,7 +20,7 @@ public static partial class Scenes
         path.Apc_obj.transform.position = wake;
         TalkZone(wake + new Vector3(0, 6, 0), 10001).transform.SetParent(path.Apc_obj.transform, true);
         TalkZone(wake + new Vector3(0, 22, 0), 10002).transform.SetParent(path.Apc_obj.transform, true);
-        Put(Enemy(typeof(Npc_WarDog)), wake + new Vector3(0, 45, 0)).transform.SetParent(path.Apc_obj.transform, true);
+        Put(typeof(Npc_WarDog), wake + new Vector3(0, 45, 0)).transform.SetParent(path.Apc_obj.transform, true);
 
         // Fax destinations that the town parts lack (town number in the comment), with their places' props.
         Apart(Place("波布镇", 15, new Vector3(-150, 0, 0)), Doors);                    // 7
@@ -67,7 +67,7 @@ public static partial class Scenes
         train.transform.position = new Vector3(0, -350, 0);   // its raid's raiders jump on at world x 0
         var raid = TrainRaid;
         UnityEngine.Object.Destroy(raid.MarauderTank_obj);
-        raid.MarauderTank_obj = Put(Enemy(typeof(Npc_MarauderTank_InTrain)), train.transform.position + new Vector3(-6, 0, 0));
+        raid.MarauderTank_obj = Put(typeof(Npc_MarauderTank_InTrain), train.transform.position + new Vector3(-6, 0, 0));
         raid.MarauderTank_obj.transform.SetParent(train.transform, true);
         var r = raid.MarauderTank_obj.GetComponent<Npc_MarauderTank_InTrain>();
         r.min_X = -8; r.max_X = -4; r.min_Y = -6; r.max_Y = 6; r.Tag_X = train.transform.position.x - 6;

@@ -127,19 +127,25 @@ public class TravelServiceTests
     [Fact]
     public void RaidersMayStopTheTrainOnTheWay()
     {
+        RideUntilRaid(() => TownTests.Start(71, 150, 1, 500), 3600);
+        Assert.True(Scenes.TrainRaid.MarauderTank_obj.activeSelf);
+    }
+
+    // Rides from 列车中心, seed after seed, until a raid stops the train (talk 18) within the given steps: on the train.
+    static void RideUntilRaid(System.Action start, int steps)
+    {
         for (int seed = 1; ; seed++)
         {
-            TownTests.Start(71, 150, 1, 500);
+            start();
             Random.InitState(seed);
             TownTests.Open();
             TownTests.Tab(4);
             TownTests.Click(Scenes.TrainTicket);
-            for (int i = 0; i < 3600 && !UI_NpcSay.NpcSay_on; i++) Host.Step();
+            for (int i = 0; i < steps && !UI_NpcSay.NpcSay_on; i++) Host.Step();
             if (!UI_NpcSay.NpcSay_on) continue;
             Assert.Equal(83, Game.UI_Town_Num);
             Assert.Equal(18, UI_NpcSay.NpcSay_Num);
-            Assert.True(Scenes.TrainRaid.MarauderTank_obj.activeSelf);
-            break;
+            return;
         }
     }
 
@@ -147,19 +153,7 @@ public class TravelServiceTests
     [Fact]
     public void OnTheStartMapTheRaidersMenBoardTheTrain()
     {
-        for (int seed = 1; ; seed++)
-        {
-            OnStartMap(71, 150, 500);
-            Random.InitState(seed);
-            TownTests.Open();
-            TownTests.Tab(4);
-            TownTests.Click(Scenes.TrainTicket);
-            for (int i = 0; i < 1500 && !UI_NpcSay.NpcSay_on; i++) Host.Step();
-            if (!UI_NpcSay.NpcSay_on) continue;
-            Assert.Equal(83, Game.UI_Town_Num);
-            Assert.Equal(18, UI_NpcSay.NpcSay_Num);
-            break;
-        }
+        RideUntilRaid(() => OnStartMap(71, 150, 500), 1500);
         for (int i = 0; i < 5 && UI_NpcSay.NpcSay_on; i++) { UICamera.Click(Scenes.SayNext); Play.Steps(2); }
         GameObject raider = null;
         for (int i = 0; i < 40 && raider == null; i++) { Host.Run(1f); raider = System.Linq.Enumerable.FirstOrDefault(Host.Objects, o => o.GetComponent<Npc_Predator1>() != null); }
