@@ -75,10 +75,10 @@ public static partial class Scenes
             hud.Tip_obj = Template("Tip", typeof(TextMesh), typeof(BeHit_Num_move));
             hud.Camera_Tag_obj = Cam;
             hud.Player_0 = Tank; hud.Player_1 = Hero; hud.Player_2 = Dream;
-            // The dream hero's skill buttons.
+            // The dream hero's skill buttons, on the panel that shows while the dream hero plays.
             for (int i = 1; i <= 5; i++)
             {
-                SkillButtons[i] = Obj("Skill_" + i, Hud, typeof(UIButton), typeof(UI_fire_Skill));
+                SkillButtons[i] = Obj("Skill_" + i, hud.Panel_Dream, typeof(UIButton), typeof(UI_fire_Skill));
                 SkillButtons[i].GetComponent<UI_fire_Skill>().Num = i;
             }
 

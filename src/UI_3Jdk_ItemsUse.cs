@@ -22,6 +22,10 @@ public class UI_3Jdk_ItemsUse : MonoBehaviour {
 		on = false;
 	}
 
+	void OnDisable () {
+		if (Button_ID == 0) { on = false; }	//页面关闭时窗口也关闭
+	}
+
 	void LateUpdate () {
 		if (Button_ID != 0) return;
 		if (!UI_2Jdk.on) { on = false; }

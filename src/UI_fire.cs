@@ -69,6 +69,7 @@ public class UI_fire : MonoBehaviour {
 	public UISprite Heidi;//黑屏
 	public GameObject Panel_Town;
 	public GameObject Panel_PlayGame;//战车锦标赛的面板
+	public GameObject Panel_Dream;//梦境英雄的技能按钮
 	public GameObject Panel_Menu;
 	public GameObject Panel_Menu_Tab;//菜单各页的按钮，在 Panel_Menu 中
 	public GameObject Npc_State;
@@ -151,6 +152,7 @@ public class UI_fire : MonoBehaviour {
 		if (Menu_Close_on) { Menu_Close_on = false; UI_open = false; Game.InTown = false; KeyCode_ReTurn_on = true; Game.Game_AllReTurn(); }
 		Panel_Town.SetActive(UI_open && UI_Num == 1 && !UI_2Jdk.on);
 		Panel_PlayGame.SetActive(UI_open && UI_Num == 2);
+		Panel_Dream.SetActive(Game.User_Num == 2);
 		Panel_Menu.SetActive(UI_open && UI_Num <= 1);	//菜单的关闭与各页的按钮（野外与城镇）
 		Panel_Menu_Tab.SetActive(!UI_2Jdk.on);	//页面打开时不可点
 

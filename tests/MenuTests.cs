@@ -66,9 +66,10 @@ public class MenuTests
         for (int i = 0; i < 50; i++) { EasyJoystick.HostMove(Vector2.up); Host.Step(); }
         EasyJoystick.HostRelease();
         Assert.True((Scenes.Tank.transform.position - at).magnitude > 0.5f);
-        // Reopened, the bag lists its items again.
+        // Reopened, the bag lists its items again; the item window left open went with the page.
         Open(0);
         Assert.Equal(2, Rows(Scenes.Menu2Jdk.Panel_Items, "Items_button").Length);
+        Assert.False(use.Panel.activeSelf);
     }
 
     [Fact]

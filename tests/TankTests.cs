@@ -249,6 +249,7 @@ public class TankTests
     public void TheDreamHeroFightsWithItsSkillsAndWakesUpInTheTank()
     {
         Play.Playing(() => { Scenes.TankParts(); Scenes.Place("梦境", 176, new Vector3(-60, 0, 0)); });
+        Assert.False(UICamera.Click(Scenes.SkillButtons[1]));   // its skill buttons show only in the dream
         UI_2Jdk_Hotel.InDream(1);
         Host.Run(1.2f);
         Assert.Equal(2, Game.User_Num);
