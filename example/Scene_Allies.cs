@@ -77,7 +77,14 @@ public static partial class Scenes
         t.Bullet = ApcShell("Turret_Shell", 100);
         Mine = Obj("Apc_dilei", Field, typeof(CircleCollider2D), typeof(Apc_dilei));
         Mine.GetComponent<CircleCollider2D>().isTrigger = true;
-        Mine.GetComponent<Apc_dilei>().baozha = Template("Mine_baozha");
+        // The mine's blast: an ally's blow that hurts what stands in it, gone after a moment.
+        var blast = Template("Mine_baozha", typeof(CircleCollider2D), typeof(Bullet_Box));
+        blast.tag = "Apc_Zhupao_Hit";
+        blast.GetComponent<CircleCollider2D>().isTrigger = true;
+        blast.GetComponent<CircleCollider2D>().radius = 2;
+        var b = blast.GetComponent<Bullet_Box>();
+        b.Name = "Apc"; b.Pao_Type = "Zhupao"; b.Atk_Num = 500; b.Dead_timer = 0.3f; b.Effect_baozha = Template("baozha");
+        Mine.GetComponent<Apc_dilei>().baozha = blast;
         Thief.transform.localPosition = new Vector3(-8, 15, 0);
         Turret.transform.localPosition = new Vector3(8, 15, 0);
         Mine.transform.localPosition = new Vector3(0, 25, 0);

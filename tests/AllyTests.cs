@@ -201,11 +201,14 @@ public class AllyTests
         ant.transform.position = Scenes.Turret.transform.position + new Vector3(0, 5, 0);
         Assert.True(Most("Turret_Shell", 1.5f) > 0);
 
+        Scenes.Turret.SetActive(false);
+        Scenes.Mine.transform.position += new Vector3(0, -40, 0);   // out of the tank's fire
         var ant2 = Scenes.Spawn(1, Scenes.Mine.transform.position);
         Host.Run(1f);
         Assert.True(Scenes.Mine != null);
-        Host.Run(1f);
+        int hp = Play.Get<int>(ant2.GetComponent<Npc_ant_1>(), "Hp");
+        Assert.Equal(1, Most("Mine_baozha", 1f));
         Assert.True(Scenes.Mine == null);
-        Assert.Equal(1, Count("Mine_baozha"));
+        Assert.True(Play.Get<int>(ant2.GetComponent<Npc_ant_1>(), "Hp") < hp);   // the blast hurts it
     }
 }

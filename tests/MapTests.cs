@@ -168,6 +168,25 @@ public class MapTests
         Assert.Equal(new[] { 1, 2, 3 }.Where(i => i != safe).ToArray(), lanes);
     }
 
+    // J30: in the start's map the tunnels' swinging blade cuts the tank that meets it, and the spike arm, once it
+    // pushes out, stabs the tank beside it.
+    [Fact]
+    public void TunnelBladeAndSpikeArmHurtTheTank()
+    {
+        Play.Playing(Scenes.StartParts);
+        int hp = Player.Hp;
+        Scenes.Tank.transform.position = GameObject.Find("Map_MonsterTunnel_Hit").transform.position;
+        Host.Run(0.5f);
+        Assert.True(Player.Hp < hp);
+        Scenes.Tank.transform.position = new Vector3(12, 101.5f, 0);
+        Host.Run(0.5f);
+        hp = Player.Hp;
+        Host.Run(1f);
+        Assert.Equal(hp, Player.Hp);   // not until the arm pushes out
+        Host.Run(6f);
+        Assert.True(Player.Hp < hp);
+    }
+
     // J30: the right tile opens all four exits; a wrong tile shuts the open pair, turns the room red and sets its
     // turret firing for 10 s, after which the room opens.
     [Fact]
