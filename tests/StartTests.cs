@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -94,6 +95,27 @@ public class StartTests
     }
 
     static void Drive(Vector2 d, int steps) { for (int i = 0; i < steps && !UI_NpcSay.NpcSay_on; i++) { EasyJoystick.HostMove(d); Host.Step(); } EasyJoystick.HostRelease(); }
+
+    // J15 on the start's map: after the prologue (task 1) the rumble north of 拉多镇 and the machines in the field take
+    // the main task to 8; west of them Iliya's talk starts her quest, and a later load no longer shows her.
+    [Fact]
+    public void MainTaskGoesNorthToTheMachinesAndATakenSideQuestHidesItsStarter()
+    {
+        Action save = () => { PlayerPrefs.SetInt("Task_Main_ID", 1); PlayerPrefs.SetInt("OutDian_Num", 10000); PlayerPrefs.SetInt("Town_Save_Lado", 1); };
+        Play.Playing(Scenes.StartParts, save);
+        foreach (var (talk, d) in new[] { (20003, Vector2.up), (20004, Vector2.up), (100001, new Vector2(-1, 0)) })
+        {
+            Drive(d, 3000);
+            Assert.Equal(talk, UI_NpcSay.NpcSay_Num);
+            for (int i = 0; i < 10 && UI_NpcSay.NpcSay_on; i++) { UICamera.Click(Scenes.SayXuan1.activeInHierarchy ? Scenes.SayXuan1 : Scenes.SayNext); Play.Steps(2); }
+        }
+        Assert.Equal(8, PlayerPrefs.GetInt("Task_Main_ID", 0));
+        Assert.Equal(1, PlayerPrefs.GetInt("FeederTask_00001_Save", 0));
+        Assert.Null(GameObject.Find("NpcSay_on_100001"));
+        Play.Playing(Scenes.StartParts, () => { save(); PlayerPrefs.SetInt("FeederTask_00001_Save", 1); });
+        Assert.Null(GameObject.Find("NpcSay_on_100001"));
+        Assert.NotNull(GameObject.Find("NpcSay_on_100004"));
+    }
 
     // J11 on the start's map: with the ninth apostle beaten, Nina's talk in the greys' building takes her on beside Luka;
     // she follows, and in a fight Luka's skill button sends his drone to the hurt tank.
