@@ -13,6 +13,9 @@ public static partial class Scenes
         // (18 to 19) and his thanks after it (20 to 21); the turtle's fall (task 20) sends the player back to him.
         (20006, 9, "拉多镇", 8, 0), (20008, 11, "拉多镇", 8, 0), (20013, 18, "拉多镇", 8, 0),
         (20015, 20, "拉多镇", 8, 0), (20014, 20, "Npc_Boss_StoneRover(Clone)", 0, 20),
+        // Nina west of the greys' building: "follow me" (31 to 32); she walks ahead to its entrance and tells of the
+        // traps there (32 to 33).
+        (20026, 31, "灰色大楼", -34, 0), (20027, 32, "灰色大楼", -14, 0),
         // Arrivals: the big turret's warning outside its 30 m sight, the ant nest and the bigger ant ahead of the
         // meteor ant (sight 16 m), the murky air of the fog town, the ruins of 奥拉镇 and its wanderer who tells of them.
         (10005, 0, "Npc_Boss_Artillery(Clone)", 0, 35), (20001, 0, "Npc_Boss_StarAnt(Clone)", 0, 40),
@@ -43,6 +46,8 @@ public static partial class Scenes
         foreach (var z in QuestZones)
             TalkZone(GameObject.Find(z.at).transform.position + new Vector3(z.x, z.y, 0), z.num, z.task)
                 .GetComponent<CircleCollider2D>().radius = 2;
+        Vector3 greys = GameObject.Find("灰色大楼").transform.position;
+        QuestWalker(32, 32, greys + new Vector3(-34, 0, 0), greys + new Vector3(-14, 0, 0));   // Nina on her way
         foreach (var z in Starters)
         {
             Vector3 at = GameObject.Find(z.at).transform.position + new Vector3(z.x, z.y, 0);

@@ -117,6 +117,25 @@ public class StartTests
         Assert.NotNull(GameObject.Find("NpcSay_on_100004"));
     }
 
+    // J13/J15 on the start's map: Nina's "follow me" west of the greys' building sets task 32; she walks ahead to its
+    // entrance, and her talk there sets 33.
+    [Fact]
+    public void NinaWalksAheadToTheGreysEntranceAndTellsOfItsTraps()
+    {
+        Play.Playing(Scenes.StartParts, () => { PlayerPrefs.SetInt("Task_Main_ID", 31); PlayerPrefs.SetInt("OutDian_Num", 70); });
+        Drive(-Vector2.right, 3000);
+        Assert.Equal(20026, UI_NpcSay.NpcSay_Num);
+        while (UI_NpcSay.NpcSay_on) { UICamera.Click(Scenes.SayNext); Play.Steps(2); }
+        Assert.Equal(32, PlayerPrefs.GetInt("Task_Main_ID", 0));
+        for (int i = 0; i < 1000 && Scenes.Walker.activeSelf; i++) Host.Step();
+        Assert.False(Scenes.Walker.activeSelf);   // at the entrance, and gone
+        Assert.Equal(GameObject.Find("灰色大楼").transform.position.x - 14, Scenes.Walker.transform.position.x, 0);
+        Drive(Vector2.right, 3000);
+        Assert.Equal(20027, UI_NpcSay.NpcSay_Num);
+        while (UI_NpcSay.NpcSay_on) { UICamera.Click(Scenes.SayNext); Play.Steps(2); }
+        Assert.Equal(33, PlayerPrefs.GetInt("Task_Main_ID", 0));
+    }
+
     // J11 on the start's map: with the ninth apostle beaten, Nina's talk in the greys' building takes her on beside Luka;
     // she follows, and in a fight Luka's skill button sends his drone to the hurt tank.
     [Fact]
