@@ -77,9 +77,11 @@ public static partial class Scenes
 
         Purchase();
 
-        // The bosses where they stand, in a row below 拉多镇; the landship comes through the station. Left out:
-        // the amoeba's girl, who calls for help (talk 9029) and turns the camera to her from Start, and the junk lord,
-        // who sees the player at any distance (See_Num 99999), so in the one scene both would start at every load.
+        // The bosses where they stand, in a row below 拉多镇; the landship comes through the station, the amoeba
+        // from its girl. The girl calls for help (talk 9029) from Start and the junk lord sees the player at any
+        // distance (See_Num 99999), so each waits, hidden, under a gate on the town number that every arrival saves,
+        // and wakes on arrival at its place: the girl on the greys' lowest floor (-5F, town 35: Kaluo of the greys
+        // tells of the amoeba in the mine), the junk lord by 洛克码头 (27: its bounty, the dump of 洛克峡谷).
         // The UFO keeps to the square 90 m about the origin, where it lands when it leaves.
         Bosses();
         float x = -700;
@@ -90,6 +92,15 @@ public static partial class Scenes
             if (t == typeof(Npc_Boss_UFO_Aola)) { Put(BossTemplates[t], new Vector3(60, -60, 0)); continue; }
             Put(BossTemplates[t], new Vector3(x += 100, 400, 0));
             if (t == typeof(Npc_Boss_GeminiShark)) Put(GeminiShark_2, new Vector3(x + 10, 400, 0));
+        }
+        foreach (var (t, town, at) in new[] { (typeof(Npc_Boss_Amoeba_Girl), 35, GameObject.Find("OutDian_75").transform.position + new Vector3(0, -10, 0)),
+            (typeof(Npc_Boss_GarbageLord), 27, dock.transform.position + new Vector3(-30, 0, 0)) })
+        {
+            var g = Obj("Map_Apc_Open_" + t.Name, null, typeof(Map_Apc_Open)).GetComponent<Map_Apc_Open>();
+            g.FeederTask_Save = "UI_Town_Num"; g.Tag_TaskNum = town;
+            g.transform.position = at;
+            g.Apc_obj.SetActive(false);   // saved hidden: the boss's Awake and Start wait for the gate
+            Put(BossTemplates[t], at).transform.SetParent(g.Apc_obj.transform, true);
         }
     }
 

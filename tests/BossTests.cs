@@ -119,6 +119,35 @@ public class BossTests
         Assert.Equal(9500, PlayerPrefs.GetInt("Gold", 0));
     }
 
+    // J10 on the start's map: the amoeba's girl and the junk lord wait hidden, each under its place's gate. On foot in
+    // the greys' building nothing calls out; the lift's ride down to -5F brings the girl's cry (talk 9029) and, at her
+    // answer, the amoeba; the fax to 洛克码头 brings the junk lord (talk 11).
+    [Fact]
+    public void TheGirlAndTheJunkLordCallOutWhenThePlayerArrivesAtTheirPlaces()
+    {
+        Play.Playing(Scenes.StartParts, () =>
+        {
+            PlayerPrefs.SetInt("User_Num", 1); PlayerPrefs.SetInt("UI_Town_Num", 30); PlayerPrefs.SetInt("OutDian_Num", 300);
+            PlayerPrefs.SetInt("Town_Save_Lado", 1); PlayerPrefs.SetInt("Town_Save_Rock", 1); PlayerPrefs.SetInt("Items_chuanzhenNeed", 1);
+        });
+        Assert.False(UI_NpcSay.NpcSay_on);
+        Scenes.Hero.transform.position = Scenes.LiftMachine.transform.position; Play.Steps(3);
+        TownTests.Click(Scenes.LiftButtons[5]); Host.Run(3.2f);
+        TownTests.Click(Scenes.LiftButtons[6]); Host.Run(1.5f);
+        Assert.True(UI_NpcSay.NpcSay_on);
+        Assert.Equal(9029, UI_NpcSay.NpcSay_Num);
+        UI_NpcSay.NpcSay_on = false; Npc_Boss_Amoeba_Girl.On = true;   // her talk's answer: she turns into the amoeba
+        Host.Run(1.2f);
+        Assert.NotNull(Live<Npc_Boss_Amoeba>());
+
+        UI_NpcSay.NpcSay_on = false;
+        Assert.True(UICamera.Click(Scenes.MenuOpenButton)); Play.Steps(1);
+        Assert.True(UICamera.Click(Scenes.MenuTabs[1])); Play.Steps(3);
+        Assert.True(UICamera.Click(Scenes.FaxButtons[5])); Host.Run(1.5f);
+        Assert.True(UI_NpcSay.NpcSay_on);
+        Assert.Equal(11, UI_NpcSay.NpcSay_Num);
+    }
+
     [Fact]
     public void SharedFightTalksOncePowersUpAndPaysOnceAtDeath()
     {
