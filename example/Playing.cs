@@ -114,7 +114,7 @@ public static partial class Scenes
     public static void StartParts()
     {
         TankParts(); Talk(); MenuPages(); Services(); Allies(); AlliesMore(); FieldAllies();
-        FieldEnemies(); World(); TalkZones();   // the quests' and places' talk zones last: they stand by the places
+        FieldEnemies(); FieldSpawns(); World(); TalkZones();   // the quests' and places' talk zones last: they stand by the places
         // The police at their post in the field (they keep silent to who came in at 波布镇, spawn point 15), the
         // station's militia tank by its first defence gun.
         Escort(Field.transform.position + new Vector3(-30, 30, 0));

@@ -1,6 +1,6 @@
 // The enemies' prefab parts: melee hits and shells fired as "Npc" (Npc_*_Hit tags, read by the tank and the hero),
 // mine blasts, the amoebas' smaller selves, the crocodile's mines and probe, the sensor zones of the alarm robot and
-// the turret, and the enemies that stand in the field.
+// the turret, the enemies that stand in the field, and the map's spawn markers and pickups.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -139,6 +139,49 @@ public static partial class Scenes
         Sensor<Npc_AlarmRobot>(bot, new Vector3(-345, 40, 0), 2); Sensor<Npc_AlarmRobot>(bot, new Vector3(-335, 40, 0), 2);
         Put(typeof(Npc_forklift1), new Vector3(-382, 0, 0)); Put(typeof(Npc_forklift1), new Vector3(-378, 0, 0));
         Put(typeof(Npc_paotai_2), new Vector3(-384, 40, 0)); Put(typeof(Npc_paotai_2), new Vector3(-376, 40, 0));
+    }
+
+    // The spawn markers (Npc_Instantiate: its Npc_all type comes once, when the player is within 70 m) and the pickups.
+    // West of 拉多镇, across from the prologue and past 70 m of its spawn point: the ants, the three scouts of kill task
+    // 8 (type 4) and, south of them, the three heavy tanks of kill task 10 (type 6). The other regular types in the wilds
+    // between the tunnels and the bosses' row, one each 50 m apart. In the dream (梦境), Npc_all's types 25 to 28, which
+    // only a marker brings: its two soldiers ahead of the spawn point, the T-300 guard behind them and the T-400, whose
+    // fall ends the dream (talk 100047), at the back.
+    public static void FieldSpawns()
+    {
+        GameObject dream = GameObject.Find("梦境");
+        foreach (var (type, x, y) in new[] { (4, -80, 0), (4, -86, 6), (4, -86, -6), (6, -80, -60), (6, -86, -66),
+            (6, -74, -66), (1, -120, 4), (1, -124, -4), (2, -130, 0) })
+            Marker(type, Town, new Vector3(x, y, 0));
+        int i = 0;
+        foreach (int type in new[] { 3, 5, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21, 22, 24, 29 })
+            Marker(type, null, new Vector3(-450 + 50 * i++, 250, 0));
+        foreach (var (type, x, y) in new[] { (27, -3, 8), (28, 3, 8), (25, 0, 14), (26, 0, 22) })
+            Marker(type, dream, new Vector3(x, y, 0));
+
+        // Pickups: armour in the field north of its spawn point and by the heavy tanks, a hidden first-aid kit in the
+        // field and a hidden shell head by the ants (lock mode shows them), first aid for the hero in the dream and in
+        // 阿尔法商会, which is walked.
+        Lay(Buff("Apc_Spup", 100, "Apc_buff_spup", Vector3.zero), Field, new Vector3(0, 6, 0));
+        Lay(Buff("Apc_Spup", 100, "Apc_buff_spup", Vector3.zero), Town, new Vector3(-70, -54, 0));
+        Lay(HiddenBox(1, 14, Vector3.zero), Field, new Vector3(12, 16, 0));
+        Lay(HiddenBox(2, 1, Vector3.zero), Town, new Vector3(-126, 10, 0));
+        Lay(ItemBox(Vector3.zero), dream, new Vector3(-5, 3, 0));
+        Lay(ItemBox(Vector3.zero), GameObject.Find("阿尔法商会"), new Vector3(0, -6, 0));
+    }
+
+    // A spawn marker in a place (its position moves with the place), or in the open.
+    static void Marker(int type, GameObject place, Vector3 at)
+    {
+        var m = Obj("Npc_Instantiate", place, typeof(Npc_Instantiate));
+        m.transform.localPosition = at;
+        m.GetComponent<Npc_Instantiate>().Npc_ID = type;
+    }
+
+    static void Lay(GameObject o, GameObject place, Vector3 at)
+    {
+        o.transform.SetParent(place.transform, false);
+        o.transform.localPosition = at;
     }
 
     static GameObject Put(Type t, Vector3 at, float rot = 0) => UnityEngine.Object.Instantiate(Enemy(t), at, Quaternion.Euler(0, 0, rot));

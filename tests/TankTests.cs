@@ -303,6 +303,29 @@ public class TankTests
         Assert.Equal(GameObject.Find("OutDian_" + Game.OutDian_Num_tank).transform.position, Scenes.Tank.transform.position);
     }
 
+    // J6 on the start's map: the inn's dream lands before the dream's soldiers and guards, brought by their markers;
+    // walking north the hero meets them, and the T-400's fall opens the talk that ends the dream, back in the tank.
+    [Fact]
+    public void OnTheStartMapTheDreamsFoesMeetTheHeroAndTheGuardsFallEndsIt()
+    {
+        Play.Playing(Scenes.StartParts, () => PlayerPrefs.SetInt("Town_Save_Lado", 1));
+        UI_2Jdk_Hotel.InDream(1);
+        Host.Run(1.2f);
+        Assert.Equal("梦境", UI_fire.Town_name);
+        for (int i = 0; i < 1000 && Player_2.Hp == Player_2.HpMax; i++) { EasyJoystick.HostMove(Vector2.up); Host.Step(); }
+        EasyJoystick.HostRelease();
+        Assert.True(Player_2.Hp < Player_2.HpMax);
+        var guard = Host.Objects.Select(g => g.GetComponent<Npc_DreamGuard_2>()).Single(c => c != null);
+        Play.Set(guard, "Hp", 0);
+        Host.Step();
+        Assert.Equal(100047, UI_NpcSay.NpcSay_Num);
+        for (int i = 0; i < 3 && UI_NpcSay.NpcSay_on; i++) { UICamera.Click(Scenes.SayNext); Play.Steps(2); }
+        Host.Run(1.2f);
+        Assert.Equal(0, Game.User_Num);
+        Assert.Equal("Player", Scenes.Tank.tag);
+        Assert.Equal(GameObject.Find("OutDian_0").transform.position, Scenes.Tank.transform.position);
+    }
+
     // J7: in lock mode a tap on an enemy locks it: the marker sits on it and the guns turn to it, not to the nearest;
     // travel ends lock mode.
     [Fact]
@@ -368,14 +391,15 @@ public class TankTests
         Assert.True(mark == null);
     }
 
-    // J33: a buff pickup restores the tank's armour by three times its value and is used up.
+    // J33 on the start's map: the armour pickup north of the field's spawn point restores the tank's armour by three
+    // times its value and is used up.
     [Fact]
     public void ABuffPickupRestoresTheTanksArmour()
     {
-        Play.Playing(Scenes.TankParts);
+        Play.Playing(Scenes.StartParts, () => { PlayerPrefs.SetInt("UI_Town_Num", 2); PlayerPrefs.SetInt("OutDian_Num", 1); });
         Player.Sp = 1000;
-        GameObject buff = Scenes.Buff("Apc_Spup", 100, "Apc_buff_spup", TankAt + new Vector3(0, 2, 0));
-        Drive(new Vector2(0, 1), 60);
+        GameObject buff = Scenes.Field.transform.Find("Buff_obj").gameObject;
+        Drive(new Vector2(0, 1), 250);
         Host.Step();
         Assert.False(buff != null && buff.activeInHierarchy);
         Assert.Equal(1300, Player.Sp);
