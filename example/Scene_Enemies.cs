@@ -142,17 +142,17 @@ public static partial class Scenes
     }
 
     // The spawn markers (Npc_Instantiate: its Npc_all type comes once, when the player is within 70 m) and the pickups.
-    // West of 拉多镇, across from the prologue and past 70 m of its spawn point: the ants, the three scouts of kill task
-    // 8 (type 4) and, south of them, the three heavy tanks of kill task 10 (type 6). The other regular types in the wilds
+    // North of the field, past its talk 20004, the three scouts of kill task 8 (type 4). West of 拉多镇, across from the
+    // prologue and past 70 m of its spawn point: the ants and the three heavy tanks of kill task 10 (type 6). The other regular types in the wilds
     // between the tunnels and the bosses' row, one each 50 m apart. In the dream (梦境), Npc_all's types 25 to 28, which
     // only a marker brings: its two soldiers ahead of the spawn point, the T-300 guard behind them and the T-400, whose
     // fall ends the dream (talk 100047), at the back.
     public static void FieldSpawns()
     {
         GameObject dream = GameObject.Find("梦境");
-        foreach (var (type, x, y) in new[] { (4, -80, 0), (4, -86, 6), (4, -86, -6), (6, -80, -60), (6, -86, -66),
-            (6, -74, -66), (1, -120, 4), (1, -124, -4), (2, -130, 0) })
+        foreach (var (type, x, y) in new[] { (6, -80, -60), (6, -86, -66), (6, -74, -66), (1, -120, 4), (1, -124, -4), (2, -130, 0) })
             Marker(type, Town, new Vector3(x, y, 0));
+        foreach (var (x, y) in new[] { (0, 45), (-6, 51), (6, 51) }) Marker(4, Field, new Vector3(x, y, 0));
         int i = 0;
         foreach (int type in new[] { 3, 5, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21, 22, 24, 29 })
             Marker(type, null, new Vector3(-450 + 50 * i++, 250, 0));

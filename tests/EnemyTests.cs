@@ -351,10 +351,10 @@ public class EnemyTests : IDisposable
         Assert.True(Game.Boss_on);
     }
 
-    // J9 on the start's map: kill task 8's scouts stand west of 拉多镇 as spawn markers; driving there brings out all
+    // J9 on the start's map: kill task 8's scouts stand north of the field as spawn markers; driving there brings out all
     // three, each marker once, and with the task on their three kills move it on.
     [Fact]
-    public void DrivingWestOfLadoBringsOutTheThreeScoutsOfKillTask8()
+    public void DrivingNorthOfLadoBringsOutTheThreeScoutsOfKillTask8()
     {
         Play.Playing(Scenes.StartParts, () =>
         {
@@ -362,12 +362,12 @@ public class EnemyTests : IDisposable
         });
         Host.Run(1f);
         Assert.Equal(0, Live<Npc_gemasixiao>());
-        for (int i = 0; i < 1000 && Live<Npc_gemasixiao>() < 3; i++) { EasyJoystick.HostMove(new Vector2(-1, 0)); Host.Step(); }
+        for (int i = 0; i < 1000 && Live<Npc_gemasixiao>() < 3; i++) { EasyJoystick.HostMove(Vector2.up); Host.Step(); }
         EasyJoystick.HostRelease();
         Host.Run(2f);
         var scouts = Host.Objects.Select(g => g.GetComponent<Npc_gemasixiao>()).Where(c => c != null).ToList();
         Assert.Equal(3, scouts.Count);
-        Assert.All(scouts, s => Assert.True(To(s, GameObject.Find("NpcSay_on_20006").transform.position) < 100));
+        Assert.All(scouts, s => Assert.True(To(s, GameObject.Find("NpcSay_on_20004").transform.position) < 60));
         foreach (Npc_gemasixiao s in scouts) Play.Set(s, "Hp", 0);
         Host.Step();
         Assert.Equal(9, PlayerPrefs.GetInt("Task_Main_ID", 0));
