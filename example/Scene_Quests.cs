@@ -7,8 +7,8 @@ public static partial class Scenes
     // it opens once a load, on the first entry.
     static readonly (int num, int task, string at, float x, float y)[] QuestZones = {
         // After the prologue (task 1): the rumble in 拉多镇 from the north, then the machines in the field north of it,
-        // which sets task 8.
-        (20003, 1, "拉多镇", 0, 10), (20004, 1, "荒野", 0, 5),
+        // which sets task 8; their three kills (task 9) and, on the way back, the satellite map hit in that fight.
+        (20003, 1, "拉多镇", 0, 10), (20004, 1, "荒野", 0, 5), (20005, 9, "荒野", 0, 20),
         // Luka in 拉多镇, east of its spawn points: the broken map (9 to 10), the parts (11 to 12), the big turtle
         // (18 to 19) and his thanks after it (20 to 21); the turtle's fall (task 20) sends the player back to him.
         (20006, 9, "拉多镇", 8, 0), (20008, 11, "拉多镇", 8, 0), (20013, 18, "拉多镇", 8, 0),
