@@ -51,8 +51,8 @@ public static partial class Scenes
         foreach (var z in Starters)
         {
             Vector3 at = GameObject.Find(z.at).transform.position + new Vector3(z.x, z.y, 0);
-            var gate = QuestGate(z.num, z.save, 0, at);
-            if (z.after != null) gate.transform.SetParent(QuestGate(z.num, z.after, 1, at).Apc_obj.transform, true);
+            var gate = SaveGate(z.num.ToString(), z.save, 0, at);
+            if (z.after != null) gate.transform.SetParent(SaveGate(z.num.ToString(), z.after, 1, at).Apc_obj.transform, true);
             var talk = TalkZone(at, z.num);
             talk.GetComponent<CircleCollider2D>().radius = 2;
             talk.transform.SetParent(gate.Apc_obj.transform, true);
@@ -70,9 +70,9 @@ public static partial class Scenes
     }
 
     // A Map_Apc_Open that shows what stands at a place while a save holds a value.
-    static Map_Apc_Open QuestGate(int num, string save, int value, Vector3 at)
+    static Map_Apc_Open SaveGate(string name, string save, int value, Vector3 at)
     {
-        var g = Obj("Map_Apc_Open_" + num, null, typeof(Map_Apc_Open)).GetComponent<Map_Apc_Open>();
+        var g = Obj("Map_Apc_Open_" + name, null, typeof(Map_Apc_Open)).GetComponent<Map_Apc_Open>();
         g.FeederTask_Save = save; g.Tag_TaskNum = value;
         g.Apc_obj.transform.position = at;
         return g;

@@ -15,9 +15,7 @@ public static partial class Scenes
         // sub-gun's auto fire), the memory, the last foe. The path shows only while the prologue runs (no town saved).
         Vector3 wake = Town.transform.position + new Vector3(100, 0, 0);
         GameObject.Find("OutDian_0").transform.position = wake;
-        var path = Obj("Map_Apc_Open_Prologue", null, typeof(Map_Apc_Open)).GetComponent<Map_Apc_Open>();
-        path.FeederTask_Save = "Town_Save_Lado";
-        path.Apc_obj.transform.position = wake;
+        var path = SaveGate("Prologue", "Town_Save_Lado", 0, wake);
         TalkZone(wake + new Vector3(0, 6, 0), 10001).transform.SetParent(path.Apc_obj.transform, true);
         TalkZone(wake + new Vector3(0, 22, 0), 10002).transform.SetParent(path.Apc_obj.transform, true);
         Put(typeof(Npc_WarDog), wake + new Vector3(0, 45, 0)).transform.SetParent(path.Apc_obj.transform, true);
@@ -100,9 +98,7 @@ public static partial class Scenes
         foreach (var (t, town, at) in new[] { (typeof(Npc_Boss_Amoeba_Girl), 35, GameObject.Find("OutDian_75").transform.position + new Vector3(0, -10, 0)),
             (typeof(Npc_Boss_GarbageLord), 27, dock.transform.position + new Vector3(-30, 0, 0)) })
         {
-            var g = Obj("Map_Apc_Open_" + t.Name, null, typeof(Map_Apc_Open)).GetComponent<Map_Apc_Open>();
-            g.FeederTask_Save = "UI_Town_Num"; g.Tag_TaskNum = town;
-            g.transform.position = at;
+            var g = SaveGate(t.Name, "UI_Town_Num", town, at);
             g.Apc_obj.SetActive(false);   // saved hidden: the boss's Awake and Start wait for the gate
             Put(BossTemplates[t], at).transform.SetParent(g.Apc_obj.transform, true);
         }

@@ -14,18 +14,22 @@ public static class UICamera
 	// unless the object is hidden or a UIButton on it is disabled. Returns whether the click got through.
 	public static bool Click(GameObject go)
 	{
-		UIButton button = go.GetComponent<UIButton>();
-		if (!go.activeInHierarchy || (button != null && !button.isEnabled)) return false;
+		if (!Takes(go)) return false;
 		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 		return true;
+	}
+
+	static bool Takes(GameObject go)
+	{
+		UIButton button = go.GetComponent<UIButton>();
+		return go.activeInHierarchy && (button == null || button.isEnabled);
 	}
 
 	// The host's press (true) or release (false): sends "OnPress" with it, as NGUI does when a touch goes down on a
 	// widget and comes up again, under the same conditions as a click.
 	public static bool Press(GameObject go, bool pressed)
 	{
-		UIButton button = go.GetComponent<UIButton>();
-		if (!go.activeInHierarchy || (button != null && !button.isEnabled)) return false;
+		if (!Takes(go)) return false;
 		go.SendMessage("OnPress", pressed, SendMessageOptions.DontRequireReceiver);
 		return true;
 	}
