@@ -77,13 +77,15 @@ public static partial class Scenes
         t.Bullet = ApcShell("Turret_Shell", 100);
         Mine = Obj("Apc_dilei", Field, typeof(CircleCollider2D), typeof(Apc_dilei));
         Mine.GetComponent<CircleCollider2D>().isTrigger = true;
-        // The mine's blast: an ally's blow that hurts what stands in it, gone after a moment.
-        var blast = Template("Mine_baozha", typeof(CircleCollider2D), typeof(Bullet_Box));
-        blast.tag = "Apc_Zhupao_Hit";
-        blast.GetComponent<CircleCollider2D>().isTrigger = true;
-        blast.GetComponent<CircleCollider2D>().radius = 2;
+        // The mine's blast, laid as an explosion: a Bullet_Box that sets the ally's attack as it starts and lays its
+        // blast, a still ring that hurts all that stand in it and is gone after a moment.
+        var blast = Template("Mine_baozha", typeof(Bullet_Box));
         var b = blast.GetComponent<Bullet_Box>();
-        b.Name = "Apc"; b.Pao_Type = "Zhupao"; b.Atk_Num = 500; b.Dead_timer = 0.3f; b.Effect_baozha = Template("baozha");
+        b.Name = "Apc"; b.Pao_Type = "Zhupao"; b.Atk_Num = 500; b.Dead_timer = 0.3f;
+        b.Effect_baozha = ApcShell("Mine_blast", 500);
+        var ring = b.Effect_baozha.GetComponent<Bullet_Fly>();
+        ring.speed = 0; ring.Dead_timer = 0.3f; ring.Penetrate = 1;
+        b.Effect_baozha.GetComponent<CircleCollider2D>().radius = 2;
         Mine.GetComponent<Apc_dilei>().baozha = blast;
         Thief.transform.localPosition = new Vector3(-8, 15, 0);
         Turret.transform.localPosition = new Vector3(8, 15, 0);

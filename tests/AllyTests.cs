@@ -209,6 +209,6 @@ public class AllyTests
         int hp = Play.Get<int>(ant2.GetComponent<Npc_ant_1>(), "Hp");
         Assert.Equal(1, Most("Mine_baozha", 1f));
         Assert.True(Scenes.Mine == null);
-        Assert.True(Play.Get<int>(ant2.GetComponent<Npc_ant_1>(), "Hp") < hp);   // the blast hurts it
+        Assert.InRange(hp - Play.Get<int>(ant2.GetComponent<Npc_ant_1>(), "Hp"), 300, 600);   // the blast's own attack
     }
 }
