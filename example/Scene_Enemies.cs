@@ -150,9 +150,16 @@ public static partial class Scenes
     public static void FieldSpawns()
     {
         GameObject dream = GameObject.Find("梦境");
-        foreach (var (type, x, y) in new[] { (6, -80, -60), (6, -86, -66), (6, -74, -66), (1, -120, 4), (1, -124, -4), (2, -130, 0) })
+        foreach (var (type, x, y) in new[] { (1, -120, 4), (1, -124, -4), (2, -130, 0) })
             Marker(type, Town, new Vector3(x, y, 0));
-        foreach (var (x, y) in new[] { (0, 45), (-6, 51), (6, 51) }) Marker(4, Field, new Vector3(x, y, 0));
+        // A kill task's targets wait, each set under a gate on the main task, for their task.
+        foreach (var (task, type, place, x, y) in new[] { (10, 6, Town, -80, -60), (10, 6, Town, -86, -66), (10, 6, Town, -74, -66),
+            (8, 4, Field, 0, 45), (8, 4, Field, -6, 51), (8, 4, Field, 6, 51) })
+        {
+            var gate = SaveGate("Task_" + task, "Task_Main_ID", task, place.transform.position);
+            gate.transform.SetParent(place.transform, true);
+            Marker(type, gate.Apc_obj, new Vector3(x, y, 0));
+        }
         int i = 0;
         foreach (int type in new[] { 3, 5, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21, 22, 24, 29 })
             Marker(type, null, new Vector3(-450 + 50 * i++, 250, 0));

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-    public static GameObject LockButton, LockMarker, UseButton, Cart;
+    public static GameObject LockButton, LockMarker, Cart;
 
     public static void TankParts()
     {
@@ -13,11 +13,9 @@ public static partial class Scenes
         Add<UIViewport>(cam.Map_Camera);
         Add<UIViewport>(cam.FrogRace_Camera);
 
-        // The HUD's lock button, the marker on the locked enemy and the bag's use button.
+        // The HUD's lock button and the marker on the locked enemy.
         LockButton = Obj("Button_Lock", Hud, typeof(UIButton), typeof(UI_fire_Lock));
         LockMarker = Obj("Lock_tip", null, typeof(SpriteRenderer), typeof(Lock_tip));
-        UseButton = Obj("Button_Use", Hud, typeof(UIButton), typeof(UI_3Jdk_ItemsUse));
-        UseButton.GetComponent<UI_3Jdk_ItemsUse>().Button_ID = 1;
 
         // Gear 7: the sub gun's pair of drones and the computer's shield.
         var zb = Tank.GetComponent<ZB_All>();

@@ -15,6 +15,7 @@ public static partial class Scenes
         // sub-gun's auto fire), the memory, the last foe. The path shows only while the prologue runs (no town saved).
         Vector3 wake = Town.transform.position + new Vector3(100, 0, 0);
         GameObject.Find("OutDian_0").transform.position = wake;
+        Tank.transform.position = Hero.transform.position = wake;   // they stand there until the first fade moves them
         var path = SaveGate("Prologue", "Town_Save_Lado", 0, wake);
         TalkZone(wake + new Vector3(0, 6, 0), 10001).transform.SetParent(path.Apc_obj.transform, true);
         TalkZone(wake + new Vector3(0, 22, 0), 10002).transform.SetParent(path.Apc_obj.transform, true);

@@ -351,23 +351,31 @@ public class EnemyTests : IDisposable
         Assert.True(Game.Boss_on);
     }
 
-    // J9 on the start's map: kill task 8's scouts stand north of the field as spawn markers; driving there brings out all
-    // three, each marker once, and with the task on their three kills move it on.
+    // J9 on the start's map: kill task 8's scouts stand north of the field as spawn markers, which wait for the task;
+    // driving north through the talks that set it brings out all three, each marker once, and their three kills move
+    // the task on.
     [Fact]
     public void DrivingNorthOfLadoBringsOutTheThreeScoutsOfKillTask8()
     {
         Play.Playing(Scenes.StartParts, () =>
         {
-            PlayerPrefs.SetInt("Town_Save_Lado", 1); PlayerPrefs.SetInt("OutDian_Num", 10000); PlayerPrefs.SetInt("Task_Main_ID", 8);
+            PlayerPrefs.SetInt("Town_Save_Lado", 1); PlayerPrefs.SetInt("OutDian_Num", 10000); PlayerPrefs.SetInt("Task_Main_ID", 1);
         });
-        Host.Run(1f);
-        Assert.Equal(0, Live<Npc_gemasixiao>());
+        foreach (int talk in new[] { 20003, 20004 })
+        {
+            for (int i = 0; i < 3000 && !UI_NpcSay.NpcSay_on; i++) { EasyJoystick.HostMove(Vector2.up); Host.Step(); }
+            EasyJoystick.HostRelease();
+            Assert.Equal(talk, UI_NpcSay.NpcSay_Num);
+            Assert.Equal(0, Live<Npc_gemasixiao>());
+            while (UI_NpcSay.NpcSay_on) { UICamera.Click(Scenes.SayXuan1.activeInHierarchy ? Scenes.SayXuan1 : Scenes.SayNext); Play.Steps(2); }
+        }
+        Assert.Equal(8, PlayerPrefs.GetInt("Task_Main_ID", 0));
         for (int i = 0; i < 1000 && Live<Npc_gemasixiao>() < 3; i++) { EasyJoystick.HostMove(Vector2.up); Host.Step(); }
         EasyJoystick.HostRelease();
         Host.Run(2f);
         var scouts = Host.Objects.Select(g => g.GetComponent<Npc_gemasixiao>()).Where(c => c != null).ToList();
         Assert.Equal(3, scouts.Count);
-        Assert.All(scouts, s => Assert.True(To(s, GameObject.Find("NpcSay_on_20004").transform.position) < 60));
+        Assert.All(scouts, s => Assert.True(To(s, Game.Player_V3) < 60));
         foreach (Npc_gemasixiao s in scouts) Play.Set(s, "Hp", 0);
         Host.Step();
         Assert.Equal(9, PlayerPrefs.GetInt("Task_Main_ID", 0));

@@ -132,7 +132,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void LogListsOpenQuestsAndShowsTheChosenOnesText()
+    public void LogListsOpenQuestsShowsTheChosenOnesTextOrNone()
     {
         Scene(() => { PlayerPrefs.SetInt("FeederTask_00006_Save", 1); PlayerPrefs.SetInt("FeederTask_00009_Save", 1); PlayerPrefs.SetInt("FeederTask_00005_Save", 9999); });
         Open(4);
@@ -146,6 +146,9 @@ public class MenuTests
         Play.Steps(3);
         Assert.Single(Rows(Scenes.Menu2Jdk.Panel_TaskList, "Task_button"));
         Assert.StartsWith("无名的失败者\n", log.label_tip.text);
+        PlayerPrefs.SetInt("FeederTask_00006_Save", 9999);     // none left: the log says so
+        Play.Steps(3);
+        Assert.Equal("暂无任务", log.label_tip.text);
     }
 
     [Fact]

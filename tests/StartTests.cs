@@ -7,9 +7,9 @@ using Xunit;
 public class StartTests
 {
     // A new game from the title, as the start plays it: its name typed and confirmed, then start.
-    static void FromTitle()
+    static void FromTitle(int seed = 1)
     {
-        Play.Reset();
+        Play.Reset(seed);
         Scenes.Extras = Scenes.StartParts;
         Host.LoadScene("title");
         Host.Run(0.5f);
@@ -22,6 +22,20 @@ public class StartTests
         for (int i = 0; i < 1000 && Host.ActiveScene == "title"; i++) Host.Step();
         Assert.Equal("playing", Host.ActiveScene);
         Host.Run(1f);
+    }
+
+    // J1/J10: a new game starts the tank at its spawn point, out of the sight of the UFO that lands at random about the
+    // origin: its talk does not open and its fight does not start.
+    [Fact]
+    public void ANewGameStartsOutOfTheUfosSight()
+    {
+        for (int seed = 1; seed <= 8; seed++)
+        {
+            FromTitle(seed);
+            Host.Run(3f);
+            Assert.NotEqual(8, UI_NpcSay.NpcSay_Num);
+            Assert.False(Game.Boss_on);
+        }
     }
 
     [Fact]

@@ -144,10 +144,17 @@ public class TankTests
     [Fact]
     public void PaintColoursTheTankOnlyFromInsideAndAnUnownedGunFallsBack()
     {
-        Play.Playing(Scenes.TankParts, () => { PlayerPrefs.SetInt("Items_PaintRed", 2); PlayerPrefs.SetInt("Zhupao_Num", 3); });
+        Play.Playing(() => { Scenes.TankParts(); Scenes.MenuPages(); }, () => { PlayerPrefs.SetInt("Items_PaintRed", 2); PlayerPrefs.SetInt("Zhupao_Num", 3); });
         Assert.Equal(1, Player_Zhupao.Zhupao_Num);
-        UI_All.ItemsName = "Items_PaintRed";
-        Assert.True(UICamera.Click(Scenes.UseButton));
+        GameObject Bag()   // the menu's bag, and the paint's row in it
+        {
+            Assert.True(UICamera.Click(Scenes.MenuOpenButton)); Play.Steps(1);
+            Assert.True(UICamera.Click(Scenes.MenuTabs[0])); Play.Steps(3);
+            return System.Array.Find(Host.Objects, g => g.activeInHierarchy && g.GetComponent<UI_2Jdk_Items_button>()?.Items_Name == "Items_PaintRed");
+        }
+        Assert.True(UICamera.Click(Bag())); Play.Steps(2);
+        Assert.True(UICamera.Click(Scenes.ItemsUseOk)); Play.Steps(2);
+        Assert.True(UICamera.Click(Scenes.MenuCloseButton));
         Host.Run(0.5f);
         var rep = Scenes.Tank.GetComponent<Player_Replace>();
         Assert.Equal(1, PlayerPrefs.GetInt("Tank_Color_ID", 0));
@@ -156,8 +163,7 @@ public class TankTests
 
         Host.Click(Scenes.Tank);
         Host.Step();
-        UI_All.ItemsName = "Items_PaintRed";
-        UICamera.Click(Scenes.UseButton);
+        Assert.False(UICamera.Click(Bag()));   // on foot the bag shuts a tank's item
         Assert.Equal(1, PlayerPrefs.GetInt("Items_PaintRed", 0));
         Assert.Equal(1, Player.Tank_Color_ID);
     }
