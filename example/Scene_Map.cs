@@ -27,6 +27,19 @@ public static partial class Scenes
         return go;
     }
 
+    // A place's mouth, a strip across its way in: the player who comes through it enters the place (its town and
+    // spawn numbers) where the player is.
+    public static Scene_door_ToScene Mouth(Vector3 at, Vector2 size, int town, int dian)
+    {
+        var go = new GameObject("Scene_door_ToScene_" + dian);
+        go.transform.position = at;
+        var c = go.AddComponent<BoxCollider2D>();
+        c.isTrigger = true; c.size = size;
+        var m = go.AddComponent<Scene_door_ToScene>();
+        m.Town_Num = town; m.OutDian_Num = dian;
+        return m;
+    }
+
     // J28: the travel manager with the dream-exit overlay, the fax-travel button to 波布镇 (OutDian_15), a door 2.2 m
     // above the town's spawn point, a railing.
     public static Scene_door Door;
@@ -50,15 +63,20 @@ public static partial class Scenes
         Zone("Scene_langan", new Vector3(-8, 0, 0), 1, typeof(Scene_langan));
     }
 
-    // J29: the train station (spawn point 153) with its two turrets and the enemies' gate 40 m to the east, near enough
-    // that the second wave reaches the turrets while they are still under repair.
+    // J29: the train station (spawn point 153, of 列车中心, town 71) with its two turrets and the enemies' gate 40 m to
+    // the east, near enough that the second wave reaches the turrets while they are still under repair. Its mouth is
+    // 20 m west of the spawn point. The defence reads the spawn number once, as it wakes: it waits, hidden, under a gate
+    // on the saved spawn number, and wakes at the first arrival at 153 (the mouth, or a continue there).
     public static Map_TrainWar TrainWar;
     public static void TrainStation()
     {
         var st = Place("火车站", 153, new Vector3(0, -200, 0));
+        Mouth(st.transform.position + new Vector3(-20, 0, 0), new Vector2(1, 12), 71, 153);
         var ball = NpcTemplates[23].GetComponent<Npc_Boss_MarauderLandShip>().Skill2_ball_obj;
         if (ball.GetComponent<Bullet_Box>() == null) Add<Bullet_Box>(ball);
-        var w = Obj("Map_TrainWar", st);
+        var gate = SaveGate("Map_TrainWar", "OutDian_Num", 153, st.transform.position);
+        gate.Apc_obj.SetActive(false);
+        var w = Obj("Map_TrainWar", gate.Apc_obj);
         TrainWar = w.AddComponent<Map_TrainWar>();
         Fill(TrainWar);
         TrainWar.WarNpc_csys.transform.position = new Vector3(40, -200, 0);
@@ -77,16 +95,22 @@ public static partial class Scenes
         }
     }
 
-    // J30: the lane tunnel (spawn points 39 top-down, 41 bottom-up) with its three warning lights, and the tile room
-    // 1 (spawn point 58: left side) with tiles 1..4 3 m above it (the right one is 2), exits 5..8 and its turret. The
-    // room's code pins it near the origin: its exits slide to world y ±7/±2.52 and its turret keeps to world x ±57.
+    // J30: the lane tunnel, 20 m long from north to south, with its three warning lights and its two mouths (town 18:
+    // the spawn points 39 at its top, whose lanes fire down, and 41 at its bottom, whose lanes fire up), and the tile
+    // room 1 (town 25, spawn point 58: left side, its mouth 10 m west) with tiles 1..4 3 m above it (the right one is
+    // 2), exits 5..8 and its turret. The room's code pins it near the origin: its exits slide to world y ±7/±2.52 and
+    // its turret keeps to world x ±57. It reads the spawn number once, as it wakes: it waits, hidden, under a gate on
+    // the saved spawn number and wakes at the first arrival at 58.
     public static Map_MonsterTunnel Tunnel;
     public static Map_MonsterTunnel_RedTip[] RedTips = new Map_MonsterTunnel_RedTip[4];
     public static Map_MonsterTunnel2_door[] Tiles = new Map_MonsterTunnel2_door[9];
     public static void Tunnels()
     {
         var t = Place("怪物隧道", 39, new Vector3(0, 100, 0));
-        Obj("OutDian_41", t);
+        t.transform.Find("OutDian_39").localPosition = new Vector3(0, 8, 0);
+        Obj("OutDian_41", t).transform.localPosition = new Vector3(0, -8, 0);
+        Mouth(t.transform.position + new Vector3(0, 13, 0), new Vector2(12, 1), 18, 39);
+        Mouth(t.transform.position + new Vector3(0, -13, 0), new Vector2(12, 1), 18, 41);
         var m = Obj("Map_MonsterTunnel", t);
         Tunnel = m.AddComponent<Map_MonsterTunnel>();
         Tunnel.Bullet_obj = Template("MonsterTunnel_Bullet", typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(Map_MonsterTunnel_Bullet));
@@ -105,16 +129,21 @@ public static partial class Scenes
         }
 
         var room = Place("怪物隧道2", 58, new Vector3(-50, 0, 0));
-        Obj("Map_MonsterTunnel2", room, typeof(Map_MonsterTunnel2));
+        Mouth(room.transform.position + new Vector3(-10, 0, 0), new Vector2(1, 12), 25, 58);
+        var gate = SaveGate("MonsterTunnel2", "OutDian_Num", 58, Vector3.zero);   // at the origin: its exits move locally
+        gate.Apc_obj.SetActive(false);
+        Obj("Map_MonsterTunnel2", gate.Apc_obj, typeof(Map_MonsterTunnel2));
         for (int n = 1; n <= 8; n++)
         {
             var d = n <= 4 ? Zone("Tile_" + n, new Vector3(-56 + n * 3, 3, 0), 1, typeof(Map_MonsterTunnel2_door))
                            : Obj("Exit_" + n, null, typeof(Map_MonsterTunnel2_door));
             if (n > 4) d.transform.position = new Vector3(n <= 6 ? -40 : -30, 0, 0);
+            d.transform.SetParent(gate.Apc_obj.transform, true);
             Tiles[n] = d.GetComponent<Map_MonsterTunnel2_door>();
             Tiles[n].ID_Num = 1; Tiles[n].Obj_Num = n; Tiles[n].Colse_Num = 2;
         }
-        var pt = Obj("Map_MonsterTunnel2_paotai", room, typeof(Map_MonsterTunnel2_paotai));
+        var pt = Obj("Map_MonsterTunnel2_paotai", gate.Apc_obj, typeof(Map_MonsterTunnel2_paotai));
+        pt.transform.position = room.transform.position;
         pt.GetComponent<Map_MonsterTunnel2_paotai>().Bullet_obj = Tunnel.Bullet_obj;
     }
 

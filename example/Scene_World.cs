@@ -79,11 +79,23 @@ public static partial class Scenes
 
         Purchase();
 
+        // The dump of 洛克峡谷 (its bounty's place), west of 洛克码头: town 28 and spawn point 67, the numbers after the
+        // dock's (27, 66), which nothing else uses. Its mouth is 32 m west of the dock's spawn point; its exit, 4 m on
+        // the dock's side (door_obj open, door_close "无法脱离"), stays open until the junk lord wakes and shuts it.
+        GameObject dump = Place("垃圾场", 67, dock.transform.position + new Vector3(-40, 0, 0));
+        Mouth(dump.transform.position + new Vector3(8, 0, 0), new Vector2(1, 12), 28, 67);
+        var exit = Obj("door_obj", dump);
+        exit.transform.localPosition = new Vector3(12, 0, 0);
+        var shut = Zone("door_close", exit.transform.position, 2, typeof(Scene_door_close));
+        shut.transform.SetParent(dump.transform, true);
+        shut.SetActive(false);
+
         // The bosses where they stand, in a row below 拉多镇; the landship comes through the station, the amoeba
         // from its girl. The girl calls for help (talk 9029) from Start and the junk lord sees the player at any
         // distance (See_Num 99999), so each waits, hidden, under a gate on the town number that every arrival saves,
         // and wakes on arrival at its place: the girl on the greys' lowest floor (-5F, town 35: Kaluo of the greys
-        // tells of the amoeba in the mine), the junk lord by 洛克码头 (27: its bounty, the dump of 洛克峡谷).
+        // tells of the amoeba in the mine) 40 m south of its spawn point, past the amoeba's 16 m sight of every floor's
+        // spawn point; the junk lord at the back of the dump (28), 20 m west of its spawn point.
         // The UFO keeps to the square 90 m about the origin, where it lands when it leaves.
         Bosses();
         float x = -700;
@@ -95,12 +107,14 @@ public static partial class Scenes
             Put(BossTemplates[t], new Vector3(x += 100, 400, 0));
             if (t == typeof(Npc_Boss_GeminiShark)) Put(GeminiShark_2, new Vector3(x + 10, 400, 0));
         }
-        foreach (var (t, town, at) in new[] { (typeof(Npc_Boss_Amoeba_Girl), 35, GameObject.Find("OutDian_75").transform.position + new Vector3(0, -10, 0)),
-            (typeof(Npc_Boss_GarbageLord), 27, dock.transform.position + new Vector3(-30, 0, 0)) })
+        foreach (var (t, town, at) in new[] { (typeof(Npc_Boss_Amoeba_Girl), 35, GameObject.Find("OutDian_75").transform.position + new Vector3(0, -40, 0)),
+            (typeof(Npc_Boss_GarbageLord), 28, dump.transform.position + new Vector3(-20, 0, 0)) })
         {
             var g = SaveGate(t.Name, "UI_Town_Num", town, at);
             g.Apc_obj.SetActive(false);   // saved hidden: the boss's Awake and Start wait for the gate
-            Put(BossTemplates[t], at).transform.SetParent(g.Apc_obj.transform, true);
+            GameObject boss = Put(BossTemplates[t], at);
+            boss.transform.SetParent(g.Apc_obj.transform, true);
+            if (boss.GetComponent<Npc_Boss_GarbageLord>() is Npc_Boss_GarbageLord lord) { lord.door_obj = exit; lord.door_close = shut; }
         }
     }
 

@@ -119,16 +119,30 @@ public class BossTests
         Assert.Equal(9500, PlayerPrefs.GetInt("Gold", 0));
     }
 
-    // J10 on the start's map: the amoeba's girl and the junk lord wait hidden, each under its place's gate. On foot in
-    // the greys' building nothing calls out; the lift's ride down to -5F brings the girl's cry (talk 9029) and, at her
-    // answer, the amoeba; the fax to 洛克码头 brings the junk lord (talk 11).
+    // The player holds the stick toward a point until a talk opens or the point is reached.
+    static void Toward(Vector3 to, int steps)
+    {
+        for (int i = 0; i < steps && !UI_NpcSay.NpcSay_on && (to - Game.Player_V3).magnitude > 0.5f; i++)
+        {
+            Vector3 d = to - Game.Player_V3;
+            EasyJoystick.HostMove(new Vector2(d.x, d.y) / d.magnitude);
+            Host.Step();
+        }
+        EasyJoystick.HostRelease();
+        Host.Step();
+    }
+
+    // J10 on the start's map: the amoeba's girl waits hidden under her place's gate. On foot in the greys' building
+    // nothing calls out; the lift's ride down to -5F brings her cry (talk 9029) and, at her answer, the amoeba. Once it
+    // is beaten, a continue on -5F is quiet, out of the menu too (it stands where she did, 40 m south of the floor's
+    // spawn point), until the hero walks to it (talk 12).
     [Fact]
-    public void TheGirlAndTheJunkLordCallOutWhenThePlayerArrivesAtTheirPlaces()
+    public void TheGirlCallsOutAtMinus5FAndOnceBeatenTheAmoebaWaitsOutOfSightThere()
     {
         Play.Playing(Scenes.StartParts, () =>
         {
             PlayerPrefs.SetInt("User_Num", 1); PlayerPrefs.SetInt("UI_Town_Num", 30); PlayerPrefs.SetInt("OutDian_Num", 300);
-            PlayerPrefs.SetInt("Town_Save_Lado", 1); PlayerPrefs.SetInt("Town_Save_Rock", 1); PlayerPrefs.SetInt("Items_chuanzhenNeed", 1);
+            PlayerPrefs.SetInt("Town_Save_Lado", 1);
         });
         Assert.False(UI_NpcSay.NpcSay_on);
         Scenes.Hero.transform.position = Scenes.LiftMachine.transform.position; Play.Steps(3);
@@ -140,12 +154,52 @@ public class BossTests
         Host.Run(1.2f);
         Assert.NotNull(Live<Npc_Boss_Amoeba>());
 
-        UI_NpcSay.NpcSay_on = false;
+        Play.Playing(Scenes.StartParts, () =>
+        {
+            PlayerPrefs.SetInt("User_Num", 1); PlayerPrefs.SetInt("UI_Town_Num", 35); PlayerPrefs.SetInt("OutDian_Num", 75);
+            PlayerPrefs.SetInt("Town_Save_Lado", 1); PlayerPrefs.SetInt("Boss_Amoeba_Kill", 1);
+        });
+        TownTests.Open(); TownTests.Click(Scenes.MenuClose);
+        Host.Run(10f);
+        Assert.False(UI_NpcSay.NpcSay_on);
+        var amoeba = Live<Npc_Boss_Amoeba>();
+        Assert.True((amoeba.transform.position - GameObject.Find("OutDian_75").transform.position).magnitude > 30);
+        Toward(amoeba.transform.position, 3000);
+        Assert.Equal(12, UI_NpcSay.NpcSay_Num);
+    }
+
+    // J10 on the start's map: the fax to 洛克码头 starts nothing there; driving west from the dock through the mouth
+    // of its dump (town 28) wakes the junk lord: its talk 11, the fight, the exit shut behind the tank until it falls.
+    [Fact]
+    public void TheJunkLordFightsInItsDumpWestOfTheDockAndNotAtTheDock()
+    {
+        Play.Playing(Scenes.StartParts, () =>
+        {
+            PlayerPrefs.SetInt("Town_Save_Lado", 1); PlayerPrefs.SetInt("Town_Save_Rock", 1); PlayerPrefs.SetInt("Items_chuanzhenNeed", 1);
+        });
+        TownTests.Open(); TownTests.Click(Scenes.MenuClose);
         Assert.True(UICamera.Click(Scenes.MenuOpenButton)); Play.Steps(1);
         Assert.True(UICamera.Click(Scenes.MenuTabs[1])); Play.Steps(3);
         Assert.True(UICamera.Click(Scenes.FaxButtons[5])); Host.Run(1.5f);
-        Assert.True(UI_NpcSay.NpcSay_on);
+        TownTests.Open(); TownTests.Click(Scenes.MenuClose);
+        Host.Run(5f);
+        Assert.False(UI_NpcSay.NpcSay_on);
+        Assert.False(Game.Boss_on);
+        Assert.Null(Live<Npc_Boss_GarbageLord>());
+
+        var exit = GameObject.Find("垃圾场").transform.Find("door_obj").gameObject;
+        int sp = Player.Sp;
+        Toward(Game.Player_V3 + new Vector3(-40, 0, 0), 3000);
         Assert.Equal(11, UI_NpcSay.NpcSay_Num);
+        Assert.Equal((28, 67), (Game.UI_Town_Num, Game.OutDian_Num));
+        for (int i = 0; i < 4 && UI_NpcSay.NpcSay_on; i++) { UICamera.Click(Scenes.SayNext); Play.Steps(2); }
+        Host.Run(10f);
+        Assert.True(Game.Boss_on);
+        Assert.True(Player.Sp < sp);
+        Assert.False(exit.activeSelf);
+        Play.Set(Live<Npc_Boss_GarbageLord>(), "Hp", 0); Host.Step();
+        Assert.True(exit.activeSelf);
+        Assert.Equal(1, Game.Boss_GarbageLord_Kill);
     }
 
     [Fact]

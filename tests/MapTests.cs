@@ -151,6 +151,70 @@ public class MapTests
         Assert.True(near < 10);
     }
 
+    // J29 on the start's map: out of 拉多镇's menu, the tank driven east through the station's mouth enters it (town 71,
+    // spawn point 153) where it is: the defence wakes (talk 100037, its doors shut) and, out of the talks, its first
+    // wave comes from the gate to the turrets (not held back as in a town).
+    [Fact]
+    public void DrivingIntoTheStationStartsItsDefence()
+    {
+        Play.Playing(Scenes.StartParts, () => PlayerPrefs.SetInt("Town_Save_Lado", 1));
+        TownTests.Open(); TownTests.Click(Scenes.MenuClose);
+        Vector3 st = GameObject.Find("火车站").transform.position;
+        Scenes.Tank.transform.position = st + new Vector3(-23, 0, 0);
+        Drive(Vector2.right, 3f);
+        Assert.Equal((71, 153), (Game.UI_Town_Num, Game.OutDian_Num));
+        Assert.Equal(100037, UI_NpcSay.NpcSay_Num);
+        Assert.False(Scenes.TrainWar.door1_obj.activeSelf);
+        Assert.True((Scenes.Tank.transform.position - st).magnitude > 15);   // where it came in, not at the spawn point
+        float near = float.MaxValue;
+        for (int t = 0; t < 30; t++)
+        {
+            for (int i = 0; i < 4 && UI_NpcSay.NpcSay_on; i++) { UICamera.Click(Scenes.SayNext); Play.Steps(2); }
+            Host.Run(1f, 0.1f);
+            foreach (GameObject o in Host.Objects.Where(o => o.GetComponent<Npc_Predator1>() != null))
+                near = Math.Min(near, (o.transform.position - Map_TrainWar.Paotai2_v3).magnitude);
+        }
+        Assert.True(near < 20);
+    }
+
+    // J30 on the start's map: the tank driven into the tunnel through its top mouth enters it at 39 and its lanes fire
+    // down, backing out by the same mouth keeps them so; through its bottom mouth, at 41, they fire up. Driven into the
+    // tile room through its mouth (58), the room wakes on its left side (exits 5 and 6 open, 7 and 8 shut, the turret
+    // at its left end) and its right tile opens all four exits.
+    [Fact]
+    public void DrivingIntoTheTunnelFromEachEndAndIntoTheTileRoomWakesThem()
+    {
+        Play.Playing(Scenes.StartParts, () => PlayerPrefs.SetInt("Town_Save_Lado", 1));
+        TownTests.Open(); TownTests.Click(Scenes.MenuClose);
+        Vector3 tunnel = GameObject.Find("怪物隧道").transform.position;
+        Assert.Equal(0, Count("MonsterTunnel_Bullet(Clone)"));
+        foreach (var (end, dian, rot) in new[] { (1, 39, 180f), (-1, 41, 0f) })
+        {
+            Scenes.Tank.transform.position = tunnel + new Vector3(0, 16 * end, 0);
+            Drive(new Vector2(0, -end), 3f);
+            Assert.Equal((18, dian), (Game.UI_Town_Num, Game.OutDian_Num));
+            Drive(new Vector2(0, end), 3f);
+            Assert.Equal(dian, Game.OutDian_Num);
+            while (Map_MonsterTunnel.red_on) Host.Step();
+            while (!Map_MonsterTunnel.red_on) Host.Step();
+            Host.Run(1.5f);
+            var shots = Host.Objects.Where(o => o.name == "MonsterTunnel_Bullet(Clone)").ToList();
+            Assert.NotEmpty(shots);
+            Assert.All(shots, o => Assert.Equal(rot, o.transform.eulerAngles.z, 1));
+        }
+
+        Vector3 room = GameObject.Find("OutDian_58").transform.position;
+        Scenes.Tank.transform.position = room + new Vector3(-13, 0, 0);
+        Drive(Vector2.right, 3f);
+        Assert.Equal((25, 58), (Game.UI_Town_Num, Game.OutDian_Num));
+        Assert.Equal(7f, Scenes.Tiles[5].transform.position.y, 2);
+        Assert.Equal(2.52f, Scenes.Tiles[7].transform.position.y, 2);
+        Assert.Equal(-57f, GameObject.Find("Map_MonsterTunnel2_paotai").transform.position.x, 0);
+        for (int i = 0; i < 1000 && Game.Player_V3.x < room.x; i++) { EasyJoystick.HostMove(Vector2.right); Host.Step(); }
+        Drive(Vector2.up, 2f);
+        Assert.True(Map_MonsterTunnel2.ID_1_out);
+    }
+
     // J30: after the grace time the lights warn on the two unsafe lanes and those lanes fire; the safe lane stays dark
     // and empty.
     [Fact]
