@@ -58,6 +58,9 @@ public class Player_Tow : MonoBehaviour
     }
     void Update()
     {
+        // A tow taken on in play (talk 9032 sets quest 00006 to 2) hitches the cart as a load at that stage does.
+        if (Num == 101 && !Tow_On && FeederTask_all.Tow_on && PlayerPrefs.GetInt("FeederTask_00006_Save", 0) == 2)
+            Tow_On = Player.Tow_on = ReTurn = true;
         if (UI_fire.UI_open == false)
         {
             if (Tow_On == true)

@@ -2115,8 +2115,9 @@ public class UI_NpcSay : MonoBehaviour {
 					case 9050:
 						{
 							// Luka's quest 00007 goes 1 (from 100031), then 2 here, 3 here, then 4
-							// (from 9055), then 9999 here. Each step advances the state only while
-							// its line is on screen, so leaving early does not skip a state.
+							// (from 9055), then 9999 here. Each branch moves the state on as it
+							// closes: the step runs every frame, and the next state's branch must not
+							// take over the open talk.
 							if (PlayerPrefs.GetInt ("FeederTask_00007_Save", 0) == 1) {
 								switch (SayNum) {
 								case 0:
@@ -2130,9 +2131,9 @@ public class UI_NpcSay : MonoBehaviour {
 								case 2:
 									icon.spriteName = "Npc_101";
 									label_text.text = "卢卡：又不知道他跑哪里去了……";
-									PlayerPrefs.SetInt ("FeederTask_00007_Save", 2);
 									break;
 								case 3:
+									PlayerPrefs.SetInt ("FeederTask_00007_Save", 2);
 									NpcSay_on = false;
 									break;
 								}
@@ -2149,9 +2150,9 @@ public class UI_NpcSay : MonoBehaviour {
 								case 2:
 									icon.spriteName = "Npc_0";
 									label_text.text = Player.Name + "：……";
-									PlayerPrefs.SetInt ("FeederTask_00007_Save", 3);
 									break;
 								case 3:
+									PlayerPrefs.SetInt ("FeederTask_00007_Save", 3);
 									NpcSay_on = false;
 									break;
 								}
@@ -2164,9 +2165,9 @@ public class UI_NpcSay : MonoBehaviour {
 								case 1:
 									icon.spriteName = "Npc_101";
 									label_text.text = "卢卡：要不我们去找他吧？";
-									PlayerPrefs.SetInt ("FeederTask_00007_Save", 9999);
 									break;
 								case 2:
+									PlayerPrefs.SetInt ("FeederTask_00007_Save", 9999);
 									NpcSay_on = false;
 									break;
 								}
@@ -2365,9 +2366,9 @@ public class UI_NpcSay : MonoBehaviour {
 								case 1:
 									icon.spriteName = "Npc_137";
 									label_text.text = "运输长-莱兰特：听说运输路线出问题，他就去看了";
-									PlayerPrefs.SetInt ("FeederTask_00007_Save", 4);
 									break;
 								case 2:
+									PlayerPrefs.SetInt ("FeederTask_00007_Save", 4);
 									NpcSay_on = false;
 									break;
 								}

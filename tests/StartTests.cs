@@ -117,7 +117,7 @@ public class StartTests
     {
         Action save = () => { PlayerPrefs.SetInt("Task_Main_ID", 1); PlayerPrefs.SetInt("OutDian_Num", 10000); PlayerPrefs.SetInt("Town_Save_Lado", 1); };
         Play.Playing(Scenes.StartParts, save);
-        foreach (var (talk, d) in new[] { (20003, Vector2.up), (20004, Vector2.up), (100001, new Vector2(-1, 0)) })
+        foreach (var (talk, d) in new[] { (20003, Vector2.up), (20004, Vector2.up), (9003, new Vector2(-1, 0)), (100001, new Vector2(-1, 0)) })
         {
             Drive(d, 3000);
             Assert.Equal(talk, UI_NpcSay.NpcSay_Num);
