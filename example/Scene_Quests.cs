@@ -106,21 +106,23 @@ public static partial class Scenes
 
     public static void TalkZones()
     {
-        foreach (var z in QuestZones)
-            TalkZone(GameObject.Find(z.at).transform.position + new Vector3(z.x, z.y, 0), z.num, z.task)
-                .GetComponent<CircleCollider2D>().radius = 2;
-        foreach (var z in Steps)
-            TalkZone(GameObject.Find(z.at).transform.position + new Vector3(z.x, z.y, 0), z.num, 0, z.state, z.save)
-                .GetComponent<CircleCollider2D>().radius = 2;
+        // A talk zone 2 m wide, at an offset from a place or body.
+        NpcSay_on By(string place, float x, float y, int num, int task = 0, int state = 0, string save = null)
+        {
+            var zone = TalkZone(GameObject.Find(place).transform.position + new Vector3(x, y, 0), num, task, state, save);
+            zone.GetComponent<CircleCollider2D>().radius = 2;
+            return zone;
+        }
+        foreach (var z in QuestZones) By(z.at, z.x, z.y, z.num, z.task);
+        foreach (var z in Steps) By(z.at, z.x, z.y, z.num, 0, z.state, z.save);
         Vector3 greys = GameObject.Find("灰色大楼").transform.position;
         QuestWalker(32, 32, greys + new Vector3(-34, 0, 0), greys + new Vector3(-14, 0, 0));   // Nina on her way
         foreach (var z in Starters)
         {
-            Vector3 at = GameObject.Find(z.at).transform.position + new Vector3(z.x, z.y, 0);
+            var talk = By(z.at, z.x, z.y, z.num);
+            Vector3 at = talk.transform.position;
             var gate = SaveGate(z.num.ToString(), z.save, 0, at);
             if (z.after != null) gate.transform.SetParent(SaveGate(z.num.ToString(), z.after, 1, at).Apc_obj.transform, true);
-            var talk = TalkZone(at, z.num);
-            talk.GetComponent<CircleCollider2D>().radius = 2;
             talk.transform.SetParent(gate.Apc_obj.transform, true);
         }
 

@@ -130,6 +130,20 @@ public class MapTests
         Assert.False(Scenes.TrainWar.door1_obj.activeSelf);
     }
 
+    // Seconds of the defence, out of its talks: how near its raiders came to the second turret.
+    static float WaveNearTurret(int seconds)
+    {
+        float near = float.MaxValue;
+        for (int t = 0; t < seconds; t++)
+        {
+            for (int i = 0; i < 4 && UI_NpcSay.NpcSay_on; i++) { UICamera.Click(Scenes.SayNext); Play.Steps(2); }
+            Host.Run(1f, 0.1f);
+            foreach (GameObject o in Host.Objects.Where(o => o.GetComponent<Npc_Predator1>() != null))
+                near = Math.Min(near, (o.transform.position - Map_TrainWar.Paotai2_v3).magnitude);
+        }
+        return near;
+    }
+
     // J29 on the start's map: out of the station's town menu after the militia's talk, the first wave comes from the
     // gate and reaches the turrets within the minute.
     [Fact]
@@ -140,15 +154,7 @@ public class MapTests
         for (int i = 0; i < 4 && UI_NpcSay.NpcSay_on; i++) { UICamera.Click(Scenes.SayNext); Play.Steps(2); }
         TownTests.Open();
         TownTests.Click(Scenes.MenuClose);
-        float near = float.MaxValue;
-        for (int t = 0; t < 60; t++)
-        {
-            for (int i = 0; i < 4 && UI_NpcSay.NpcSay_on; i++) { UICamera.Click(Scenes.SayNext); Play.Steps(2); }
-            Host.Run(1f, 0.1f);
-            foreach (GameObject o in Host.Objects.Where(o => o.GetComponent<Npc_Predator1>() != null))
-                near = Math.Min(near, (o.transform.position - Map_TrainWar.Paotai2_v3).magnitude);
-        }
-        Assert.True(near < 10);
+        Assert.True(WaveNearTurret(60) < 10);
     }
 
     // J29 on the start's map: out of 拉多镇's menu, the tank driven east through the station's mouth enters it (town 71,
@@ -166,15 +172,7 @@ public class MapTests
         Assert.Equal(100037, UI_NpcSay.NpcSay_Num);
         Assert.False(Scenes.TrainWar.door1_obj.activeSelf);
         Assert.True((Scenes.Tank.transform.position - st).magnitude > 15);   // where it came in, not at the spawn point
-        float near = float.MaxValue;
-        for (int t = 0; t < 30; t++)
-        {
-            for (int i = 0; i < 4 && UI_NpcSay.NpcSay_on; i++) { UICamera.Click(Scenes.SayNext); Play.Steps(2); }
-            Host.Run(1f, 0.1f);
-            foreach (GameObject o in Host.Objects.Where(o => o.GetComponent<Npc_Predator1>() != null))
-                near = Math.Min(near, (o.transform.position - Map_TrainWar.Paotai2_v3).magnitude);
-        }
-        Assert.True(near < 20);
+        Assert.True(WaveNearTurret(30) < 20);
     }
 
     // J30 on the start's map: the tank driven into the tunnel through its top mouth enters it at 39 and its lanes fire
