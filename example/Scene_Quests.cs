@@ -29,7 +29,7 @@ public static partial class Scenes
         // The map's people (J15): each talk that reads no state opens once a load, where its speaker stands, else where
         // its quest or the town it tells of is. Luka in 拉多镇; Iliya by her sister's tank, west of her; the field's
         // own remarks; the village's hunters and their vehicles.
-        (9002, 0, "拉多镇", 8, 6), (9003, 0, "荒野", -14, 5), (100002, 0, "荒野", -26, 5),
+        (9002, 0, "拉多镇", 8, 6), (9003, 0, "荒野", -14, 5),
         (20007, 0, "荒野", 10, 20), (20009, 0, "荒野", -10, 30), (20016, 0, "荒野", -10, 40), (20017, 0, "荒野", 10, 40),
         (9004, 0, "玛卡村落", 6, 6), (9005, 0, "玛卡村落", -6, 6), (9012, 0, "玛卡村落", 6, -6), (9014, 0, "玛卡村落", -6, -6),
         // The greys' building: its captains north of the floors' spawn points, the talks of their fights beside them
@@ -39,9 +39,9 @@ public static partial class Scenes
         (9040, 0, "灰色大楼", 18, 14), (9041, 0, "灰色大楼", 24, 14), (9042, 0, "灰色大楼", 30, 14),
         (100017, 0, "灰色大楼", 0, 20), (100018, 0, "灰色大楼", 6, 20), (100019, 0, "灰色大楼", 12, 20),
         (100020, 0, "灰色大楼", 18, 20), (100022, 0, "灰色大楼", 24, 20), (20028, 33, "灰色大楼", 30, 20),
-        (100005, 0, "灰色大楼", -6, -8), (100009, 0, "灰色大楼", -12, -14), (9027, 0, "灰色大楼", -18, -8),
+        (100009, 0, "灰色大楼", -12, -14), (9027, 0, "灰色大楼", -18, -8),
         (9017, 0, "灰色大楼", 0, -14), (9021, 0, "灰色大楼", 6, -14), (9018, 0, "灰色大楼", -18, -14),
-        (9025, 0, "灰色大楼", 24, -8), (9026, 0, "灰色大楼", 30, -8), (9047, 0, "灰色大楼", 0, -20), (100044, 0, "灰色大楼", -12, -20),
+        (9025, 0, "灰色大楼", 24, -8), (9026, 0, "灰色大楼", 30, -8), (9047, 0, "灰色大楼", 0, -20),
         // Nina met at her cows south of 洛克码头: "stop!", her fall, her asking (task 30).
         (20023, 0, "洛克码头", 10, -50), (20024, 0, "洛克码头", 14, -54), (20025, 30, "洛克码头", 18, -58),
         // The big turret's missiles, its broken computer, its fall; the crocodile's end; the warriors of the mobile
@@ -50,7 +50,7 @@ public static partial class Scenes
         (20020, 0, "Npc_Boss_Artillery(Clone)", 0, 15), (20011, 0, "Npc_Boss_DesertCrocodile(Clone)", 0, 25),
         (9038, 0, "Npc_Boss_GeminiShark(Clone)", 6, 30),
         // 波布镇: Dickier and his power room, the police and the crocodile.
-        (9016, 0, "波布镇", 5, 8), (100025, 0, "波布镇", 11, 2), (20010, 0, "波布镇", -5, 8), (20012, 0, "波布镇", -11, 8),
+        (9016, 0, "波布镇", 5, 8), (20010, 0, "波布镇", -5, 8), (20012, 0, "波布镇", -11, 8),
         // The station: Luka again, the militia at its guns, the judges' soldier, their truck, the raider at the gate.
         (100027, 0, "火车站", -12, 6), (100028, 0, "火车站", 6, 14), (9052, 0, "火车站", 0, -8), (100049, 0, "火车站", 6, -8),
         (100046, 0, "火车站", 34, 8),
@@ -62,19 +62,22 @@ public static partial class Scenes
         (9048, 0, "废水之都", 0, 8), (9049, 0, "废水之都", 6, 8), (9053, 0, "废水之都", -6, 8), (9054, 0, "废水之都", -12, 8),
         (9020, 0, "乌尔都市", -10, 6), (100048, 0, "乌尔都市", -10, 0),
         // The fog town: Banban and Tara by their starters, the sweeper.
-        (9006, 0, "迷雾城镇", 12, -3), (9007, 0, "迷雾城镇", 12, 3), (100054, 0, "迷雾城镇", 12, -9),
-        (100055, 0, "迷雾城镇", 12, 9), (100057, 0, "迷雾城镇", 6, 9), (9008, 0, "迷雾城镇", -6, -6) };
+        (9006, 0, "迷雾城镇", 12, -3), (9007, 0, "迷雾城镇", 12, 3),
+        (100055, 0, "迷雾城镇", 12, 9), (9008, 0, "迷雾城镇", -6, -6) };
 
     // A quest's next steps: talk, the quest's save, the state it waits for, the place and offset. A talk that reads its
     // state waits for it; one that only sets a state waits for the state before it; steps of one speaker share a spot.
     static readonly (int num, string save, int state, string at, float x, float y)[] Steps = {
-        (100003, "FeederTask_00001_Save", 1, "荒野", -32, 5),
-        (100006, "FeederTask_00005_Save", 1, "灰色大楼", -12, -8), (100008, "FeederTask_00008_Save", 1, "灰色大楼", -6, -14),
-        (100026, "FeederTask_00011_Save", 2, "波布镇", 11, 8),
+        (100002, "FeederTask_00001_Save", 1, "荒野", -26, 5), (100003, "FeederTask_00001_Save", 1, "荒野", -32, 5),
+        (100005, "FeederTask_00005_Save", 1, "灰色大楼", -6, -8), (100006, "FeederTask_00005_Save", 1, "灰色大楼", -12, -8),
+        (100008, "FeederTask_00008_Save", 1, "灰色大楼", -6, -14),
+        (100025, "FeederTask_00011_Save", 1, "波布镇", 11, 2), (100026, "FeederTask_00011_Save", 2, "波布镇", 11, 8),
+        // Banban takes the ingredients of her first request; Tara hands over the rod.
+        (100054, "FeederTask_00014_Save", 1, "迷雾城镇", 12, -9), (100057, "FeederTask_00017_Save", 1, "迷雾城镇", 6, 9),
         // Pasiya nurses the grave's dog (quest 9, 3 to 9999).
         (100040, "FeederTask_00009_Save", 3, "灰色大楼", -6, -20), (100041, "FeederTask_00009_Save", 4, "灰色大楼", -6, -20),
         (100042, "FeederTask_00009_Save", 5, "灰色大楼", -6, -20), (100043, "FeederTask_00009_Save", 6, "灰色大楼", -6, -20),
-        (100045, "FeederTask_00009_Save", 7, "灰色大楼", -6, -20),
+        (100044, "FeederTask_00009_Save", 7, "灰色大楼", -12, -20), (100045, "FeederTask_00009_Save", 7, "灰色大楼", -6, -20),
         // Luka's quest 7 in 拉多镇, once for each state he answers; 莱兰特 at the station sends the player back to him.
         (9050, "FeederTask_00007_Save", 1, "拉多镇", 8, -6), (9050, "FeederTask_00007_Save", 2, "拉多镇", 8, -6),
         (9050, "FeederTask_00007_Save", 4, "拉多镇", 8, -6), (9050, "FeederTask_00007_Save", 9999, "拉多镇", 8, -6),

@@ -98,7 +98,7 @@ public class UI_All : MonoBehaviour {
 	}
 
 	void LateUpdate () {
-		if (tip_timer > 0) tip_timer -= Time.deltaTime;
+		if (tip_timer > 0) tip_timer -= Time.unscaledDeltaTime;
 		Label_tip.text = tip_text;
 		Label_tip.alpha = Mathf.Clamp01(tip_timer);
 

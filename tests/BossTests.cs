@@ -192,6 +192,7 @@ public class BossTests
         Toward(Game.Player_V3 + new Vector3(-40, 0, 0), 3000);
         Assert.Equal(11, UI_NpcSay.NpcSay_Num);
         Assert.Equal((28, 67), (Game.UI_Town_Num, Game.OutDian_Num));
+        Assert.Equal(("垃圾场", "垃圾场"), (UI_fire.Town_name, PlayerPrefs.GetString("save_Tank_mapName")));
         for (int i = 0; i < 4 && UI_NpcSay.NpcSay_on; i++) { UICamera.Click(Scenes.SayNext); Play.Steps(2); }
         Host.Run(10f);
         Assert.True(Game.Boss_on);

@@ -53,6 +53,8 @@ public class MenuTests
         Tap(Array.Find(rows, r => r != hp)); Tap(Scenes.ItemsUseOk);
         Assert.Equal("这个物品无法在这里使用", Tip);
         Assert.Equal(1, PlayerPrefs.GetInt("Items_Rose", 0));
+        Host.Run(3.5f);                                           // the tip fades while the page holds the game
+        Assert.Equal(0f, Scenes.Hud.GetComponent<UI_All>().Label_tip.alpha);
         Assert.False(UICamera.Click(Scenes.MenuTabs[1]));         // no other page while one is open
         // The menu panel's close shuts the page and the menu; play resumes and the stick drives the tank.
         Assert.True(Game.Stop);
@@ -149,6 +151,9 @@ public class MenuTests
         PlayerPrefs.SetInt("FeederTask_00006_Save", 9999);     // none left: the log says so
         Play.Steps(3);
         Assert.Equal("暂无任务", log.label_tip.text);
+        PlayerPrefs.SetInt("FeederTask_00005_Save", 1);        // a quest taken after none: the log shows it
+        Play.Steps(3);
+        Assert.StartsWith("雷欧的牛奶\n", log.label_tip.text);
     }
 
     [Fact]

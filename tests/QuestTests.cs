@@ -76,6 +76,7 @@ public class QuestTests
     public void LeoAndTheGirlGetTheirMilkAndPasiyaNursesTheDogAVisitAStep()
     {
         Continue(30, 70, 1, () => PlayerPrefs.SetInt("FeederTask_00009_Save", 3));
+        Assert.Empty(Go(At("灰色大楼", -6, -8)));              // Leo's thanks wait for his quest
         Assert.Contains(100004, Go(At("灰色大楼", 0, -8)));
         Assert.Contains(100007, Go(At("灰色大楼", 6, -8)));
         Assert.Equal((1, 1), (Save(5), Save(8)));
@@ -86,7 +87,9 @@ public class QuestTests
         Assert.StartsWith("墓前的狗\n", Log());
         Vector3 pasiya = At("灰色大楼", -6, -20);
         Assert.Equal(new[] { 100040 }, Go(pasiya));
-        foreach (int talk in new[] { 100041, 100042, 100043, 100045 }) Assert.Equal(new[] { talk }, Again(pasiya));
+        foreach (int talk in new[] { 100041, 100042, 100043 }) Assert.Equal(new[] { talk }, Again(pasiya));
+        Assert.Equal(new[] { 100044 }, Go(At("灰色大楼", -12, -20)));   // "not yet", at state 7
+        Assert.Equal(new[] { 100045 }, Go(pasiya));
         Assert.Equal(9999, Save(9));
         Assert.Empty(Again(pasiya));
         Assert.Equal("暂无任务", Log());
