@@ -27,7 +27,7 @@ public static partial class Scenes
         // team when asked once the ninth apostle is beaten.
         (9011, 0, "灰色大楼", 0, 8), (9019, 0, "灰色大楼", 6, 8), (9043, 0, "灰色大楼", 12, 8),
         // The map's people (J15): each talk that reads no state opens once a load, where its speaker stands, else where
-        // its quest or the town it tells of is. Luka in 拉多镇; Iliya by her sister's tank, west of her; the field's
+        // its quest or the town it tells of is. Luka in 拉多镇; Iliya's call on the way to her; the field's
         // own remarks; the village's hunters and their vehicles.
         (9002, 0, "拉多镇", 8, 6), (9003, 0, "荒野", -14, 5),
         (20007, 0, "荒野", 10, 20), (20009, 0, "荒野", -10, 30), (20016, 0, "荒野", -10, 40), (20017, 0, "荒野", 10, 40),

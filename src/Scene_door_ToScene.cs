@@ -16,9 +16,7 @@ public class Scene_door_ToScene : MonoBehaviour {
             Game_ToScene.ToScene(Town_Num, OutDian_Num, User_Num, 0);
             // The place is fought in, not a town: shells fly and enemies keep their ground.
             Game.InTown = false;
-            // The place's name, as an arrival at its spawn point gives it.
-            UI_fire.Town_name = GameObject.Find("OutDian_" + OutDian_Num).transform.parent.name;
-            if (Game.User_Num == 0) PlayerPrefs.SetString("save_Tank_mapName", UI_fire.Town_name);
+            UI_fire.ToPlace(GameObject.Find("OutDian_" + OutDian_Num));
         }
     }
 }

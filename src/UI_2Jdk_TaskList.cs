@@ -57,7 +57,7 @@ public class UI_2Jdk_TaskList : MonoBehaviour {
 				}
 			}
 			// The chosen quest falls to the first listed one when it is gone or none was chosen, or to none.
-			if (TaskList_on.Substring(Num_ID, 1) == "0" && (TaskList_on.Contains("1") || Tip_label.text != "暂无任务")) {
+			if (TaskList_on.Substring(Num_ID, 1) == "0") {
 				Num_ID = Mathf.Clamp(TaskList_on.IndexOf('1'), 0, 99);
 				Tip_ReTurn();
 			}

@@ -232,8 +232,7 @@ public class UI_fire : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Puts the active hero at spawn point "OutDian_" + Game.OutDian_Num; the point's parent is
-	/// the town or map, whose name becomes Town_name.
+	/// Puts the active hero at spawn point "OutDian_" + Game.OutDian_Num, in its town or map.
 	/// </summary>
 	void ToOutDian () {
 		GameObject dian = GameObject.Find("OutDian_" + Game.OutDian_Num);
@@ -244,6 +243,13 @@ public class UI_fire : MonoBehaviour {
 		//队友随行到出点
 		Game_Team.ReTurn = true;
 		Game_Team.Apc_ComeBack_V3 = dian.transform.position;
+		ToPlace(dian);
+	}
+
+	/// <summary>
+	/// The place of a spawn point (its parent) becomes Town_name and, for the tank, its saved parking place.
+	/// </summary>
+	public static void ToPlace (GameObject dian) {
 		Town_name = dian.transform.parent.name;
 		if (Game.User_Num == 0) PlayerPrefs.SetString("save_Tank_mapName", Town_name);
 	}
