@@ -444,6 +444,7 @@ public class Apc_LouisTank : MonoBehaviour {//定义类
                                     // A 60 s cooldown. It counts down further below and controls
                                     // TeamSkill_Ready.
                                     TeamSkill_cd = 60;
+                                    TeamSkill_timer = 0;
                                 }
                                 TeamSkill_timer += Time.deltaTime;
                                 if (TeamSkill_timer >= 5)
