@@ -59,6 +59,10 @@ public class MainCamera : MonoBehaviour {
 	/// on the next LateUpdate.
 	/// </summary>
 	public static bool ReTurn_on = false;
+	/// <summary>
+	/// Frame in which a reapply request was taken, so every instance applies it during that frame.
+	/// </summary>
+	static int ReTurn_frame = -1;
 
 	public GameObject EasyTouch_size;
 
@@ -232,10 +236,11 @@ public class MainCamera : MonoBehaviour {
 			MC_temp = Mathf.Clamp (MC_temp, -3, -2);
 		}
 
-		if (ReTurn_on) {
+		if (ReTurn_on || ReTurn_frame == Time.frameCount) {
 			ReTurnMainCamera ();
 			ReTurnJoystickMap ();
 			ReTurn_on = false;
+			ReTurn_frame = Time.frameCount;
 			// Saved only when a reapply is requested, using the value after clamping.
 			PlayerPrefs.SetInt ("MC_temp",MC_temp);
 		}
