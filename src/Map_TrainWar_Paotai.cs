@@ -18,10 +18,10 @@ public class Map_TrainWar_Paotai : MonoBehaviour {
     private float Rot_z;
 
     void Start() {
-        // The first barrel starts with its timer full and the second at zero, so the two shots
-        // alternate, offset by 3 seconds each.
+        // The first barrel starts with its timer full and the second at half, so the two shots
+        // alternate, offset by half of the 3-second interval.
         timer1 = 3f;
-        timer2 = 0f;
+        timer2 = 1.5f;
         switch (Num) {
             case 1://左
                 Map_TrainWar.Paotai1_v3 = transform.position;
