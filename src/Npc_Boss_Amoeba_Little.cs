@@ -574,6 +574,7 @@ public class Npc_Boss_Amoeba_Little : MonoBehaviour
                 if (BeHitting == false && Game.Dead == false && Debuff_dizzy_on == false)
                 {
                     Instantiate(Hit_obj, transform.position, transform.rotation);
+                    BeHitting = true;
                     // Setting Hp to 0 starts the normal death path in LateUpdate, so the effect
                     // from Dead_obj also spawns along with Hit_obj.
                     Hp = 0;
