@@ -123,7 +123,7 @@ public class Npc_Boss_DeathTruck : MonoBehaviour
 	void LateUpdate() {
 		// 打开UI时无法操作
 		if (!UI_fire.UI_open) {
-			if (Game.Boss_DeathTruck_Timer > 0) {
+			if (Game.Boss_DeathTruck_Timer > 0 && !Dead) {
 				Destroy(this.gameObject);
 			}
 			// 存活状态
