@@ -152,7 +152,7 @@ public class Npc_Boss_RageTank : MonoBehaviour {
 		if (UI_fire.UI_open == false) {
 			// A positive respawn cooldown means the boss was killed recently, so any instance that
 			// appears is removed at once.
-			if (Game.Boss_RageTank_Timer > 0) {
+			if (Game.Boss_RageTank_Timer > 0 && Dead == false) {
 				Destroy (gameObject);
 			}
 			if (Dead == false) {
