@@ -660,7 +660,10 @@ public class Npc_DreamGuard_2 : MonoBehaviour {
                                             Npc_an.Play("Hit1");
                                             Hit_cd_1 = 0;
                                         }
-                                        Hot_timer += Time.deltaTime;
+                                        if (Hot_on == false)
+                                        {
+                                            Hot_timer += Time.deltaTime;
+                                        }
                                         // 6 s of sustained twin-gun fire triggers overheat. This
                                         // timer counts only while the twin guns are in use.
                                         if (Hot_timer >= 6)
@@ -680,10 +683,10 @@ public class Npc_DreamGuard_2 : MonoBehaviour {
                                             Hit_2_value--;
                                             int dc;
                                             // The int range gives -3..2, so the spread added to
-                                            // the stored rotation value is between -66 and +44 in
+                                            // the barrel's facing is between -66 and +44 degrees in
                                             // steps of 22.
                                             dc = Random.Range(-3, 3);
-                                            Instantiate(Bullet_2, Hitdian2.transform.position, Quaternion.Euler(Hitdian2.transform.rotation.x, Hitdian2.transform.rotation.y, Hitdian2.transform.rotation.z + dc * 22));
+                                            Instantiate(Bullet_2, Hitdian2.transform.position, Quaternion.Euler(Hitdian2.transform.eulerAngles.x, Hitdian2.transform.eulerAngles.y, Hitdian2.transform.eulerAngles.z + dc * 22));
                                         }
                                     }
                                 }
