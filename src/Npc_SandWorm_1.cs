@@ -75,7 +75,7 @@ public class Npc_SandWorm_1 : MonoBehaviour
         Firing = false;
         BeHit_InOut = false;
         Out_on = false;
-        Sneak_on = true;
+        Sneak_on = false;
         Dead = false;
         // The shared counter gives each NPC a unique name. The nearest-slot and lock-on logic
         // compare by that name.

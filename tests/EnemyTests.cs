@@ -209,6 +209,13 @@ public class EnemyTests : IDisposable
     {
         Play.Playing();
         Quiet();
+        // The wandering worm starts above ground, so a shell reaches it.
+        var wanderer = Spawn<Npc_SandWorm_1>(new Vector3(0, -10, 0));
+        Host.Step();
+        int full = Play.Get<int>(wanderer, "Hp");
+        Hit(wanderer, "Player_Fupao_Hit");
+        Assert.True(Play.Get<int>(wanderer, "Hp") < full);
+
         var worm = Spawn<Npc_SandWorm_2>(new Vector3(0, 10, 0));
         worm.on = true;
         Host.Step();
