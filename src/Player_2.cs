@@ -99,9 +99,11 @@ public class Player_2 : MonoBehaviour {
 		// this gives 0.5, so hits deal half damage. Armour-break halves Def_all_temp, which takes
 		// effect here at the next recompute.
 		Def_all=(float)Def_all_temp/(float)(Game.Game_Def+Def_all_temp);
-		Debuff_def_on=false;
-		Debuff_dizzy_on=false;
-		Debuff_poison_on=false;
+		if(Dead||Game.User_Num!=2){
+			Debuff_def_on=false;
+			Debuff_dizzy_on=false;
+			Debuff_poison_on=false;
+		}
 	}
 
 	void LateUpdate () {
