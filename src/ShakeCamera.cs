@@ -37,6 +37,7 @@ public class ShakeCamera : MonoBehaviour {
 				// After one accumulated second of shaking, resets the timer and clears Zhendong so
 				// the block below restores the overlay.
 				if (timer >= 1) {
+					transform.localPosition -= deltaPos;
 					timer = 0;
 					Zhendong = false;
 				}
