@@ -88,9 +88,9 @@ public class UI_2Jdk_Items : MonoBehaviour {
 		
 	}
 	void LateUpdate(){
-		// While this screen is shut, all flags are cleared every frame, so the next opening
-		// rebuilds the whole list.
-		if(UI_fire.UI_open && UI_2Jdk.on==false){//重置列表记录
+		// While this screen is shut or another tab is shown, all flags are cleared every frame, so
+		// the next opening rebuilds the whole list.
+		if(UI_fire.UI_open && (UI_2Jdk.on==false || UI_2Jdk.UI_2jdk_Num!=0)){//重置列表记录
 			Items_on ="000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000";
 
 		}
