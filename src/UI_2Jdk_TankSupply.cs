@@ -34,10 +34,10 @@ public class UI_2Jdk_TankSupply : MonoBehaviour {
 		Danjia_Zhupao = Mathf.Clamp(Player_Zhupao.Use_Lv*(3+Player_Zhupao.Use_Slv)+(5+Player_Zhupao.Use_Slv),0,99999999);
 		Quanjia_Zhupao = Mathf.Clamp (Danjia_Zhupao*(Player_Zhupao.Use_BulletMax-Player_Zhupao.Use_Bullet),0,99999999);
 			
-		// Sub-gun price is per 10 shells, truncated and held at 1 or more. Integer division drops
-		// the remainder: 25 missing shells cost 2 packs.
+		// Sub-gun price is per 10 shells, truncated and held at 1 or more. A partial pack counts
+		// as a whole one: 25 missing shells cost 3 packs.
 		Danjia_Fupao = Mathf.Clamp((int)(Player_Fupao.Use_Lv*(0.01f+0.004f*Player_Fupao.Use_Slv)),1,9999999);
-		Quanjia_Fupao = Mathf.Clamp(Danjia_Fupao*((Player_Fupao.Use_BulletMax-Player_Fupao.Use_Bullet)/10),0,99999999);
+		Quanjia_Fupao = Mathf.Clamp(Danjia_Fupao*((Player_Fupao.Use_BulletMax-Player_Fupao.Use_Bullet+9)/10),0,99999999);
 		
 		Danjia_Se = Mathf.Clamp(Player_SE.Use_Lv*(5+Player_SE.Use_Slv)+(8+Player_SE.Use_Slv),0,99999999);
 		Quanjia_Se = Mathf.Clamp(Danjia_Se*(Player_SE.Use_BulletMax-Player_SE.Use_Bullet),0,99999999);
