@@ -22,8 +22,8 @@ public class UI_Scene_Lift : MonoBehaviour {
 	int Town_Num;
 	int OutDian_Num;
 	void LateUpdate () {
-		if (ReTurn == true) {ReTurn = false;
-		if (Num == 0) {
+		if (ReTurn == true) {
+		if (Num == 0) {ReTurn = false;
 			if (Game.InLift_on == true) {UI_inlift.gameObject.SetActive(true);}
 			if (Game.InLift_on == false) {UI_inlift.gameObject.SetActive(false);}}}
 		if (Game.InLift_on == true)
