@@ -95,6 +95,16 @@ public class UI_Scene_Transfer : MonoBehaviour {
 			// however many widgets exist.
 			switch (Num) {
 			case 0:
+				// A cancelled destination ends the countdown and frees the player.
+				if (UseTagTown_Num == 0) {
+					StartTransfer_on = false;
+					StartTransfer_timer = 0;
+					Player_obj = null;
+					StartTransfer_state_1 = false;
+					StartTransfer_state_2 = false;
+					StartTransfer_state_3 = false;
+					break;
+				}
 				StartTransfer_timer += Time.deltaTime;
 				// Each stage flag makes its step fire once even though the timer check stays true
 				// every later frame.

@@ -215,6 +215,14 @@ public class TravelServiceTests
         TownTests.Click(Scenes.PadSelect);
         Host.Run(0.3f);
         TownTests.Click(Scenes.PadStart);
+        // Cancelled in the countdown, the pad lets him go; set again, it sends him.
+        Host.Run(2f);
+        TownTests.Click(Scenes.PadStart);
+        Host.Run(0.5f);
+        Assert.False(UI_Scene_Transfer.StartTransfer_on);
+        TownTests.Click(Scenes.PadSelect);
+        Host.Run(0.3f);
+        TownTests.Click(Scenes.PadStart);
         Host.Run(8f);
         Assert.Equal(92, Game.UI_Town_Num);
         Assert.Equal(GameObject.Find("OutDian_201").transform.position, Scenes.Hero.transform.position);
