@@ -127,6 +127,8 @@ public class UI_loading : MonoBehaviour
 
                 yield return new WaitForEndOfFrame();
             }
+
+            yield return null;
         }
 
 
