@@ -34,6 +34,10 @@ public class ZB_Player_Cpu7 : MonoBehaviour
                 AT_all.gameObject.SetActive(false);
                 ReTurn_on = true;
             }
+            else if (ReTurn_on == false && AT_all.gameObject.activeSelf == false)
+            {
+                AT_all.gameObject.SetActive(true);
+            }
             if (ReTurn_on == true)
             {
                 if ((ReTurn_timer += Time.deltaTime) >= 30f)

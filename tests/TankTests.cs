@@ -186,6 +186,12 @@ public class TankTests
         Host.Run(0.5f);
         Assert.Equal(TankAt, zb.Player_Cpu7.transform.position);
         Assert.Equal(100, ZB_Player_Cpu7.Hp);
+        // The shield hides while the hero is out and shows again once he is back in.
+        Host.Click(Scenes.Tank); Play.Steps(2);
+        GameObject hood = zb.Player_Cpu7.GetComponent<ZB_Player_Cpu7>().AT_all;
+        Assert.False(hood.activeSelf);
+        Host.Click(Scenes.Tank); Play.Steps(2);
+        Assert.True(hood.activeSelf);
 
         Scenes.Spawn(1, TankAt + new Vector3(0, 6, 0));
         Assert.True(Count("Bullet_Fupao", 4f) >= 1);
