@@ -160,7 +160,7 @@ public class Npc_Boss_DesertCrocodile : MonoBehaviour
         {
             // The 3600 s respawn timer set on death is still running, so a freshly loaded boss
             // removes itself.
-            if (Game.Boss_DesertCrocodile_Timer > 0)
+            if (Game.Boss_DesertCrocodile_Timer > 0 && Dead == false)
             {
                 Destroy(gameObject);
             }

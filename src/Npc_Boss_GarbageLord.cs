@@ -236,7 +236,7 @@ public class Npc_Boss_GarbageLord : MonoBehaviour
             // A positive cooldown means the boss was killed recently. It is removed straight away
             // and the door is opened. The setters after Destroy still run, because destruction is
             // deferred to the end of the frame.
-            if (Game.Boss_GarbageLord_Timer > 0) {
+            if (Game.Boss_GarbageLord_Timer > 0 && !Dead) {
                 Destroy(this.gameObject);
                 door_obj.SetActive(true);
                 door_close.SetActive(false);

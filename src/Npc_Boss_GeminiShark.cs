@@ -196,14 +196,14 @@ public class Npc_Boss_GeminiShark : MonoBehaviour
 		if (!UI_fire.UI_open) {
 			switch (Num) {
 			case 0:
-				// A boss on cooldown, or a half already killed, removes itself every frame the UI
-				// is closed.
-				if (Game.Boss_GeminiShark_Timer > 0 || GeminiShark_1_DeadSave == 1) {
+				// A living copy of a boss on cooldown, or of a half already killed, removes itself
+				// every frame the UI is closed.
+				if ((Game.Boss_GeminiShark_Timer > 0 || GeminiShark_1_DeadSave == 1) && !Dead) {
 					Destroy (gameObject);
 				}
 				break;
 			default:
-				if (Game.Boss_GeminiShark_Timer > 0 || GeminiShark_2_DeadSave == 1) {
+				if ((Game.Boss_GeminiShark_Timer > 0 || GeminiShark_2_DeadSave == 1) && !Dead) {
 					Destroy (gameObject);
 				}
 				break;

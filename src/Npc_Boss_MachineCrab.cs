@@ -158,7 +158,7 @@ public class Npc_Boss_MachineCrab : MonoBehaviour {
         {
             // A positive respawn cooldown removes any boss that appears. Death sets it to 3600
             // below.
-            if(Game.Boss_MachineCrab_Timer > 0)
+            if(Game.Boss_MachineCrab_Timer > 0 && Dead == false)
             {
                 Destroy(gameObject);
             }

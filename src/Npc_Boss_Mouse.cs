@@ -135,9 +135,9 @@ public class Npc_Boss_Mouse : MonoBehaviour
     {
         if (UI_fire.UI_open == false)
         {
-            // A positive respawn timer means the boss was recently killed, so any instance that
-            // exists is removed.
-            if (Game.Boss_Mouse_Timer > 0)//不在开岛
+            // A positive respawn timer means the boss was recently killed, so any living instance
+            // is removed; the wreck of this kill stays for its delayed Destroy.
+            if (Game.Boss_Mouse_Timer > 0 && Dead == false)//不在开岛
             {
                 Destroy(gameObject);//删除物体
             }

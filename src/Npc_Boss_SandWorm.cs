@@ -131,7 +131,7 @@ public class Npc_Boss_SandWorm : MonoBehaviour{
 		
 		// While the respawn cooldown runs, any instance that appears is removed at once, so only
 		// one boss exists per cooldown.
-		if(Game.Boss_SandWorm_Timer > 0)
+		if(Game.Boss_SandWorm_Timer > 0 && !Dead)
 		  Destroy(gameObject);
 		
 		if(!Dead){

@@ -119,7 +119,7 @@ public class Npc_Boss_StarAnt : MonoBehaviour
         {
             // While the respawn timer runs, any copy of this boss removes itself. Death sets it to
             // 3600.
-            if (Game.Boss_StarAnt_Timer > 0)
+            if (Game.Boss_StarAnt_Timer > 0 && Dead == false)
             {
                 Destroy(gameObject);
             }

@@ -134,7 +134,7 @@ public class Npc_Boss_StoneRover : MonoBehaviour {
 
 			// While the respawn cooldown set on death is above zero, any new copy of this boss
 			// removes itself at once.
-			if (Game.Boss_StoneRover_Timer > 0) {
+			if (Game.Boss_StoneRover_Timer > 0 && Dead == false) {
 				Destroy (gameObject);
 			}
 			if (Dead == false) {

@@ -134,7 +134,7 @@ public class Npc_Boss_gemasiTank : MonoBehaviour
         {
             // Game.Boss_gemasiTank_Timer is set to 3600 on defeat, so while it stays above zero
             // any newly spawned copy of this boss removes itself.
-            if (Game.Boss_gemasiTank_Timer > 0)//如果BOSS计时未归零，自动摧毁
+            if (Game.Boss_gemasiTank_Timer > 0 && Dead == false)//如果BOSS计时未归零，自动摧毁
             {
                 Destroy(gameObject);
             }
