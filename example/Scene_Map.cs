@@ -40,7 +40,7 @@ public static partial class Scenes
         return m;
     }
 
-    // J28: the travel manager with the dream-exit overlay, the fax-travel button to 波布镇 (OutDian_15), a door 2.2 m
+    // The travel manager with the dream-exit overlay, the fax-travel button to 波布镇 (OutDian_15), a door 2.2 m
     // above the town's spawn point, a railing.
     public static Scene_door Door;
     public static GameObject FaxButton;
@@ -63,7 +63,7 @@ public static partial class Scenes
         Zone("Scene_langan", new Vector3(-8, 0, 0), 1, typeof(Scene_langan));
     }
 
-    // J29: the train station (spawn point 153, of 列车中心, town 71) with its two turrets and the enemies' gate 40 m to
+    // The train station (spawn point 153, of 列车中心, town 71) with its two turrets and the enemies' gate 40 m to
     // the east, near enough that the second wave reaches the turrets while they are still under repair. Its mouth is
     // 20 m west of the spawn point. The defence reads the spawn number once, as it wakes: it waits, hidden, under a gate
     // on the saved spawn number, and wakes at the first arrival at 153 (the mouth, or a continue there).
@@ -95,7 +95,7 @@ public static partial class Scenes
         }
     }
 
-    // J30: the lane tunnel, 20 m long from north to south, with its three warning lights and its two mouths (town 18:
+    // The lane tunnel, 20 m long from north to south, with its three warning lights and its two mouths (town 18:
     // the spawn points 39 at its top, whose lanes fire down, and 41 at its bottom, whose lanes fire up), and the tile
     // room 1 (town 25, spawn point 58: left side, its mouth 10 m west) with tiles 1..4 3 m above it (the right one is
     // 2), exits 5..8 and its turret. The room's code pins it near the origin: its exits slide to world y ±7/±2.52 and
@@ -155,7 +155,7 @@ public static partial class Scenes
         return h;
     }
 
-    // J31: the fog island's pond (a fishing spot 3 m above the spawn point 0) and a plant bed: the manager (Num 0)
+    // The fog island's pond (a fishing spot 3 m above the spawn point 0) and a plant bed: the manager (Num 0)
     // and plant spot 1, 3 m below.
     public static GameObject Fishing, Plant;
     public static void FogIsland()
@@ -168,7 +168,7 @@ public static partial class Scenes
         Plant.GetComponent<Map_FogGame_Plant>().Num = 1;
     }
 
-    // J32: a crate the guns break, a roof over the spawn point, night lights, a crater, tank tracks, a sound under the
+    // A crate the guns break, a roof over the spawn point, night lights, a crater, tank tracks, a sound under the
     // menu, a spinning fan, a spawner, the two seaside variants and a gate that opens on a feeder task.
     public static GameObject Crate, Roof, NightLight, Track, Fan, Spawner, Gate;
     public static Map_MeteoriteCrater Crater;
@@ -195,7 +195,7 @@ public static partial class Scenes
         Gate = g.Apc_obj;
     }
 
-    // J34: the game hall's frog race: the race manager with four lanes from x -11.03 and the finish at x 12.5, the
+    // The game hall's frog race: the race manager with four lanes from x -11.03 and the finish at x 12.5, the
     // racer prefab, the race panel, its start (0) and pick (1..4) buttons and its close, the UI_open that opens it,
     // and the talk 9028 zone 2 m above the spawn point.
     public static PlayGame_FrogRace Race;
@@ -238,7 +238,7 @@ public static partial class Scenes
         }
     }
 
-    // J35/J36: the about page's ad (0) and store (3) buttons in the in-game menu, and the purchase screen.
+    // The about page's ad (0) and store (3) buttons in the in-game menu, and the purchase screen.
     public static GameObject AdButton, StoreButton;
     public static AppStore_obj Store;
     public static void AboutApp()

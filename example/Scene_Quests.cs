@@ -1,4 +1,4 @@
-// The talk zones of the quests and places in the start's map, as the game's one scene file holds them (J15).
+// The talk zones of the quests and places in the start's map, as the game's one scene file holds them.
 using UnityEngine;
 
 public static partial class Scenes
@@ -26,7 +26,7 @@ public static partial class Scenes
         // The greys' captains in their building, north of its floors' spawn points: Nina, Kaluo and Louis, who join the
         // team when asked once the ninth apostle is beaten.
         (9011, 0, "灰色大楼", 0, 8), (9019, 0, "灰色大楼", 6, 8), (9043, 0, "灰色大楼", 12, 8),
-        // The map's people (J15): each talk that reads no state opens once a load, where its speaker stands, else where
+        // The map's people: each talk that reads no state opens once a load, where its speaker stands, else where
         // its quest or the town it tells of is. Luka in 拉多镇; Iliya's call on the way to her; the field's
         // own remarks; the village's hunters and their vehicles.
         (9002, 0, "拉多镇", 8, 6), (9003, 0, "荒野", -14, 5),

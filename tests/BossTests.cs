@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J10: the boss fights, in the playing scene with the bosses' scene parts (example/Scene_Bosses.cs).
+// The boss fights, in the playing scene with the bosses' scene parts (example/Scene_Bosses.cs).
 public class BossTests
 {
     // The playing scene with the bosses; the talk box starts closed.
@@ -81,7 +81,7 @@ public class BossTests
         Assert.True(PlayerPrefs.GetInt("Gold", 0) > 0);
     }
 
-    // J10 on the start's map: a continued game leaves 拉多镇 (the town menu's close) and drives to the meteor ant, which
+    // On the start's map: a continued game leaves 拉多镇 (the town menu's close) and drives to the meteor ant, which
     // calls out (talk 2); the auto fire kills it as it charges the tank, it pays, and back in town by fax the wanted
     // board shows it beaten and pays the bounty.
     [Fact]
@@ -132,7 +132,7 @@ public class BossTests
         Host.Step();
     }
 
-    // J10 on the start's map: the amoeba's girl waits hidden under her place's gate. On foot in the greys' building
+    // On the start's map: the amoeba's girl waits hidden under her place's gate. On foot in the greys' building
     // nothing calls out; the lift's ride down to -5F brings her cry (talk 9029) and, at her answer, the amoeba. Once it
     // is beaten, a continue on -5F is quiet, out of the menu too (it stands where she did, 40 m south of the floor's
     // spawn point), until the hero walks to it (talk 12).
@@ -168,7 +168,7 @@ public class BossTests
         Assert.Equal(12, UI_NpcSay.NpcSay_Num);
     }
 
-    // J10 on the start's map: the fax to 洛克码头 starts nothing there; driving west from the dock through the mouth
+    // On the start's map: the fax to 洛克码头 starts nothing there; driving west from the dock through the mouth
     // of its dump (town 28) wakes the junk lord: its talk 11, the fight, the exit shut behind the tank until it falls.
     [Fact]
     public void TheJunkLordFightsInItsDumpWestOfTheDockAndNotAtTheDock()

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J8 the regular enemies, J9 spawning: enemies cloned beside the tank in the "playing" scene.
+// The regular enemies and their spawning: enemies cloned beside the tank in the "playing" scene.
 public class EnemyTests : IDisposable
 {
     // Lock mode with no target keeps the tank's guns quiet, so the enemy's own rules show.
@@ -358,7 +358,7 @@ public class EnemyTests : IDisposable
         Assert.True(Game.Boss_on);
     }
 
-    // J9 on the start's map: kill task 8's scouts stand north of the field as spawn markers, which wait for the task;
+    // On the start's map: kill task 8's scouts stand north of the field as spawn markers, which wait for the task;
     // driving north through the talks that set it brings out all three, each marker once, and their three kills move
     // the task on.
     [Fact]

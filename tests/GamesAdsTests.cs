@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-// J34-J36: the frog race, rewarded ads, the purchase screen (unpaid).
+// The frog race, rewarded ads, the purchase screen (unpaid).
 public class GamesAdsTests
 {
     // Talks left open by an earlier scene.
@@ -27,7 +27,7 @@ public class GamesAdsTests
         AppStore_obj.iOS_Buy_on = false;
     }
 
-    // J34: the talk 9028 opens the race (the game, not the scene, makes it a race); a bet on racer 2 takes one game
+    // The talk 9028 opens the race (the game, not the scene, makes it a race); a bet on racer 2 takes one game
     // coin, four racers run, the first at the finish wins, the round (and a win, paid in prize tokens) is kept, and
     // the panel's close leaves.
     [Fact]
@@ -64,7 +64,7 @@ public class GamesAdsTests
         Assert.False(UI_fire.UI_open);
     }
 
-    // J34: without coins the start stays greyed; after a round "continue" clears the racers and four new ones line up.
+    // Without coins the start stays greyed; after a round "continue" clears the racers and four new ones line up.
     [Fact]
     public void FrogRaceNeedsCoinsAndContinueStartsANewRound()
     {
@@ -92,7 +92,7 @@ public class GamesAdsTests
         Assert.All(Host.Objects.Where(o => o.name == "FrogRace_Apc(Clone)"), o => Assert.Equal(-11.03f, o.transform.position.x, 2));
     }
 
-    // J35: the about page's ad button asks for an ad; the first (Unity) ad completes and pays one video point, the
+    // The about page's ad button asks for an ad; the first (Unity) ad completes and pays one video point, the
     // next tap goes to the second network, which pays once too; closing the menu resumes play.
     [Fact]
     public void AdButtonShowsAnAdAndItsRewardIsPaidOnce()
@@ -123,7 +123,7 @@ public class GamesAdsTests
         Play.Steps(2);
     }
 
-    // J35: a skipped or failed ad, or an unrewarded one, pays nothing and unpauses; with no ad ready the button
+    // A skipped or failed ad, or an unrewarded one, pays nothing and unpauses; with no ad ready the button
     // still works for the next tap.
     [Fact]
     public void SkippedFailedOrMissingAdsPayNothing()
@@ -155,7 +155,7 @@ public class GamesAdsTests
         }
     }
 
-    // J36: the purchase screen opens (as the about page's store button asks), greys its buttons while the store
+    // The purchase screen opens (as the about page's store button asks), greys its buttons while the store
     // answers, and the store's unpaid answer shows its tip and grants nothing.
     [Fact]
     public void PurchaseScreenGreysWhilePendingAndTheUnpaidAnswerShowsItsTip()
@@ -190,7 +190,7 @@ public class GamesAdsTests
         Assert.False(Scenes.Store.Panel_iOS_Buy.gameObject.activeSelf);
     }
 
-    // J36: what each product grants once the store reports it paid (set by this test only), each paid once.
+    // What each product grants once the store reports it paid (set by this test only), each paid once.
     [Fact]
     public void EachPaidProductGrantsItsGoodsOnce()
     {

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J28-J32: travel and doors, the train-station defence, the monster tunnels, fishing and harvesting, places and props.
+// Travel and doors, the train-station defence, the monster tunnels, fishing and harvesting, places and props.
 public class MapTests
 {
     // Talks and banners left open by an earlier scene.
@@ -21,7 +21,7 @@ public class MapTests
         Host.Step();
     }
 
-    // J28: the fax-travel button asks for 波布镇; the fade resets the play state and carries the tank to OutDian_15.
+    // The fax-travel button asks for 波布镇; the fade resets the play state and carries the tank to OutDian_15.
     [Fact]
     public void TravelResetsThePlayStateAndMovesTheTankToTheTargetSpawnPoint()
     {
@@ -38,7 +38,7 @@ public class MapTests
         Assert.Equal("波布镇", PlayerPrefs.GetString("save_Tank_mapName"));
     }
 
-    // J28: an on-foot place refuses the tank with its tip and keeps the tank's parking record; leaving the dream
+    // An on-foot place refuses the tank with its tip and keeps the tank's parking record; leaving the dream
     // puts the hero on foot back at the saved spawn point, under the overlay.
     [Fact]
     public void OnFootPlaceRefusesTheTankAndLeavingTheDreamReturnsToTheSavedSpot()
@@ -61,7 +61,7 @@ public class MapTests
         Assert.Equal(1, Count("OutDream(Clone)"));
     }
 
-    // J28: a door on a feeder task stays locked with its tip until the task is saved, then opens for the tank and
+    // A door on a feeder task stays locked with its tip until the task is saved, then opens for the tank and
     // closes 2 s after it has left.
     [Fact]
     public void DoorOpensOnlyOnItsConditionAndClosesAfterThePartyLeaves()
@@ -85,7 +85,7 @@ public class MapTests
         Assert.Equal(1f, sprite.color.a);
     }
 
-    // J29: at spawn point 153 with the timer out the station opens with both turrets broken; they repair, five
+    // At spawn point 153 with the timer out the station opens with both turrets broken; they repair, five
     // waves come from the gate, the fifth brings the landship, and its death wins: doors open, 2 h timer.
     [Fact]
     public void TrainStationDefenceRunsFiveWavesAndTheLandshipsDeathWinsIt()
@@ -111,7 +111,7 @@ public class MapTests
         Assert.Equal(1000, Map_TrainWar.Paotai1_Value);
     }
 
-    // J29: while the 2 h timer runs the station stays closed and quiet; once it is out again the replay opens with
+    // While the 2 h timer runs the station stays closed and quiet; once it is out again the replay opens with
     // its own talk.
     [Fact]
     public void TrainStationStaysClosedWhileItsTimerRunsAndReplaysAfterIt()
@@ -144,7 +144,7 @@ public class MapTests
         return near;
     }
 
-    // J29 on the start's map: out of the station's town menu after the militia's talk, the first wave comes from the
+    // On the start's map: out of the station's town menu after the militia's talk, the first wave comes from the
     // gate and reaches the turrets within the minute.
     [Fact]
     public void OnTheStartMapTheFirstWaveReachesTheStationTurrets()
@@ -157,7 +157,7 @@ public class MapTests
         Assert.True(WaveNearTurret(60) < 10);
     }
 
-    // J29 on the start's map: out of 拉多镇's menu, the tank driven east through the station's mouth enters it (town 71,
+    // On the start's map: out of 拉多镇's menu, the tank driven east through the station's mouth enters it (town 71,
     // spawn point 153) where it is: the defence wakes (talk 100037, its doors shut) and, out of the talks, its first
     // wave comes from the gate to the turrets (not held back as in a town).
     [Fact]
@@ -175,7 +175,7 @@ public class MapTests
         Assert.True(WaveNearTurret(30) < 20);
     }
 
-    // J30 on the start's map: the tank driven into the tunnel through its top mouth enters it at 39 and its lanes fire
+    // On the start's map: the tank driven into the tunnel through its top mouth enters it at 39 and its lanes fire
     // down, backing out by the same mouth keeps them so; through its bottom mouth, at 41, they fire up. Driven into the
     // tile room through its mouth (58), the room wakes on its left side (exits 5 and 6 open, 7 and 8 shut, the turret
     // at its left end) and its right tile opens all four exits.
@@ -213,7 +213,7 @@ public class MapTests
         Assert.True(Map_MonsterTunnel2.ID_1_out);
     }
 
-    // J30: after the grace time the lights warn on the two unsafe lanes and those lanes fire; the safe lane stays dark
+    // After the grace time the lights warn on the two unsafe lanes and those lanes fire; the safe lane stays dark
     // and empty.
     [Fact]
     public void TunnelWarnsAndFiresOnTheTwoUnsafeLanes()
@@ -230,7 +230,7 @@ public class MapTests
         Assert.Equal(new[] { 1, 2, 3 }.Where(i => i != safe).ToArray(), lanes);
     }
 
-    // J30: in the start's map the tunnels' swinging blade cuts the tank that meets it, and the spike arm, once it
+    // In the start's map the tunnels' swinging blade cuts the tank that meets it, and the spike arm, once it
     // pushes out, stabs the tank beside it.
     [Fact]
     public void TunnelBladeAndSpikeArmHurtTheTank()
@@ -249,7 +249,7 @@ public class MapTests
         Assert.True(Player.Hp < hp);
     }
 
-    // J30: the right tile opens all four exits; a wrong tile shuts the open pair, turns the room red and sets its
+    // The right tile opens all four exits; a wrong tile shuts the open pair, turns the room red and sets its
     // turret firing for 10 s, after which the room opens.
     [Fact]
     public void TileRoomOpensOnTheRightTileAndPunishesTheWrongOne()
@@ -275,7 +275,7 @@ public class MapTests
         Assert.Equal(7f, Scenes.Tiles[5].transform.position.y, 2);
     }
 
-    // J31: on foot, with bait and a rod, 30 s in the pond bring a fish and spend the bait.
+    // On foot, with bait and a rod, 30 s in the pond bring a fish and spend the bait.
     [Fact]
     public void FishingOnFootWithBaitAndRodBringsAFishAfter30s()
     {
@@ -289,7 +289,7 @@ public class MapTests
         Assert.Null(GameObject.Find("Map_FogGame_Fishing"));
     }
 
-    // J31: no fishing without bait (its tip), from the tank, or after walking away mid-catch.
+    // No fishing without bait (its tip), from the tank, or after walking away mid-catch.
     [Fact]
     public void FishingNeedsBaitAndTheHeroOnFootAndStopsWhenHeLeaves()
     {
@@ -311,7 +311,7 @@ public class MapTests
         Assert.Equal(1, PlayerPrefs.GetInt("Items_Bait"));
     }
 
-    // J31 on the start's map: continued on foot at the fog town's spawn point (114), the hero walks up to the pond and
+    // On the start's map: continued on foot at the fog town's spawn point (114), the hero walks up to the pond and
     // fishes, then down to the ripe plant and harvests it.
     [Fact]
     public void FogIslandOnTheStartsMapFishesAndHarvests()
@@ -331,7 +331,7 @@ public class MapTests
         Assert.Equal(1, PlayerPrefs.GetInt("Items_Plant_2"));
     }
 
-    // J31: a ripe plant gives its crop after 10 s on foot; the spot empties, and 5 min later it has grown again.
+    // A ripe plant gives its crop after 10 s on foot; the spot empties, and 5 min later it has grown again.
     [Fact]
     public void RipePlantGivesItsCropAfter10sAndRegrows()
     {
@@ -348,7 +348,7 @@ public class MapTests
         Assert.True(Scenes.Plant.GetComponent<SpriteRenderer>().enabled);
     }
 
-    // J32: the props do what their comments say while their conditions hold.
+    // The props do what their comments say while their conditions hold.
     [Fact]
     public void PropsFollowTheirConditions()
     {
@@ -390,7 +390,7 @@ public class MapTests
         Assert.All(roof, o => Assert.Equal(1f, o.GetComponent<SpriteRenderer>().color.a));
     }
 
-    // J32 on the start's map: continued in 乌尔都市 (spawn 127), the tank stands under the roof, which clears; out of
+    // On the start's map: continued in 乌尔都市 (spawn 127), the tank stands under the roof, which clears; out of
     // town the fan turns and the spawner drops its barrel; in lock mode a tap on the crate aims the guns, which break it.
     [Fact]
     public void UrPropsOnTheStartsMapMeetThePlayer()

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J27: the in-game menu (UI_2Jdk) and its pages.
+// The in-game menu (UI_2Jdk) and its pages.
 public class MenuTests
 {
     // A fresh start: the menu and talk flags are static, as in a newly launched game.

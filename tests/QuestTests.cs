@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J15 and J11 on the start's map: the side quests' talks, met by driving or walking to their speakers, from each
+// On the start's map: the side quests' talks, met by driving or walking to their speakers, from each
 // quest's first talk to its end, and the map's people.
 public class QuestTests
 {

@@ -24,7 +24,7 @@ public class StartTests
         Host.Run(1f);
     }
 
-    // J1/J10: a new game starts the tank at its spawn point, out of the sight of the UFO that lands at random about the
+    // A new game starts the tank at its spawn point, out of the sight of the UFO that lands at random about the
     // origin: its talk does not open and its fight does not start.
     [Fact]
     public void ANewGameStartsOutOfTheUfosSight()
@@ -48,7 +48,7 @@ public class StartTests
         Assert.True(PlayerPrefs.GetInt("Gold", 0) > 0);
     }
 
-    // J15/J27 from the title, on the start's whole map: a new game wakes, drives north and beats the war dog; its death ends
+    // From the title, on the start's whole map: a new game wakes, drives north and beats the war dog; its death ends
     // the prologue in 拉多镇; from there the fax reaches 奥拉镇.
     [Fact]
     public void NewGameBeatsTheWarDogReachesTownAndFaxesToAola()
@@ -84,7 +84,7 @@ public class StartTests
         Assert.Equal(GameObject.Find("OutDian_29").transform.position, Scenes.Tank.transform.position);
     }
 
-    // J15 on the start's map: a continued game at main task 9 drives east from 拉多镇's spawn point to Luka. His talk
+    // On the start's map: a continued game at main task 9 drives east from 拉多镇's spawn point to Luka. His talk
     // takes the task on (9 to 10); his next one, waiting for task 11 on the same spot, stays shut.
     [Fact]
     public void ContinuedGameDrivesToLukaInLadoAndTheMainTaskMovesOn()
@@ -110,7 +110,7 @@ public class StartTests
 
     static void Drive(Vector2 d, int steps) { for (int i = 0; i < steps && !UI_NpcSay.NpcSay_on; i++) { EasyJoystick.HostMove(d); Host.Step(); } EasyJoystick.HostRelease(); }
 
-    // J15 on the start's map: after the prologue (task 1) the rumble north of 拉多镇 and the machines in the field take
+    // On the start's map: after the prologue (task 1) the rumble north of 拉多镇 and the machines in the field take
     // the main task to 8; west of them Iliya's talk starts her quest, and a later load no longer shows her.
     [Fact]
     public void MainTaskGoesNorthToTheMachinesAndATakenSideQuestHidesItsStarter()
@@ -131,7 +131,7 @@ public class StartTests
         Assert.NotNull(GameObject.Find("NpcSay_on_100004"));
     }
 
-    // J13/J15 on the start's map: Nina's "follow me" west of the greys' building sets task 32; she walks ahead to its
+    // On the start's map: Nina's "follow me" west of the greys' building sets task 32; she walks ahead to its
     // entrance, and her talk there sets 33.
     [Fact]
     public void NinaWalksAheadToTheGreysEntranceAndTellsOfItsTraps()
@@ -150,7 +150,7 @@ public class StartTests
         Assert.Equal(33, PlayerPrefs.GetInt("Task_Main_ID", 0));
     }
 
-    // J11 on the start's map: with the ninth apostle beaten, Nina's talk in the greys' building takes her on beside Luka;
+    // On the start's map: with the ninth apostle beaten, Nina's talk in the greys' building takes her on beside Luka;
     // she follows, and in a fight Luka's skill button sends his drone to the hurt tank.
     [Fact]
     public void NinaJoinsInTheGreysBuildingFollowsAndLukasDroneMendsTheTank()
@@ -180,7 +180,7 @@ public class StartTests
         Assert.True((drone.transform.position - Game.Player_V3).magnitude <= 0.5f);
     }
 
-    // J13 on the start's map: the police wait at their post in the field; near them they offer protection, and once
+    // On the start's map: the police wait at their post in the field; near them they offer protection, and once
     // accepted they follow the tank.
     [Fact]
     public void ThePoliceInTheFieldOfferProtectionAndFollowTheTank()

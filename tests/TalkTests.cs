@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// J15: talks (UI_NpcSay and the NpcSay_on zones) and the quests they move on.
+// Talks (UI_NpcSay and the NpcSay_on zones) and the quests they move on.
 public class TalkTests
 {
     // A fresh start: the menu and talk flags are static, as in a newly launched game.

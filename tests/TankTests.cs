@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J4 the tank in the field, J5 loadout and look, J6 on foot and the dream hero, J7 target lock, J33 pickups.
+// The tank in the field, loadout and look, on foot and the dream hero, target lock, pickups.
 public class TankTests
 {
     static Vector3 TankAt => Scenes.Tank.transform.position;
@@ -34,7 +34,7 @@ public class TankTests
         return Object.Instantiate(t, at, Quaternion.Euler(0, 0, rotZ));
     }
 
-    // J4: the stick drives the tank, the camera follows, zooms and shakes, and the guns kill the nearest enemy.
+    // The stick drives the tank, the camera follows, zooms and shakes, and the guns kill the nearest enemy.
     [Fact]
     public void JoystickDrivesTheTankTheCameraFollowsAndTheGunsHitTheNearestEnemy()
     {
@@ -62,7 +62,7 @@ public class TankTests
         Assert.False(ShakeCamera.Zhendong);
     }
 
-    // J4: a gun with no shells or no durability left holds fire while the others keep firing.
+    // A gun with no shells or no durability left holds fire while the others keep firing.
     [Fact]
     public void AGunOutOfShellsOrWornOutHoldsFire()
     {
@@ -83,7 +83,7 @@ public class TankTests
         Assert.True(n[2] >= 1);
     }
 
-    // J4: an enemy shell takes the rolled attack less the tank's armour share (1.5x on a critical).
+    // An enemy shell takes the rolled attack less the tank's armour share (1.5x on a critical).
     [Fact]
     public void AnEnemyShellTakesItsAttackLessTheArmour()
     {
@@ -99,7 +99,7 @@ public class TankTests
         Assert.True(d < 1000);
     }
 
-    // J4: a player shell turned back by a Reflex body becomes an enemy shell: it passes enemies and hurts the tank.
+    // A player shell turned back by a Reflex body becomes an enemy shell: it passes enemies and hurts the tank.
     [Fact]
     public void AReflectedPlayerShellHurtsThePlayerSideNotEnemies()
     {
@@ -117,7 +117,7 @@ public class TankTests
         Assert.True(Player.Sp < sp);
     }
 
-    // J5: the equipped part's level gives the values the tank fights with; a new gun is kept, a second one becomes
+    // The equipped part's level gives the values the tank fights with; a new gun is kept, a second one becomes
     // its upgrade item; the chosen gun is shown on the tank.
     [Fact]
     public void PartLevelsGiveTheUseValuesAndANewGunIsKept()
@@ -140,7 +140,7 @@ public class TankTests
         Assert.Equal(rep.Replace_HitdianZhupao_obj[2].transform.position, Scenes.Tank.GetComponent<Player>().Hitdian_Zhupao.transform.position);
     }
 
-    // J5: a paint from the bag colours the tank, but only from inside it; an unowned gun falls back to gun 1.
+    // A paint from the bag colours the tank, but only from inside it; an unowned gun falls back to gun 1.
     [Fact]
     public void PaintColoursTheTankOnlyFromInsideAndAnUnownedGunFallsBack()
     {
@@ -168,7 +168,7 @@ public class TankTests
         Assert.Equal(1, Player.Tank_Color_ID);
     }
 
-    // J5: gear 7: the pair of drones fly and fire by themselves (the tank's own sub gun stays quiet), the shield
+    // Gear 7: the pair of drones fly and fire by themselves (the tank's own sub gun stays quiet), the shield
     // rides with the tank.
     [Fact]
     public void Gear7DronesFireByThemselvesAndTheShieldRidesAlong()
@@ -197,7 +197,7 @@ public class TankTests
         Assert.True(Count("Bullet_Fupao", 4f) >= 1);
     }
 
-    // J5: the quest cart rides behind the tank once quest 00006 reached its towing step, and stays away before.
+    // The quest cart rides behind the tank once quest 00006 reached its towing step, and stays away before.
     [Fact]
     public void TheCartFollowsTheTankOnlyOnceItsQuestStepIsReached()
     {
@@ -213,7 +213,7 @@ public class TankTests
         Assert.InRange((Scenes.Cart.transform.position - hook).magnitude, 0f, 2f);
     }
 
-    // J6: a tap on the tank lets the hero out; he walks, the camera follows him, he shoots the nearest enemy and
+    // A tap on the tank lets the hero out; he walks, the camera follows him, he shoots the nearest enemy and
     // climbs back in.
     [Fact]
     public void TheHeroGetsOutWalksFightsAndGetsBackIn()
@@ -241,7 +241,7 @@ public class TankTests
         Assert.Equal("Player", Scenes.Tank.tag);
     }
 
-    // J6: getting back in needs the hero beside the tank.
+    // Getting back in needs the hero beside the tank.
     [Fact]
     public void GettingBackInNeedsTheHeroBesideTheTank()
     {
@@ -255,7 +255,7 @@ public class TankTests
         Assert.Contains(Host.Objects, g => g.name == "Tip(Clone)" && g.GetComponent<TextMesh>().text == "离战车太远了");
     }
 
-    // J6: the dream hero takes the dream's spawn point, uses its skills (skill 3 while its button is held), is
+    // The dream hero takes the dream's spawn point, uses its skills (skill 3 while its button is held), is
     // fought by the dream's soldier, and on defeat wakes up in the tank.
     [Fact]
     public void TheDreamHeroFightsWithItsSkillsAndWakesUpInTheTank()
@@ -298,7 +298,7 @@ public class TankTests
         Assert.Equal("Player", Scenes.Tank.tag);
     }
 
-    // J6: a dream dreamt on foot wakes on foot, and the tank, parked out of play meanwhile, stands at its spawn point.
+    // A dream dreamt on foot wakes on foot, and the tank, parked out of play meanwhile, stands at its spawn point.
     [Fact]
     public void ADreamOnFootWakesOnFootWithTheTankBack()
     {
@@ -315,7 +315,7 @@ public class TankTests
         Assert.Equal(GameObject.Find("OutDian_" + Game.OutDian_Num_tank).transform.position, Scenes.Tank.transform.position);
     }
 
-    // J6 on the start's map: the inn's dream lands before the dream's soldiers and guards, brought by their markers;
+    // On the start's map: the inn's dream lands before the dream's soldiers and guards, brought by their markers;
     // walking north the hero meets them, and the T-400's fall opens the talk that ends the dream, back in the tank.
     [Fact]
     public void OnTheStartMapTheDreamsFoesMeetTheHeroAndTheGuardsFallEndsIt()
@@ -338,7 +338,7 @@ public class TankTests
         Assert.Equal(GameObject.Find("OutDian_0").transform.position, Scenes.Tank.transform.position);
     }
 
-    // J7: in lock mode a tap on an enemy locks it: the marker sits on it and the guns turn to it, not to the nearest;
+    // In lock mode a tap on an enemy locks it: the marker sits on it and the guns turn to it, not to the nearest;
     // travel ends lock mode.
     [Fact]
     public void ATapInLockModeLocksTheEnemyAndTravelEndsIt()
@@ -363,7 +363,7 @@ public class TankTests
         Assert.Equal(Game.Null_V3, Scenes.LockMarker.transform.position);
     }
 
-    // J7: a tap outside lock mode locks nothing, and a lock ends when its enemy dies.
+    // A tap outside lock mode locks nothing, and a lock ends when its enemy dies.
     [Fact]
     public void ATapOutsideLockModeLocksNothingAndALockEndsWithItsEnemy()
     {
@@ -383,7 +383,7 @@ public class TankTests
         Assert.Equal(string.Empty, Game.TagLock_NpcName);
     }
 
-    // J7: in lock mode a tap on open ground puts down a lock marker that the guns turn to; lock mode off removes it.
+    // In lock mode a tap on open ground puts down a lock marker that the guns turn to; lock mode off removes it.
     [Fact]
     public void ATapOnTheGroundInLockModeMarksThePointTheGunsTurnTo()
     {
@@ -403,7 +403,7 @@ public class TankTests
         Assert.True(mark == null);
     }
 
-    // J33 on the start's map: the armour pickup north of the field's spawn point restores the tank's armour by three
+    // On the start's map: the armour pickup north of the field's spawn point restores the tank's armour by three
     // times its value and is used up.
     [Fact]
     public void ABuffPickupRestoresTheTanksArmour()
@@ -418,7 +418,7 @@ public class TankTests
         Assert.Equal(100, Game.Apc_buff_spup);
     }
 
-    // J33: an item box heals the hero on foot by a third of his health; the tank passes it by.
+    // An item box heals the hero on foot by a third of his health; the tank passes it by.
     [Fact]
     public void AnItemBoxHealsOnlyTheHeroOnFoot()
     {
@@ -437,7 +437,7 @@ public class TankTests
         Assert.Equal(100 + Player_1.Human_HpMax / 3, Player_1.Human_Hp);
     }
 
-    // J33: a hidden box glows and opens only in lock mode, gives its content once and stays taken after a reload.
+    // A hidden box glows and opens only in lock mode, gives its content once and stays taken after a reload.
     [Fact]
     public void AHiddenBoxOpensInLockModeOnceAndStaysTaken()
     {

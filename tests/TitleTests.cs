@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J1 title and name entry, J2 loading, J3 death and revive, J37 saving and continuing.
+// Title and name entry, loading, death and revive, saving and continuing.
 public class TitleTests
 {
     static UI_Start StartUi => GameObject.Find("UI_Start").GetComponent<UI_Start>();
@@ -22,7 +22,6 @@ public class TitleTests
         Until(() => Host.ActiveScene != "title", 10f);
     }
 
-    // J1
     [Fact]
     public void FirstRunWipesTheSaveAsksTheNameAndStartLoadsAfterFiveSecondsOfWhite()
     {
@@ -66,7 +65,6 @@ public class TitleTests
         Assert.Equal(1f, StartUi.Button_Start.GetComponent<TweenPosition>().tweenFactor);
     }
 
-    // J2
     [Fact]
     public void LoadingCountsToOneHundredBeforeThePlayingSceneIsLetIn()
     {
@@ -106,7 +104,6 @@ public class TitleTests
         Assert.Equal(scene ?? "title", Host.ActiveScene);
     }
 
-    // J3
     [Fact]
     public void TankDeathTurnsGreyAndTheNextStartRevivesThroughTheShocks()
     {
@@ -165,7 +162,7 @@ public class TitleTests
         Assert.Equal(99, PlayerPrefs.GetInt("HitMax", 0));
     }
 
-    // J37: the tank is left in the field, the hero walks on into 藤树村 and saves; start comes back there, in town,
+    // The tank is left in the field, the hero walks on into 藤树村 and saves; start comes back there, in town,
     // with the tank parked where it was left.
     [Fact]
     public void ManualSaveThenSaveAndQuitAndStartComesBackInTownWithTheTankParked()

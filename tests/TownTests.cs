@@ -267,7 +267,7 @@ public class TownTests
         Assert.False(Scenes.Hud.GetComponent<UI_All>().Panel_Buy.activeSelf);
     }
 
-    // J21 on the start's map: a game continued on foot at the fog town's spawn point (114) buys two first-aid packs.
+    // On the start's map: a game continued on foot at the fog town's spawn point (114) buys two first-aid packs.
     [Fact]
     public void HumanItemShopInTheFogTownSellsToTheHero()
     {
@@ -288,7 +288,7 @@ public class TownTests
         Assert.Equal(2, PlayerPrefs.GetInt("Items_Human_Hp1", 0));
     }
 
-    // J23 on the start's map: a game continued at 奥拉镇's spawn point (29) trades 100 prize tokens for the first prize.
+    // On the start's map: a game continued at 奥拉镇's spawn point (29) trades 100 prize tokens for the first prize.
     [Fact]
     public void PrizeExchangeInAolaOnTheStartsMap()
     {

@@ -149,7 +149,7 @@ public class TravelServiceTests
         }
     }
 
-    // J24 on the start's map: a raider stops a ride from 列车中心 and his men jump on where the train stands.
+    // On the start's map: a raider stops a ride from 列车中心 and his men jump on where the train stands.
     [Fact]
     public void OnTheStartMapTheRaidersMenBoardTheTrain()
     {
@@ -200,7 +200,7 @@ public class TravelServiceTests
         Assert.Equal("藤树村", UI_fire.Town_name);
     }
 
-    // J25 on the start's map: off the train at 阿尔法商会, the hero walks onto the pad; its terminal's talk sets it and it
+    // On the start's map: off the train at 阿尔法商会, the hero walks onto the pad; its terminal's talk sets it and it
     // sends him to 藤树村.
     [Fact]
     public void OnTheStartMapThePadBesideTheStationSendsTheHeroToTengshu()
