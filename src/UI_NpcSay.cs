@@ -1190,7 +1190,7 @@ public class UI_NpcSay : MonoBehaviour {
 									NpcSay_on = false;
 									break;
 								}
-							} else if (PlayerPrefs.GetInt ("FeederTask_00004_Save", 1) == 1) {
+							} else if (PlayerPrefs.GetInt ("FeederTask_00004_Save", 0) == 1) {
 								switch (SayNum) {
 								case 0:
 									icon.spriteName = "Npc_124";
@@ -1231,7 +1231,7 @@ public class UI_NpcSay : MonoBehaviour {
 									NpcSay_on = false;
 									break;
 								}
-							} else if (PlayerPrefs.GetInt ("FeederTask_00004_Save", 4) == 4) {
+							} else if (PlayerPrefs.GetInt ("FeederTask_00004_Save", 0) == 4) {
 								switch (SayNum) {
 								case 0:
 									icon.spriteName = "Npc_124";

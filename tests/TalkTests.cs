@@ -64,6 +64,11 @@ public class TalkTests
         z = Zone(10005, outDian: 1);
         Assert.False(UI_NpcSay.NpcSay_on);
         Assert.True(z != null);
+        // Carlo before his quest and the amoeba: his own introduction, and his quest's state stays unset.
+        Zone(9019);
+        Assert.Equal("卡洛：灰色者第二队队长，卡洛", Text);
+        for (int i = 0; i < 6 && UI_NpcSay.NpcSay_on; i++) Tap(Scenes.SayNext);
+        Assert.False(PlayerPrefs.HasKey("FeederTask_00004_Save"));
     }
 
     [Fact]
