@@ -139,9 +139,11 @@ public class Bullet_Fly : MonoBehaviour {
 			}
 
 			// Hit_on is set in the trigger callbacks, so the explosion happens on the next physics
-			// step after contact.
+			// step after contact. The script then stops, so a frame with several physics steps
+			// explodes it only once before the Destroy takes effect.
 			if (Hit_on) {
 				Destroy(this.gameObject);
+				this.enabled = false;
 				Instantiate (Effect_baozha, this.transform.position, this.transform.rotation);
 
 				switch (Bullet_SpecialSkill_Num) { //判斷是否有特殊技能
